@@ -1,0 +1,59 @@
+using UnityEngine;
+
+[RequireComponent(typeof(AudioListener))]
+
+public class FixedAudioListener : MonoBehaviour
+{
+	private Transform mCameraTransform;
+
+	private static AudioListener mInstance = null;
+	public static AudioListener listener
+	{
+		get
+		{
+			if(mInstance == null)
+			{
+				// Made on first use; RequireComponent adds the AudioListener that is returned.
+				mInstance = CreateNewAudioInstener();
+			}
+			return mInstance;
+		}
+	}
+
+	public static void SetListener(GameObject iTarget)
+	{
+		var lis = listener.transform;
+		if(iTarget == null)
+		{
+			// A null target detaches the listener and leaves it at its last world position.
+			lis.parent = null;
+			return;
+		}
+		lis.parent = iTarget.transform;
+		lis.localPosition = Vector3.zero;
+	}
+	
+	private static AudioListener CreateNewAudioInstener()
+	{
+		var go = new GameObject("FixedAudioListener");
+		FixedAudioListener fl = go.AddComponent<FixedAudioListener>();
+		return go.GetComponent<AudioListener>();
+	}
+	
+	void Start ()
+	{
+		mCameraTransform = Camera.main.transform;
+	}
+	
+	void Update ()
+	{
+		Vector3 forword = mCameraTransform.forward;
+		// Dropping y keeps the listener level when the camera pitches.
+		forword.y = 0.0f;
+		transform.LookAt(forword + transform.position);
+	}
+
+	void OnDestroy()
+	{
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[RequireComponent(typeof(BoxCollider))]
+public class MapEvent : MonoBehaviour
+{
+	public int eventId;
+}

@@ -1,0 +1,63 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System;
+/// <summary>
+/// Shows one battle rating icon. Icons are looked up by the enum's integer value.
+/// </summary>
+public class UIBattleRatingIconHandler : UIHandler {
+	public GameObject		RatingA;
+	public GameObject		RatingB;
+	public GameObject		RatingC;
+	public GameObject		RatingD;
+	public GameObject		RatingE;
+	public GameObject		RatingS;
+	public GameObject       Rating2S;
+    public GameObject       Rating3S;
+
+	List<GameObject> mRangingIcons = new List<GameObject>();
+	//---------------------------------------------
+	public override void CheckUIObject()
+	{
+	
+	}
+	//--------------------------------------------------
+	void Awake() 
+	{
+		// The order sets the index: D=0, C=1, B=2, A=3, S=4. Ratings above 4 are logged and
+		// nothing is shown.
+		mRangingIcons.Add( RatingD );
+		mRangingIcons.Add( RatingC );
+		mRangingIcons.Add( RatingB );
+		mRangingIcons.Add( RatingA );
+		mRangingIcons.Add( RatingS );
+		DisableAll();
+	}
+	//--------------------------------------------------
+	public void SetRating( e_type_RaidRating iRating ) {
+		int _Rating = (int)iRating;
+
+		if( mRangingIcons.Count <= _Rating ) {
+			Debug.LogError("不支援這個等級的顯示 _Rating = "+_Rating);
+			return;
+		}
+
+		// Earlier icons are not hidden here; call DisableAll first when changing the rating.
+		mRangingIcons[_Rating].SetActive(true);
+    }
+
+	public void DisableAll(){
+		Action<GameObject> anAction = (GameObject _Go) =>{
+			if( _Go != null )
+				_Go.SetActive(false);
+		};
+
+		anAction(RatingA);
+		anAction(RatingB);
+		anAction(RatingC);
+		anAction(RatingD);
+		anAction(RatingE);
+		anAction(RatingS);
+		anAction(Rating2S);
+		anAction(Rating3S);
+	}
+}
