@@ -1,5 +1,6 @@
 using Network;
 using UnityEngine;
+using Proto_JavaNet;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -29,11 +29,11 @@ public class Buff
     }
 
     #region
-    public int GetValue(e_type_buff _type = e_type_buff.eBUFF_NONE)
+    public int GetValue(e_type_buff _type = e_type_buff.buffType_none)
     {
-        // eBUFF_NONE acts as a wildcard and returns the value whatever the buff type. Any other
+        // buffType_none acts as a wildcard and returns the value whatever the buff type. Any other
         // type returns 0 unless it matches.
-        return (_type == e_type_buff.eBUFF_NONE || _type == type) ? value : 0;
+        return (_type == e_type_buff.buffType_none || _type == type) ? value : 0;
     }
     #endregion
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Proto_JavaNet;
 using System.Collections.Generic;
 
 public partial class CClientHandleMessage : ILogicHandleMessage 

@@ -552,7 +552,7 @@ public class GameHero : GameActor
                 continue;
             // Only passive skills contribute stat bonuses. Active skills are ignored even when
             // they carry powers.
-            if (skill.SkillType == e_type_battle_skill.passively)
+            if (skill.SkillType == e_type_skill.passively)
             {
                 value += skill.GetPowerValue(power);
             }

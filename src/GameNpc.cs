@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Proto_JavaNet;
 
 /// <summary>
 /// NPC fighter backed by one monster table row; body parts other than part 0 are tracked separately

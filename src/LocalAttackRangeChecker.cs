@@ -38,7 +38,7 @@ public class LocalAttackRangeChecker : MonoBehaviour
 		}
 
 		Vector3 offset = Vector3.zero;
-		if(iModelCollider.colliderType == eModelColliderType.Rect)
+		if(iModelCollider.colliderType == eModelColliderType.Box)
 		{
 			BoxModelCollider box = iModelCollider as BoxModelCollider;
 			BoxCollider col = obj.AddComponent<BoxCollider>();

@@ -833,7 +833,7 @@ public abstract class RoleController : MonoGameActor
             }
 
             Collider _BodyCollier = null;
-            if (_BodySettingData.colliderType == ColliderType.Box)
+            if (_BodySettingData.colliderType == eModelColliderType.Box)
             {
                 _BodyCollier = _Part.gameObject.AddComponent<BoxCollider>();
             }

@@ -248,7 +248,7 @@ public class RoleTriggerController : MonoBehaviour {
             emitter.transform.parent = transform;
             Vector3 emitPos = Vector3.zero;
             // Any colliderType other than Box is cast as SectorModelCollider.
-            if (modelCollider.colliderType == ModelCollider.eColliderType.Box)
+            if (modelCollider.colliderType == eModelColliderType.Box)
                 emitPos = (modelCollider as BoxModelCollider).offset;
             else
                 emitPos = (modelCollider as SectorModelCollider).offset;

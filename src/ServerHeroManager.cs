@@ -1,4 +1,5 @@
 using UnityEngine;
+using Proto_JavaNet;
 using System.Collections.Generic;
 using System.IO;
 using System;
@@ -86,7 +87,7 @@ public class ServerHeroManager : Singleton<ServerHeroManager>
 
 	public void GainAllHeroExpInFight(int exp)
 	{
-		List<GameHero> heroList = GameWorld.MyGuild.GetBattleHeroArray();
+		GameHero[] heroList = GameWorld.MyGuild.GetBattleHeroArray();
 		foreach (GameHero hero in heroList)
 		{
 			if (hero == null)

@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// One skill combo setting row per id.
+/// </summary>
+public class CSVSkill_combosetting
+{
+	public	int id;
+
+	public static Dictionary<long, CSVSkill_combosetting> CSVDataBase_Skill_combosettings = new Dictionary<long, CSVSkill_combosetting>();
+
+	public static bool LoadCSVSkill_combosetting(string strFile)
+	{
+		TextAsset binAsset = Resources.Load(strFile) as TextAsset;
+		if (binAsset == null)
+		{
+			Debug.LogError("LoadCSVSkill_combosetting Resources.Load(strFile) is null, strFile == " + strFile);
+			return false;
+		}
+		return LoadCSVSkill_combosetting(Encoding.UTF8.GetBytes(binAsset.text));
+	}
+
+	public static bool LoadCSVSkill_combosetting(byte[] data)
+	{
+		MemoryStream ms = new MemoryStream(data);
+		StreamReader sr = null;
+		try
+		{
+			sr = new StreamReader(ms, Encoding.UTF8);
+			sr.ReadLine();
+			// ignore desc at first line
+			String line = sr.ReadLine();
+			while (line != null)
+			{
+				// Positional columns; a short or malformed row throws and ends the load.
+				String[] strs = line.Trim().Split('|');
+				int i = 0;
+				CSVSkill_combosetting a = new CSVSkill_combosetting();
+					a.id = Convert.ToInt32(strs[i++]);
+				CSVDataBase_Skill_combosettings.Add(a.id, a);
+				line = sr.ReadLine();
+			}
+			sr.Close();
+			sr.Dispose();
+			return true;
+		}
+		catch (Exception ex)
+		{
+			Debug.LogError("LoadCSVSkill_combosetting load failed");
+			Debug.LogError(ex.Message);
+			sr.Close();
+			sr.Dispose();
+			return false;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Tag of a server line, passed on unchecked from Proto_JavaNet.SceneLine; the client names no
+/// value.
+/// </summary>
+public enum LineTag
+{
+}

@@ -1,0 +1,24 @@
+using System;
+
+/// <summary>
+/// A point of the sand table (world) map and whether the player has found it.
+/// </summary>
+public class SandMapPoint
+{
+    public int PointID { get; private set; }
+    public bool IsHave { get; private set; }
+
+    public SandMapPoint(int pointID, bool isHave)
+    {
+        PointID = pointID;
+        IsHave = isHave;
+    }
+
+    /// <summary>
+    /// Adds or updates the point in the list of known points.
+    /// </summary>
+    public static void AddSandMapPoint(SandMapPoint point)
+    {
+        throw new NotImplementedException("[remote-a]");
+    }
+}
