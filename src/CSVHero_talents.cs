@@ -5,14 +5,15 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// One talent slot row: the hero it belongs to and its position (0 is skipped by
-/// GameHero).
+/// One talent slot row: the hero it belongs to, its position (0 is skipped by GameHero) and the
+/// skill it teaches.
 /// </summary>
 public class CSVHero_talents
 {
 	public	int id;
 	public	int heroid;
 	public	int position;
+	public	int skillid;
 
 	public static Dictionary<long, CSVHero_talents> CSVDataBase_Hero_talentss = new Dictionary<long, CSVHero_talents>();
 
@@ -46,6 +47,7 @@ public class CSVHero_talents
 					a.id = Convert.ToInt32(strs[i++]);
 					a.heroid = Convert.ToInt32(strs[i++]);
 					a.position = Convert.ToInt32(strs[i++]);
+					a.skillid = Convert.ToInt32(strs[i++]);
 				CSVDataBase_Hero_talentss.Add(a.id, a);
 				line = sr.ReadLine();
 			}

@@ -5,11 +5,15 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// One power (attribute bonus) row per id.
+/// One power (attribute bonus) row per id: its name, its kind (Power.PowerType) and whether its
+/// value is a percentage (percent 1).
 /// </summary>
 public class CSVPower
 {
 	public	int id;
+	public	string strname;
+	public	int type;
+	public	int percent;
 
 	public static Dictionary<long, CSVPower> CSVDataBase_Powers = new Dictionary<long, CSVPower>();
 
@@ -41,6 +45,9 @@ public class CSVPower
 				int i = 0;
 				CSVPower a = new CSVPower();
 					a.id = Convert.ToInt32(strs[i++]);
+					a.strname = strs[i++].Trim();
+					a.type = Convert.ToInt32(strs[i++]);
+					a.percent = Convert.ToInt32(strs[i++]);
 				CSVDataBase_Powers.Add(a.id, a);
 				line = sr.ReadLine();
 			}

@@ -5,11 +5,17 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// One skill combo row per id.
+/// One skill combo row per id: its first and last animation (eAnimationState ids), its length and
+/// the time after which it may be broken off (milliseconds, 0 for never). Its events are the
+/// skill_combosetting rows with this combo_id.
 /// </summary>
 public class CSVSkill_combo
 {
 	public	int id;
+	public	int first_anime;
+	public	int end_anime;
+	public	int combo_time;
+	public	int break_time;
 
 	public static Dictionary<long, CSVSkill_combo> CSVDataBase_Skill_combos = new Dictionary<long, CSVSkill_combo>();
 
@@ -41,6 +47,10 @@ public class CSVSkill_combo
 				int i = 0;
 				CSVSkill_combo a = new CSVSkill_combo();
 					a.id = Convert.ToInt32(strs[i++]);
+					a.first_anime = Convert.ToInt32(strs[i++]);
+					a.end_anime = Convert.ToInt32(strs[i++]);
+					a.combo_time = Convert.ToInt32(strs[i++]);
+					a.break_time = Convert.ToInt32(strs[i++]);
 				CSVDataBase_Skill_combos.Add(a.id, a);
 				line = sr.ReadLine();
 			}

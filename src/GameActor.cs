@@ -64,6 +64,10 @@ public class GameActor
 
     protected GameFight fightGameObj;
 
+    // 地图格坐标
+    protected int gridX;
+    protected int gridY;
+
     #region 基本属性
     public ACTOR_TYPE RoleType
     {
@@ -108,23 +112,26 @@ public class GameActor
 
     public int MaxHP
     {
-        get { throw new NotImplementedException("[model]"); }
+        get { return GetAttribute(Attribute_Type.maxHP); }
     }
 
     public int MaxMP
     {
-        get { throw new NotImplementedException("[model]"); }
+        get { return GetAttribute(Attribute_Type.maxMP); }
     }
 
+    /// <summary>
+    /// Setting it stores the battle speed sent by the server, which then comes first.
+    /// </summary>
     public int MoveSpeed
     {
-        get { throw new NotImplementedException("[model]"); }
-        set { throw new NotImplementedException("[model]"); }
+        get { return GetAttribute(Attribute_Type.MoveSpeed); }
+        set { moveSpeed_Battle = value; }
     }
 
     public bool IsDie
     {
-        get { throw new NotImplementedException("[model]"); }
+        get { return curHP <= 0; }
     }
 
     /// <summary>
@@ -141,25 +148,28 @@ public class GameActor
     #region 位置
     public Vector3 Position
     {
-        get { throw new NotImplementedException("[model]"); }
+        get { throw new NotImplementedException("[battle]"); }
     }
 
     /// <summary>
-    /// The map cell of the actor packed into one number.
+    /// The map cell of the actor packed into one number: x in the high 16 bits, y in the low 16
+    /// bits (as ServerPoint reads a packed position).
     /// </summary>
     public int ServerPosition
     {
-        get { throw new NotImplementedException("[model]"); }
+        get { return (gridX << 16) | (gridY & 0xFFFF); }
     }
 
     public void SetPosition(int gx, int gy)
     {
-        throw new NotImplementedException("[model]");
+        gridX = gx;
+        gridY = gy;
     }
 
     public void SetPosition(int serverPosition)
     {
-        throw new NotImplementedException("[model]");
+        gridX = (serverPosition >> 16) & 0xFFFF;
+        gridY = serverPosition & 0xFFFF;
     }
     #endregion
 
@@ -169,101 +179,157 @@ public class GameActor
     /// </summary>
     public static GameActor CreateGameActor(ACTOR_TYPE type)
     {
-        throw new NotImplementedException("[model]");
+        GameActor actor;
+        switch (type)
+        {
+            case ACTOR_TYPE.TYPE_PLAYER:
+                actor = new GameHero();
+                break;
+            case ACTOR_TYPE.TYPE_NPC:
+                actor = new GameNpc();
+                break;
+            case ACTOR_TYPE.TYPE_DESTRUCTION:
+                actor = new GameBroken();
+                break;
+            default:
+                Debug.LogError("GameActor.CreateGameActor() ERROR, unknown type = " + type);
+                return null;
+        }
+        actor.type = type;
+        return actor;
     }
 
+    /// <summary>
+    /// Reads the actor's table rows once its ids are set; the subclasses read theirs. A plain actor
+    /// (a breakable) has no table.
+    /// </summary>
     public virtual void InitParam()
     {
-        throw new NotImplementedException("[model]");
     }
     #endregion
 
     #region 属性
+    /// <summary>
+    /// What an actor has without stat rows: the HP, MP and speed the battle sent, nothing else.
+    /// Heroes and NPCs read their rows and fall back to this.
+    /// </summary>
     public virtual int GetAttribute(Attribute_Type attrType)
     {
-        throw new NotImplementedException("[model]");
+        switch (attrType)
+        {
+            case Attribute_Type.maxHP:
+                return maxHP_Battle;
+            case Attribute_Type.maxMP:
+                return maxMP_Battle;
+            case Attribute_Type.MoveSpeed:
+                return moveSpeed_Battle;
+            default:
+                return 0;
+        }
     }
+
+    // 以下是表数据: 没有表的角色(如破坏物)没有名字、职业、图标和模型等, 子类从表中读取
 
     public virtual string GetName()
     {
-        throw new NotImplementedException("[model]");
+        return string.Empty;
     }
 
     public virtual int GetJob()
     {
-        throw new NotImplementedException("[model]");
+        return 0;
     }
 
     public virtual int GetIcon()
     {
-        throw new NotImplementedException("[model]");
+        return 0;
     }
 
     public int GetJobSpriteID()
     {
-        throw new NotImplementedException("[model]");
+        throw new NotImplementedException("[battle]");
     }
 
     public Color GetNextGradeColor()
     {
-        throw new NotImplementedException("[model]");
+        throw new NotImplementedException("[battle]");
     }
 
     public virtual int GetModelID()
     {
-        throw new NotImplementedException("[model]");
+        return 0;
     }
 
     public virtual e_type_battle_team GetBattleTeam()
     {
-        throw new NotImplementedException("[model]");
+        return e_type_battle_team.none;
     }
 
     public virtual int GetDownTime()
     {
-        throw new NotImplementedException("[model]");
+        return 0;
     }
 
     public virtual float GetFlySpeed()
     {
-        throw new NotImplementedException("[model]");
+        return 0;
     }
 
     public virtual float GetFlyDistance()
     {
-        throw new NotImplementedException("[model]");
+        return 0;
     }
 
     public virtual float GetRadius()
     {
-        throw new NotImplementedException("[model]");
+        return 0;
     }
 
+    /// <summary>
+    /// 0 or less turns at once (ServerAngle.TransformRotateSpeed).
+    /// </summary>
     public virtual int GetRotateSpeed()
     {
-        throw new NotImplementedException("[model]");
+        return 0;
     }
 
+    /// <summary>
+    /// Whether the actor breaks through a breakable of this class; only NPCs whose table marks the
+    /// class do.
+    /// </summary>
     public virtual bool IsBrokenCanPass(e_type_mapBroken brokenType)
     {
-        throw new NotImplementedException("[model]");
+        return false;
     }
     #endregion
 
     #region 技能
+    /// <summary>
+    /// Adds the skill under its id; a skill with the same id is replaced.
+    /// </summary>
     public void AddSkill(ActorSkill skill)
     {
-        throw new NotImplementedException("[model]");
+        if (skill == null)
+        {
+            Debug.LogWarning("GameActor.AddSkill() skill is null, RoleID = " + id);
+            return;
+        }
+        skillList[skill.SkillID] = skill;
     }
 
     public ActorSkill GetSkillById(int skillID)
     {
-        throw new NotImplementedException("[model]");
+        ActorSkill skill;
+        skillList.TryGetValue(skillID, out skill);
+        return skill;
     }
 
+    /// <summary>
+    /// Only heroes put skills in slots; other actors use theirs by id and have none here.
+    /// </summary>
     public virtual ActorSkill GetSkillByPos(e_type_skill_usePos skillPos)
     {
-        throw new NotImplementedException("[model]");
+        return null;
     }
 
     public Dictionary<int, ActorSkill> GetSkillList()
@@ -273,17 +339,42 @@ public class GameActor
 
     public void ClearSkillList()
     {
-        throw new NotImplementedException("[model]");
+        skillList.Clear();
     }
 
+    /// <summary>
+    /// The combos of all the actor's skills, one per combo id; skills without a combo are skipped.
+    /// </summary>
     public virtual List<Combo> GetUseComboList()
     {
-        throw new NotImplementedException("[model]");
+        Dictionary<int, Combo> comboHash = new Dictionary<int, Combo>();
+        foreach (ActorSkill skill in skillList.Values)
+        {
+            Combo combo = Combo.GetComboByID(skill.ComboID);
+            if (combo != null && !comboHash.ContainsKey(combo.ComboID))
+            {
+                comboHash.Add(combo.ComboID, combo);
+            }
+        }
+        return new List<Combo>(comboHash.Values);
     }
 
+    /// <summary>
+    /// The hit areas of the first attack of the normal attack skill; null when there is none.
+    /// </summary>
     public virtual List<ModelCollider> GetNormalAttackFirstCollider()
     {
-        throw new NotImplementedException("[model]");
+        ActorSkill skill = GetSkillByPos(e_type_skill_usePos.pos_attack);
+        if (skill == null)
+        {
+            return null;
+        }
+        Combo combo = Combo.GetComboByID(skill.ComboID);
+        if (combo == null)
+        {
+            return null;
+        }
+        return combo.GetFirstAttackColliderList();
     }
     #endregion
 
@@ -297,37 +388,37 @@ public class GameActor
 
     public virtual int GetAIName()
     {
-        throw new NotImplementedException("[model]");
+        throw new NotImplementedException("[roles]");
     }
 
     public virtual void LoadDataAIState()
     {
-        throw new NotImplementedException("[model]");
+        throw new NotImplementedException("[roles]");
     }
 
     public void ClearDataAIState()
     {
-        throw new NotImplementedException("[model]");
+        throw new NotImplementedException("[roles]");
     }
 
     public void ForceStopAIState()
     {
-        throw new NotImplementedException("[model]");
+        throw new NotImplementedException("[roles]");
     }
 
     public void NotifyAIOrderOver(AIOrderType order_type)
     {
-        throw new NotImplementedException("[model]");
+        throw new NotImplementedException("[roles]");
     }
 
     public bool IsHasAI()
     {
-        throw new NotImplementedException("[model]");
+        throw new NotImplementedException("[roles]");
     }
 
     public virtual bool IsCanAI()
     {
-        throw new NotImplementedException("[model]");
+        throw new NotImplementedException("[roles]");
     }
     #endregion
 
@@ -337,34 +428,37 @@ public class GameActor
         get { return fightGameObj; }
     }
 
+    /// <summary>
+    /// A new, empty fight state; the battle initialises it.
+    /// </summary>
     public void CreateGameFight()
     {
-        throw new NotImplementedException("[model]");
+        fightGameObj = new GameFight();
     }
 
     public void ClearGameFight()
     {
-        throw new NotImplementedException("[model]");
+        fightGameObj = null;
     }
 
     public bool IsCanAction()
     {
-        throw new NotImplementedException("[model]");
+        throw new NotImplementedException("[battle]");
     }
 
     public void ClearHurtState()
     {
-        throw new NotImplementedException("[model]");
+        throw new NotImplementedException("[battle]");
     }
 
     public virtual void DoBattleUpdate(int deltaTime)
     {
-        throw new NotImplementedException("[model]");
+        throw new NotImplementedException("[battle]");
     }
 
     public virtual void UpdateFightAttribute(FightObj data, CmdCode cmd)
     {
-        throw new NotImplementedException("[model]");
+        throw new NotImplementedException("[battle]");
     }
     #endregion
 }

@@ -1,12 +1,18 @@
-using System;
-
 /// <summary>
-/// The hex colour codes of the game's named colours.
+/// The hex colour codes (rrggbb, as NGUI colour markup takes them) of the game's named colours.
 /// </summary>
 public class GameColor : Singleton<GameColor>
 {
     public string GetColorHex(eColor color)
     {
-        throw new NotImplementedException("[start]");
+        switch (color)
+        {
+            case eColor.Gray:
+                return "808080";
+            case eColor.Green:
+                return "11ff00";
+            default:
+                return "ffffff";
+        }
     }
 }

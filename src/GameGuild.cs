@@ -1,4 +1,4 @@
-using System;
+using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
@@ -7,7 +7,14 @@ using System.Collections.Generic;
 /// </summary>
 public class GameGuild
 {
+    // 城市状态的位: 0为空闲
+    private const int STATE_PK = 1;
+    private const int STATE_SHOP = 2;
+    private const int STATE_TEAM = 4;
+
     protected Dictionary<long, ActorItem> itemList = new Dictionary<long, ActorItem>();
+    protected Dictionary<int, GameHero> heroList = new Dictionary<int, GameHero>();     // RoleID -> 英雄
+    protected Dictionary<int, GuildSkill> skillList = new Dictionary<int, GuildSkill>(); // 建筑位置 -> 技能
 
     #region 基本属性
     public long GlobalID { get; set; }
@@ -28,33 +35,54 @@ public class GameGuild
     public int FightHeroID2 { get; set; }
     public int FightHeroID3 { get; set; }
 
-    // 城市中的状态
+    // 城市中的状态: 位1 PK, 位2 摆摊, 位4 组队, 0 空闲
     public int state;
     public string shop_name;
 
     public bool IsIdle
     {
-        get { throw new NotImplementedException("[model]"); }
+        get { return state == 0; }
     }
 
     public bool IsPK
     {
-        get { throw new NotImplementedException("[model]"); }
+        get { return Utility.IsBit(state, STATE_PK); }
     }
 
     public bool IsShop
     {
-        get { throw new NotImplementedException("[model]"); }
+        get { return Utility.IsBit(state, STATE_SHOP); }
     }
 
     public bool IsTeam
     {
-        get { throw new NotImplementedException("[model]"); }
+        get { return Utility.IsBit(state, STATE_TEAM); }
     }
 
+    /// <summary>
+    /// Applies the guild values of a server message; -1 (an empty name) leaves a value as it is.
+    /// </summary>
     public void UpdateAttributeByJava(Proto_JavaNet.Guild guildInfo)
     {
-        throw new NotImplementedException("[model]");
+        if (guildInfo == null)
+        {
+            return;
+        }
+        if (!Utility.isNullText(guildInfo.name)) Name = guildInfo.name;
+        if (guildInfo.guildId != -1L) GlobalID = guildInfo.guildId;
+        if (guildInfo.level != -1) Level = guildInfo.level;
+        if (guildInfo.curExp != -1) CurExp = guildInfo.curExp;
+        if (guildInfo.maxExp != -1) MaxExp = guildInfo.maxExp;
+        if (guildInfo.curManual != -1) CurManual = guildInfo.curManual;
+        if (guildInfo.maxManual != -1) MaxManual = guildInfo.maxManual;
+        if (guildInfo.money1 != -1) Money1 = guildInfo.money1;
+        if (guildInfo.money2 != -1) Money2 = guildInfo.money2;
+        if (guildInfo.money3 != -1) Money3 = guildInfo.money3;
+        if (guildInfo.elite != -1) Elite = guildInfo.elite;
+        if (guildInfo.buildingPoint != -1) BuildingPoint = guildInfo.buildingPoint;
+        if (guildInfo.fightHeroId1 != -1) FightHeroID1 = guildInfo.fightHeroId1;
+        if (guildInfo.fightHeroId2 != -1) FightHeroID2 = guildInfo.fightHeroId2;
+        if (guildInfo.fightHeroId3 != -1) FightHeroID3 = guildInfo.fightHeroId3;
     }
     #endregion
 
@@ -64,30 +92,48 @@ public class GameGuild
     /// </summary>
     public GameHero CaptainHero
     {
-        get { throw new NotImplementedException("[model]"); }
-    }
-
-    public void AddHero(GameHero hero)
-    {
-        throw new NotImplementedException("[model]");
+        get { return GetHeroByRoleId(FightHeroID1); }
     }
 
     /// <summary>
-    /// Adds the hero shown for this guild in the city.
+    /// Joins the hero to the guild; a hero with the same RoleID is replaced.
+    /// </summary>
+    public void AddHero(GameHero hero)
+    {
+        if (hero == null)
+        {
+            Debug.LogWarning("GameGuild.AddHero() hero is null!");
+            return;
+        }
+        hero.Guild = this;
+        heroList[hero.RoleID] = hero;
+    }
+
+    /// <summary>
+    /// Adds the hero shown for this guild in the city; it becomes the guild's captain.
     /// </summary>
     public void AddSceneHero(GameHero hero)
     {
-        throw new NotImplementedException("[model]");
+        AddHero(hero);
+        if (hero != null)
+        {
+            FightHeroID1 = hero.RoleID;
+        }
     }
 
+    /// <summary>
+    /// Null for an unknown RoleID and for 0 (an empty slot).
+    /// </summary>
     public GameHero GetHeroByRoleId(int roleID)
     {
-        throw new NotImplementedException("[model]");
+        GameHero hero;
+        heroList.TryGetValue(roleID, out hero);
+        return hero;
     }
 
     public List<GameHero> GetAllHeroList()
     {
-        throw new NotImplementedException("[model]");
+        return new List<GameHero>(heroList.Values);
     }
 
     /// <summary>
@@ -95,7 +141,11 @@ public class GameGuild
     /// </summary>
     public GameHero[] GetBattleHeroArray()
     {
-        throw new NotImplementedException("[model]");
+        GameHero[] heroArray = new GameHero[3];
+        heroArray[0] = GetHeroByRoleId(FightHeroID1);
+        heroArray[1] = GetHeroByRoleId(FightHeroID2);
+        heroArray[2] = GetHeroByRoleId(FightHeroID3);
+        return heroArray;
     }
     #endregion
 
@@ -105,27 +155,45 @@ public class GameGuild
         get { return itemList; }
     }
 
+    /// <summary>
+    /// Adds the item under its IndexID; an item with the same IndexID is replaced.
+    /// </summary>
     public void AddItem(ActorItem item)
     {
-        throw new NotImplementedException("[model]");
+        if (item == null)
+        {
+            Debug.LogWarning("GameGuild.AddItem() item is null!");
+            return;
+        }
+        itemList[item.IndexID] = item;
     }
 
     public void DeleteItem(long indexID)
     {
-        throw new NotImplementedException("[model]");
+        itemList.Remove(indexID);
     }
 
     public ActorItem GetItem(long indexID)
     {
-        throw new NotImplementedException("[model]");
+        ActorItem item;
+        itemList.TryGetValue(indexID, out item);
+        return item;
     }
 
     /// <summary>
-    /// How many of the item the guild holds.
+    /// How many of the item the guild holds, over all its stacks, worn or not.
     /// </summary>
     public int GetItemCount(int itemID)
     {
-        throw new NotImplementedException("[model]");
+        int count = 0;
+        foreach (ActorItem item in itemList.Values)
+        {
+            if (item.ItemID == itemID)
+            {
+                count += item.Count;
+            }
+        }
+        return count;
     }
 
     /// <summary>
@@ -133,42 +201,90 @@ public class GameGuild
     /// </summary>
     public List<ActorItem> GetItemListByRoleId(int roleID)
     {
-        throw new NotImplementedException("[model]");
+        List<ActorItem> list = new List<ActorItem>();
+        if (roleID <= 0)
+        {
+            return list;
+        }
+        foreach (ActorItem item in itemList.Values)
+        {
+            if (item.RoleID == roleID)
+            {
+                list.Add(item);
+            }
+        }
+        return list;
     }
 
+    /// <summary>
+    /// Every stack of the item, in the order the guild got them.
+    /// </summary>
     public List<ActorItem> GetItemListByItemID(int itemID)
     {
-        throw new NotImplementedException("[model]");
+        List<ActorItem> list = new List<ActorItem>();
+        foreach (ActorItem item in itemList.Values)
+        {
+            if (item.ItemID == itemID)
+            {
+                list.Add(item);
+            }
+        }
+        return list;
     }
     #endregion
 
     #region 公会技能
+    /// <summary>
+    /// Puts the skill at its building position; a skill already there is replaced.
+    /// </summary>
     public void AddSkill(GuildSkill skill)
     {
-        throw new NotImplementedException("[model]");
+        if (skill == null)
+        {
+            Debug.LogWarning("GameGuild.AddSkill() skill is null!");
+            return;
+        }
+        skillList[skill.BuildPos] = skill;
     }
 
     public GuildSkill GetSkillByPos(int buildPos)
     {
-        throw new NotImplementedException("[model]");
+        GuildSkill skill;
+        skillList.TryGetValue(buildPos, out skill);
+        return skill;
     }
 
     public void DeleteSkillByPos(int buildPos)
     {
-        throw new NotImplementedException("[model]");
+        skillList.Remove(buildPos);
     }
 
     public Dictionary<int, GuildSkill> GetSkillList()
     {
-        throw new NotImplementedException("[model]");
+        return skillList;
     }
 
     /// <summary>
-    /// The sum the guild skills give to the power.
+    /// The sum the guild skills give to the power. Guild skill values are kept in hundredths, so
+    /// a skill value of 250 gives 2.5; 0 for a power id of 0 or less (no power).
     /// </summary>
     public float GetSkillPowerValue(int powerID)
     {
-        throw new NotImplementedException("[model]");
+        if (powerID <= 0)
+        {
+            return 0;
+        }
+        int value = 0;
+        foreach (GuildSkill skill in skillList.Values)
+        {
+            // A skill read from a save whose row is gone has no table and gives nothing.
+            if (skill.TableSkill == null)
+            {
+                continue;
+            }
+            value += skill.GetPowerValue(powerID);
+        }
+        return value / 100.0f;
     }
     #endregion
 }

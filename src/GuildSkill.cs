@@ -1,28 +1,47 @@
-using System;
 using System.IO;
 
 /// <summary>
-/// A guild skill, held by the guild building at its position.
+/// A guild skill, held by the guild building at its position. Its powers act on every hero of
+/// the guild; their values are kept in hundredths (see GameGuild.GetSkillPowerValue).
 /// </summary>
-public class GuildSkill
+public class GuildSkill : ActorSkill
 {
+    private int buildPos;       // 建筑位置
+
+    public int BuildPos
+    {
+        get { return buildPos; }
+    }
+
+    /// <summary>
+    /// Null when the skill table has no row for the skill and level.
+    /// </summary>
     public static GuildSkill CreateGuildSkill(int buildPos, int modelId, int level)
     {
-        throw new NotImplementedException("[model]");
+        GuildSkill skill = new GuildSkill();
+        skill.buildPos = buildPos;
+        skill.SetProtoData(modelId, level, 0);
+        if (skill.TableSkill == null)
+        {
+            return null;
+        }
+        return skill;
     }
 
-    public void UpdateData(int level, int level2)
+    protected override bool IsGuildSkill()
     {
-        throw new NotImplementedException("[model]");
+        return true;
     }
 
-    public void FromBytes(BinaryReader reader)
+    public override void FromBytes(BinaryReader reader)
     {
-        throw new NotImplementedException("[model]");
+        buildPos = reader.ReadInt32();
+        base.FromBytes(reader);
     }
 
-    public void ToBytes(BinaryWriter writer)
+    public override void ToBytes(BinaryWriter writer)
     {
-        throw new NotImplementedException("[model]");
+        writer.Write(buildPos);
+        base.ToBytes(writer);
     }
 }

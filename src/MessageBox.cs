@@ -1,12 +1,11 @@
-using System;
-
 /// <summary>
-/// A simple notice box showing one message.
+/// A simple notice box showing one message, closed by its OK button.
 /// </summary>
 public class MessageBox
 {
     public void Show(string text)
     {
-        throw new NotImplementedException("[start]");
+        UnityEngine.Debug.Log("MessageBox: " + text);
+        Singleton<UIManager>.Instance.DisplayNotice(text, UIManager.MESSAGE_BOX_NAME);
     }
 }

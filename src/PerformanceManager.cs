@@ -1,33 +1,102 @@
+using UnityEngine;
 using System;
 
 /// <summary>
-/// Screen resolution, fog and shadow settings chosen for the device's performance.
+/// Screen resolution, fog and shadow settings chosen for the device's performance. The
+/// resolutions are taken from the screen size at Init (scale 1); shadows follow the quality
+/// level (on above level 0 when SettingManager.DynamicShadow allows them).
 /// </summary>
 public static class PerformanceManager
 {
+    const string KEY_FOG = "FogEnable";
+
     public static event Action OnShadowEnable;
     public static event Action OnShadowDisable;
 
+    static int sNativeWidth;
+    static int sNativeHeight;
+    static int sQualityLevel = -1;
+    static bool sShadowEnable;
+
     public static bool shadowEnable
     {
-        get { throw new NotImplementedException("[start]"); }
+        get { return sShadowEnable; }
     }
 
     /// <summary>
-    /// Sets a resolution near width x height keeping the screen's aspect.
+    /// Takes the current screen size as scale 1 and the current quality level.
+    /// </summary>
+    public static void Init()
+    {
+        sNativeWidth = Screen.width;
+        sNativeHeight = Screen.height;
+        sQualityLevel = QualitySettings.GetQualityLevel();
+        sShadowEnable = ShadowForLevel(sQualityLevel);
+        Debug.Log("PerformanceManager: screen " + sNativeWidth + "x" + sNativeHeight + ", quality level " + sQualityLevel + ", shadow " + (sShadowEnable ? "on" : "off"));
+    }
+
+    /// <summary>
+    /// Follows a change of the quality level, switching the shadows with it.
+    /// </summary>
+    public static void Update()
+    {
+        int level = QualitySettings.GetQualityLevel();
+        if (level == sQualityLevel)
+        {
+            return;
+        }
+        sQualityLevel = level;
+        Debug.Log("PerformanceManager: quality level " + level);
+        SetShadow(ShadowForLevel(level));
+    }
+
+    /// <summary>
+    /// Sets a resolution near width x height keeping the screen's aspect: the screen is scaled
+    /// down until it just covers width x height, never up.
     /// </summary>
     public static void AutoSetResolution(int width, int height)
     {
-        throw new NotImplementedException("[start]");
+        float scale = Mathf.Max((float)width / sNativeWidth, (float)height / sNativeHeight);
+        ScaleResolution(Mathf.Min(1.0f, scale));
     }
 
+    /// <summary>
+    /// Sets the resolution to the Init screen size times scale.
+    /// </summary>
     public static void ScaleResolution(float scale)
     {
-        throw new NotImplementedException("[start]");
+        int width = Mathf.RoundToInt(sNativeWidth * scale);
+        int height = Mathf.RoundToInt(sNativeHeight * scale);
+        Screen.SetResolution(width, height, Screen.fullScreen);
+        Debug.Log("PerformanceManager: resolution " + width + "x" + height + " (scale " + scale.ToString("0.###") + ")");
     }
 
+    /// <summary>
+    /// Applies the player's fog choice (kept in PlayerPrefs, on by default) to the scene.
+    /// </summary>
     public static void LoadFogSetting()
     {
-        throw new NotImplementedException("[start]");
+        RenderSettings.fog = PlayerPrefs.GetInt(KEY_FOG, 1) != 0;
+        Debug.Log("PerformanceManager: fog " + (RenderSettings.fog ? "on" : "off"));
+    }
+
+    static bool ShadowForLevel(int level)
+    {
+        return SettingManager.DynamicShadow && level > 0;
+    }
+
+    static void SetShadow(bool enable)
+    {
+        if (enable == sShadowEnable)
+        {
+            return;
+        }
+        sShadowEnable = enable;
+        Debug.Log("PerformanceManager: shadow " + (enable ? "on" : "off"));
+        Action handler = enable ? OnShadowEnable : OnShadowDisable;
+        if (handler != null)
+        {
+            handler();
+        }
     }
 }

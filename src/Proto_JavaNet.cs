@@ -270,9 +270,26 @@ namespace Proto_JavaNet
     }
 
     // Guild
+    /// <summary>
+    /// Guild values; -1 (or an empty name) means unchanged.
+    /// </summary>
     [ProtoContract] public class Guild
     {
         [ProtoMember(1, IsRequired = true)] public string name = "";
+        [ProtoMember(2, IsRequired = true)] public long guildId = -1;
+        [ProtoMember(3, IsRequired = true)] public int level = -1;
+        [ProtoMember(4, IsRequired = true)] public int curExp = -1;
+        [ProtoMember(5, IsRequired = true)] public int maxExp = -1;
+        [ProtoMember(6, IsRequired = true)] public int curManual = -1;
+        [ProtoMember(7, IsRequired = true)] public int maxManual = -1;
+        [ProtoMember(8, IsRequired = true)] public int money1 = -1;
+        [ProtoMember(9, IsRequired = true)] public int money2 = -1;
+        [ProtoMember(10, IsRequired = true)] public int money3 = -1;
+        [ProtoMember(11, IsRequired = true)] public int elite = -1;
+        [ProtoMember(12, IsRequired = true)] public int buildingPoint = -1;
+        [ProtoMember(13, IsRequired = true)] public int fightHeroId1 = -1;
+        [ProtoMember(14, IsRequired = true)] public int fightHeroId2 = -1;
+        [ProtoMember(15, IsRequired = true)] public int fightHeroId3 = -1;
     }
 
     [ProtoContract] public class S2CGuildUPdateNotify
@@ -316,7 +333,14 @@ namespace Proto_JavaNet
         [ProtoMember(4, IsRequired = true)] public int level2;
     }
 
-    [ProtoContract] public class HeroTraining { }
+    /// <summary>
+    /// A power a hero gained by training.
+    /// </summary>
+    [ProtoContract] public class HeroTraining
+    {
+        [ProtoMember(1, IsRequired = true)] public int powerId;
+        [ProtoMember(2, IsRequired = true)] public int powerValue;
+    }
 
     [ProtoContract] public class Hero
     {

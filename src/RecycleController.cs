@@ -1,8 +1,8 @@
 using UnityEngine;
-using System;
 
 /// <summary>
-/// Marks a pooled clone with the asset id of its pool and prepares it for reuse.
+/// Marks a pooled clone with the asset id of its pool and prepares it for reuse: a clone waiting
+/// in the pool is inactive, a clone in use is active.
 /// </summary>
 public class RecycleController : MonoBehaviour
 {
@@ -13,7 +13,7 @@ public class RecycleController : MonoBehaviour
     /// </summary>
     public void Init()
     {
-        throw new NotImplementedException("[start]");
+        gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -21,7 +21,7 @@ public class RecycleController : MonoBehaviour
     /// </summary>
     public void Reset()
     {
-        throw new NotImplementedException("[start]");
+        gameObject.SetActive(true);
     }
 
     /// <summary>
@@ -29,6 +29,7 @@ public class RecycleController : MonoBehaviour
     /// </summary>
     public void Destroy()
     {
-        throw new NotImplementedException("[start]");
+        StopAllCoroutines();
+        gameObject.SetActive(false);
     }
 }

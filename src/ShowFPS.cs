@@ -1,13 +1,26 @@
 using UnityEngine;
-using System;
 
 /// <summary>
-/// Shows the frame rate on screen.
+/// Measures the frame rate over each second for the on-screen counter (fps).
 /// </summary>
 public class ShowFPS : MonoBehaviour
 {
+    const float UPDATE_INTERVAL = 1.0f;
+
+    public float fps { get; private set; }
+
+    float mTime;
+    int mFrames;
+
     void Update()
     {
-        throw new NotImplementedException("[start]");
+        mTime += Time.deltaTime;
+        mFrames++;
+        if (mTime >= UPDATE_INTERVAL)
+        {
+            fps = mFrames / mTime;
+            mTime = 0;
+            mFrames = 0;
+        }
     }
 }

@@ -1,7 +1,10 @@
+using UnityEngine;
 using System;
 
 /// <summary>
-/// Knows which game state (guide, world, battle) is running.
+/// Knows which game state (guide, world, battle) is running and runs its enter, update and exit.
+/// The guide starts the game (the first hero or the login) on its first update; the world shows
+/// the home view; the battle runs a battle scene.
 /// </summary>
 public class StateManager : Singleton<StateManager>
 {
@@ -12,8 +15,118 @@ public class StateManager : Singleton<StateManager>
         STATE_BATTLE
     }
 
+    StateDefine mState = StateDefine.STATE_GUIDE;
+    bool mHasState;
+    bool mFirstUpdate;
+
     public StateDefine GetStateType()
     {
-        throw new NotImplementedException("[start]");
+        return mState;
+    }
+
+    /// <summary>
+    /// Leaves the running state and enters state; sceneName is the scene the battle loads.
+    /// </summary>
+    public void ChangeState(StateDefine state, string sceneName)
+    {
+        if (mHasState)
+        {
+            ExitState(mState);
+        }
+        mState = state;
+        mHasState = true;
+        mFirstUpdate = true;
+        Debug.Log("StateManager: enter " + state);
+        EnterState(state, sceneName);
+    }
+
+    public void DoUpdate()
+    {
+        if (!mHasState || !mFirstUpdate)
+        {
+            return;
+        }
+        // Cleared first, so a start that throws is not tried again every frame.
+        mFirstUpdate = false;
+        if (mState == StateDefine.STATE_GUIDE)
+        {
+            if (SettingManager.Local)
+            {
+                StartLocalGuide();
+            }
+            else
+            {
+                StartNetworkGuide();
+            }
+        }
+    }
+
+    /// <summary>
+    /// A scene finished loading (the battle's scene, in the battle state).
+    /// </summary>
+    public void OnLevelWasLoaded(int level)
+    {
+        if (mHasState && mState == StateDefine.STATE_BATTLE)
+        {
+            OnBattleSceneLoaded(level);
+        }
+    }
+
+    void EnterState(StateDefine state, string sceneName)
+    {
+        switch (state)
+        {
+            case StateDefine.STATE_WORLD:
+                Singleton<UIManager>.Instance.SwitcView(Singleton<UIManager>.Instance.HOME_VIEW);
+                break;
+            case StateDefine.STATE_BATTLE:
+                EnterBattle(sceneName);
+                break;
+        }
+    }
+
+    void ExitState(StateDefine state)
+    {
+        if (state == StateDefine.STATE_BATTLE)
+        {
+            ExitBattle();
+        }
+    }
+
+    /// <summary>
+    /// Stand-alone start: the first hero without a save, the login with one, then the world.
+    /// </summary>
+    void StartLocalGuide()
+    {
+        throw new NotImplementedException("[local]");
+    }
+
+    /// <summary>
+    /// Networked start: connect to the server (Service) and log in.
+    /// </summary>
+    void StartNetworkGuide()
+    {
+        throw new NotImplementedException("[net]");
+    }
+
+    /// <summary>
+    /// Loads the battle scene sceneName.
+    /// </summary>
+    void EnterBattle(string sceneName)
+    {
+        throw new NotImplementedException("[battle]");
+    }
+
+    void OnBattleSceneLoaded(int level)
+    {
+        throw new NotImplementedException("[battle]");
+    }
+
+    /// <summary>
+    /// Clears the battle when the game leaves it.
+    /// </summary>
+    void ExitBattle()
+    {
+        throw new NotImplementedException("[battle]");
     }
 }

@@ -1,5 +1,3 @@
-using System;
-
 /// <summary>
 /// A skill a hero can learn with talent points, from one row of the talent table.
 /// </summary>
@@ -9,6 +7,8 @@ public class TalentSkill
 
     public static TalentSkill CreateTalentSkill(CSVHero_talents table, GameHero hero)
     {
-        throw new NotImplementedException("[model]");
+        TalentSkill talent = new TalentSkill();
+        talent.SkillID = table.skillid;
+        return talent;
     }
 }

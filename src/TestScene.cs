@@ -1,13 +1,14 @@
 using UnityEngine;
-using System;
 
 /// <summary>
-/// Test helper added to the main object when the city test setting is on.
+/// Test helper added to the main object when the city test setting is on: the game goes
+/// straight to the world state, without the guide.
 /// </summary>
 public class TestScene : MonoBehaviour
 {
     void Start()
     {
-        throw new NotImplementedException("[start]");
+        Debug.Log("TestScene: city test mode, entering the world state");
+        Singleton<StateTransform>.Instance.TransformState(StateManager.StateDefine.STATE_WORLD, StateTransform.TransformType.FadeInOut);
     }
 }

@@ -1,8 +1,10 @@
 using UnityEngine;
 using System;
+using Object = UnityEngine.Object;
 
 /// <summary>
-/// Opens the UI views and the shared message and team dialogs.
+/// Opens the UI views and the shared message and team dialogs. A view's asset id is its eUIView
+/// value; views and dialogs are placed under GameWorld.uiRoot, and one view shows at a time.
 /// </summary>
 public class UIManager : Singleton<UIManager>
 {
@@ -14,32 +16,71 @@ public class UIManager : Singleton<UIManager>
         BASIC
     }
 
+    public const string MESSAGE_DIALOG_NAME = "MessageDialog";
+    public const string MESSAGE_BOX_NAME = "MessageBox";
+
+    GameObject mCurrentView;
+    object mCacheObject;
+
     /// <summary>
-    /// The view the game returns to as its home screen.
+    /// The view the game returns to as its home screen: the mission board when stand-alone, the
+    /// town when networked.
     /// </summary>
     public eUIView HOME_VIEW
     {
-        get { throw new NotImplementedException("[start]"); }
+        get { return SettingManager.Local ? eUIView.Raid_StandAlone : eUIView.Town; }
     }
 
     public void SwitcView(eUIView view)
     {
-        throw new NotImplementedException("[start]");
+        SwitcView(view, null);
     }
 
+    /// <summary>
+    /// Opens view and closes the one before; a param that is not null is handed to the new view
+    /// by the message SetViewParam.
+    /// </summary>
     public void SwitcView(eUIView view, object param)
     {
-        throw new NotImplementedException("[start]");
+        Singleton<AssetManager>.Instance.LoadObject((int)view, OnViewLoaded, param);
     }
 
+    void OnViewLoaded(int assetID, Object asset, object param)
+    {
+        eUIView view = (eUIView)assetID;
+        GameObject prefab = asset as GameObject;
+        if (prefab == null)
+        {
+            Debug.LogError("UIManager: no prefab for view " + view);
+            return;
+        }
+
+        if (mCurrentView != null)
+        {
+            mCurrentView.SetActive(false);
+            Object.Destroy(mCurrentView);
+        }
+        mCurrentView = AddToUIRoot(prefab, view.ToString());
+        Debug.Log("UIManager: view " + view);
+
+        if (param != null)
+        {
+            mCurrentView.SendMessage("SetViewParam", param, SendMessageOptions.DontRequireReceiver);
+        }
+    }
+
+    /// <summary>
+    /// Asks text with confirm and cancel; cancel only closes the dialog.
+    /// </summary>
     public void DisplayMessageDialog(string text, Action onConfirm)
     {
-        throw new NotImplementedException("[start]");
+        GameText gameText = Singleton<GameText>.Instance;
+        ShowDialog(MESSAGE_DIALOG_NAME, text, gameText.GetText(eGameText.Msg_Btn_Confirm), gameText.GetText(eGameText.Msg_Btn_Cancel), onConfirm, null, KeyCode.None, KeyCode.None);
     }
 
     public void DisplayMessageDialog(eGameText msg, Action onConfirm, Action onCancel, eGameText confirmText, eGameText cancelText)
     {
-        throw new NotImplementedException("[start]");
+        DisplayMessageDialog(msg, onConfirm, onCancel, confirmText, cancelText, KeyCode.None, KeyCode.None);
     }
 
     /// <summary>
@@ -47,12 +88,21 @@ public class UIManager : Singleton<UIManager>
     /// </summary>
     public void DisplayMessageDialog(eGameText msg, Action onConfirm, Action onCancel, eGameText confirmText, eGameText cancelText, KeyCode confirmKey, KeyCode cancelKey)
     {
-        throw new NotImplementedException("[start]");
+        GameText gameText = Singleton<GameText>.Instance;
+        ShowDialog(MESSAGE_DIALOG_NAME, gameText.GetText(msg), gameText.GetText(confirmText), gameText.GetText(cancelText), onConfirm, onCancel, confirmKey, cancelKey);
+    }
+
+    /// <summary>
+    /// Shows text with a single OK button that closes it; objectName names the dialog object.
+    /// </summary>
+    public void DisplayNotice(string text, string objectName)
+    {
+        ShowDialog(objectName, text, Singleton<GameText>.Instance.GetText(eGameText.Msg_Btn_OK), null, null, null, KeyCode.None, KeyCode.None);
     }
 
     public void DisplayTeamDialog(GameHero hero, eTeamDialogType type, Transform pivot)
     {
-        throw new NotImplementedException("[start]");
+        throw new NotImplementedException("[home]");
     }
 
     /// <summary>
@@ -60,6 +110,40 @@ public class UIManager : Singleton<UIManager>
     /// </summary>
     public void SetCacheObject(object cacheObject)
     {
-        throw new NotImplementedException("[start]");
+        mCacheObject = cacheObject;
+    }
+
+    /// <summary>
+    /// A new message dialog that destroys itself when a button closes it.
+    /// </summary>
+    void ShowDialog(string objectName, string text, string confirmText, string cancelText, Action onConfirm, Action onCancel, KeyCode confirmKey, KeyCode cancelKey)
+    {
+        AssetManager.ObjectCallback onLoaded = delegate(int assetID, Object asset, object data)
+        {
+            GameObject prefab = asset as GameObject;
+            if (prefab == null)
+            {
+                Debug.LogError("UIManager: no prefab for the message dialog");
+                return;
+            }
+            GameObject go = AddToUIRoot(prefab, objectName);
+            UIMessageDialogHandler handler = go.GetComponent<UIMessageDialogHandler>();
+            handler.onCloseEvent = delegate()
+            {
+                // Hidden at once; Destroy takes effect at the end of the frame.
+                go.SetActive(false);
+                Object.Destroy(go);
+            };
+            handler.Display(text, confirmText, cancelText, onConfirm, onCancel);
+            handler.SetKeys(confirmKey, cancelKey);
+        };
+        Singleton<AssetManager>.Instance.LoadObject((int)eUIView.MessageDialog, onLoaded);
+    }
+
+    static GameObject AddToUIRoot(GameObject prefab, string objectName)
+    {
+        GameObject go = NGUITools.AddChild(GameWorld.uiRoot, prefab);
+        go.name = objectName;
+        return go;
     }
 }

@@ -4,13 +4,16 @@ using UnityEngine;
 
 /// <summary>
 /// A checkbox or radio button. Toggles sharing a non-zero group are exclusive: turning one on
-/// turns the others off. Enabled toggles are listed for GetActiveToggle.
+/// (while it is enabled in the scene, or when it becomes so) turns the others of the group off.
+/// Each change of value runs onChange. A click flips it; a click on the checked toggle of a group
+/// leaves it on. Enabled toggles are listed for GetActiveToggle.
 /// </summary>
 public class UIToggle : UIWidgetContainer
 {
     private static readonly List<UIToggle> sList = new List<UIToggle>();
 
     public int group;
+    public List<EventDelegate> onChange = new List<EventDelegate>();
 
     [SerializeField]
     private bool mIsActive;
@@ -20,15 +23,12 @@ public class UIToggle : UIWidgetContainer
         get { return mIsActive; }
         set
         {
-            if (value && group != 0)
-            {
-                foreach (UIToggle other in sList.ToArray())
-                {
-                    if (other != null && other != this && other.group == group)
-                        other.mIsActive = false;
-                }
-            }
+            if (value && sList.Contains(this))
+                UncheckOthers();
+            if (mIsActive == value)
+                return;
             mIsActive = value;
+            EventDelegate.Execute(onChange);
         }
     }
 
@@ -44,13 +44,32 @@ public class UIToggle : UIWidgetContainer
         return null;
     }
 
+    private void UncheckOthers()
+    {
+        if (group == 0)
+            return;
+        foreach (UIToggle other in sList.ToArray())
+        {
+            if (other != null && other != this && other.group == group)
+                other.value = false;
+        }
+    }
+
     private void OnEnable()
     {
         sList.Add(this);
+        if (mIsActive)
+            UncheckOthers();
     }
 
     private void OnDisable()
     {
         sList.Remove(this);
+    }
+
+    private void OnClick()
+    {
+        if (enabled && !(mIsActive && group != 0))
+            value = !mIsActive;
     }
 }

@@ -83,16 +83,24 @@ namespace UnityEngine
             return copy;
         }
 
-        private static object CreateInstance(Type type)
+        internal static object CreateInstance(Type type)
         {
             if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
                 return Activator.CreateInstance(type, true);
             return RuntimeHelpers.GetUninitializedObject(type);
         }
 
-        private static bool IsStandIn(Type type)
+        internal static bool IsStandIn(Type type)
         {
             return type.Assembly == typeof(Object).Assembly || type.Assembly.GetName().Name == "NGUI";
+        }
+
+        /// <summary>Whether Unity would serialize the instance field (stand-in types: any field not excluded).</summary>
+        internal static bool IsSerialized(FieldInfo f, bool standIn)
+        {
+            if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false))
+                return false;
+            return standIn || f.IsPublic || f.IsDefined(typeof(SerializeField), false);
         }
 
         private static void CopyFields(object source, object target, Dictionary<object, object> map)
@@ -104,9 +112,7 @@ namespace UnityEngine
                 bool standIn = IsStandIn(t);
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false))
-                        continue;
-                    if (!standIn && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false))
+                    if (!IsSerialized(f, standIn))
                         continue;
                     object copy;
                     if (TryCopyValue(f.GetValue(source), standIn, map, out copy))

@@ -16,6 +16,7 @@ namespace UnityEngine
     ///   LoadLevel(int level)       destroys the root objects not kept by DontDestroyOnLoad and sends
     ///                              OnLevelWasLoaded(level) to the live behaviours.
     ///   QuitRequested              set by Application.Quit (which also sends OnApplicationQuit).
+    ///   SceneObjects()             the live scene objects in creation order (not prefab assets).
     ///   Reset()                    forgets every object, coroutine and static engine state, without
     ///                              callbacks (between tests).
     /// Exceptions thrown by callbacks and coroutines are logged, as Unity does, and the frame goes on.
@@ -141,7 +142,7 @@ namespace UnityEngine
                 sBehaviours.Add((MonoBehaviour)c);
         }
 
-        internal static GameObject[] SceneObjects()
+        public static GameObject[] SceneObjects()
         {
             return sObjects.ToArray();
         }

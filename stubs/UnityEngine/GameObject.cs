@@ -23,13 +23,15 @@ namespace UnityEngine
 
     /// <summary>
     /// A scene object: its Transform is always the first component. Created objects join the scene
-    /// that EngineLoop runs.
+    /// that EngineLoop runs, except the objects of a loaded prefab (assets: never active in the
+    /// hierarchy, never updated or found; Instantiate copies them into the scene).
     /// </summary>
     public sealed class GameObject : Object
     {
         internal readonly List<Component> mComponents = new List<Component>();
         internal bool mActiveSelf = true;
         internal bool mDontDestroyOnLoad;
+        internal readonly bool mIsAsset;
         private Transform mTransform;
 
         public int layer;
@@ -39,13 +41,19 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name)
+        public GameObject(string name) : this(name, false)
+        {
+        }
+
+        internal GameObject(string name, bool isAsset)
         {
             this.name = name;
+            mIsAsset = isAsset;
             mTransform = new Transform();
             mTransform.mGameObject = this;
             mComponents.Add(mTransform);
-            EngineLoop.Register(this);
+            if (!isAsset)
+                EngineLoop.Register(this);
         }
 
         public Transform transform
@@ -68,7 +76,7 @@ namespace UnityEngine
             get
             {
                 Transform parent = mTransform.parent;
-                return mActiveSelf && (parent == null || parent.gameObject.activeInHierarchy);
+                return mActiveSelf && !mIsAsset && (parent == null || parent.gameObject.activeInHierarchy);
             }
         }
 
@@ -125,7 +133,8 @@ namespace UnityEngine
         {
             c.mGameObject = this;
             mComponents.Add(c);
-            EngineLoop.Register(c);
+            if (!mIsAsset)
+                EngineLoop.Register(c);
         }
 
         public T GetComponent<T>()

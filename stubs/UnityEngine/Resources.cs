@@ -7,12 +7,16 @@ namespace UnityEngine
 {
     /// <summary>
     /// Loads assets from AppContext.BaseDirectory/Resources. A path has no extension and matches a
-    /// file of that name with any extension, ignoring case. Text files become TextAssets; a loaded
-    /// asset is kept, so loading it again returns the same object until it is destroyed.
+    /// file of that name with any extension, ignoring case. Text files become TextAssets, .prefab
+    /// files a prefab GameObject kept out of the scene (see AssetFile for the format; asking for a
+    /// Component type gives that component of its root), .asset files a ScriptableObject, .wav/.ogg/.mp3
+    /// files a blank AudioClip. A loaded asset is kept, so loading it again returns the same object
+    /// until it is destroyed. A malformed prefab or asset is logged as an error and loads as null.
     /// </summary>
     public static class Resources
     {
         private static readonly string[] TextExtensions = { "", ".txt", ".xml", ".bytes", ".json", ".csv", ".html", ".htm", ".yaml", ".fnt" };
+        private static readonly string[] SoundExtensions = { ".wav", ".ogg", ".mp3" };
         private static readonly Dictionary<string, Object> sLoaded = new Dictionary<string, Object>();
 
         private static string Root
@@ -85,21 +89,62 @@ namespace UnityEngine
 
         private static Object LoadFile(string file, Type type)
         {
-            Object cached;
-            if (sLoaded.TryGetValue(file, out cached) && cached != null)
-                return type.IsInstanceOfType(cached) ? cached : null;
-            string extension = Path.GetExtension(file).ToLowerInvariant();
-            if (Array.IndexOf(TextExtensions, extension) < 0)
-            {
-                if (type == typeof(TextAsset))
-                    return null;
-                throw new NotImplementedException("[start]");
-            }
-            if (!type.IsAssignableFrom(typeof(TextAsset)))
+            Type kind = KindOf(file);
+            if (kind == null || !(type.IsAssignableFrom(kind) || kind.IsAssignableFrom(type) || (kind == typeof(GameObject) && typeof(Component).IsAssignableFrom(type))))
                 return null;
-            TextAsset asset = new TextAsset(Path.GetFileNameWithoutExtension(file), File.ReadAllBytes(file));
-            sLoaded[file] = asset;
-            return asset;
+            Object asset;
+            if (!sLoaded.TryGetValue(file, out asset) || asset == null)
+            {
+                asset = Read(Path.GetRelativePath(Root, file), File.ReadAllBytes(file));
+                if (asset == null)
+                    return null;
+                sLoaded[file] = asset;
+            }
+            if (type.IsInstanceOfType(asset))
+                return asset;
+            GameObject prefab = asset as GameObject;
+            return prefab != null && typeof(Component).IsAssignableFrom(type) ? prefab.GetComponent(type) : null;
+        }
+
+        /// <summary>What a file of this name loads as, or null for a kind the stand-in does not read.</summary>
+        private static Type KindOf(string fileName)
+        {
+            string extension = Path.GetExtension(fileName).ToLowerInvariant();
+            if (Array.IndexOf(TextExtensions, extension) >= 0)
+                return typeof(TextAsset);
+            if (Array.IndexOf(SoundExtensions, extension) >= 0)
+                return typeof(AudioClip);
+            if (extension == ".prefab")
+                return typeof(GameObject);
+            return extension == ".asset" ? typeof(ScriptableObject) : null;
+        }
+
+        /// <summary>The asset in a file's bytes (also used for asset bundle entries); null, logged, when malformed.</summary>
+        internal static Object Read(string fileName, byte[] bytes)
+        {
+            string name = Path.GetFileNameWithoutExtension(fileName);
+            Type kind = KindOf(fileName);
+            try
+            {
+                if (kind == typeof(TextAsset))
+                    return new TextAsset(name, bytes);
+                Object asset;
+                if (kind == typeof(AudioClip))
+                    asset = new AudioClip();
+                else if (kind == typeof(GameObject))
+                    return AssetFile.ReadPrefab(new TextAsset(name, bytes).text, fileName);
+                else if (kind == typeof(ScriptableObject))
+                    asset = AssetFile.ReadAsset(new TextAsset(name, bytes).text, fileName);
+                else
+                    return null;
+                asset.name = name;
+                return asset;
+            }
+            catch (FormatException e)
+            {
+                Debug.LogError("Resources: " + e.Message);
+                return null;
+            }
         }
 
         /// <summary>The folder under Resources at the relative path, matching each name ignoring case.</summary>

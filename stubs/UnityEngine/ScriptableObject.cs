@@ -6,7 +6,12 @@ namespace UnityEngine
     {
         public static T CreateInstance<T>() where T : ScriptableObject
         {
-            T instance = (T)System.Activator.CreateInstance(typeof(T), true);
+            return (T)CreateInstance(typeof(T));
+        }
+
+        internal static ScriptableObject CreateInstance(System.Type type)
+        {
+            ScriptableObject instance = (ScriptableObject)System.Activator.CreateInstance(type, true);
             instance.name = "";
             return instance;
         }

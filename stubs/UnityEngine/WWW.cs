@@ -29,6 +29,7 @@ namespace UnityEngine
         private volatile bool mDone;
         private string mError;
         private byte[] mBytes;
+        private AssetBundle mBundle;
 
         public WWW(string url)
         {
@@ -61,9 +62,15 @@ namespace UnityEngine
             get { return mDone ? mError : null; }
         }
 
+        /// <summary>The downloaded bytes read as an AssetBundle (made once), or null.</summary>
         public AssetBundle assetBundle
         {
-            get { throw new NotImplementedException("[start]"); }
+            get
+            {
+                if ((object)mBundle == null && mDone && mError == null && mBytes != null)
+                    mBundle = AssetBundle.FromBytes(mBytes);
+                return mBundle;
+            }
         }
 
         private async Task Fetch(string url, WWWForm form)

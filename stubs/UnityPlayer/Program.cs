@@ -1,15 +1,28 @@
-// Stand-in for the Unity player (Unity engine): runs the frame loop and reads commands from standard input.
+// Stand-in for the Unity player (Unity engine): loads the first scene, runs the frame loop and reads commands from standard input.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.Threading;
 using UnityEngine;
 
 /// <summary>
-/// Runs frames at Application.targetFrameRate (30 when unset) until Application.Quit or the end of
-/// standard input. Commands, one a line: `key <KeyCode>` (down for one frame), `wait <seconds>`
-/// (runs that much game time before the next command), `quit`.
+/// Builds the first scene as the project's scene holds it: the object "Main" with the Main
+/// component, whose debug buttons H, N, L, Auto and Back are its children (each a BoxCollider and a
+/// UILabel with its name), wired before Main wakes. Then runs frames at Application.targetFrameRate
+/// (30 when unset) until Application.Quit or the end of standard input (after a pending wait).
+/// Commands, one a line, run between frames, the first after the first frame (Start has run):
+///   key &lt;KeyCode&gt;     the key is down for the next frame
+///   click &lt;x&gt;         clicks (UICamera.Click) the first active clickable object named x, or at path x
+///                   from a root, or whose path ends with /x; prints "clicked &lt;path&gt;" or
+///                   "click: no active clickable object &lt;x&gt;"
+///   wait &lt;seconds&gt;    runs that much game time before the next command
+///   screen          prints "screen:", then a line for each active object with a UIWidget or an
+///                   enabled collider, in hierarchy order: two spaces, its path, then two spaces and
+///                   the UILabel text in quotes (newlines as \n) if it has one, then "  [click]" when
+///                   it can be clicked
+///   quit            Application.Quit
 /// </summary>
 internal static class Program
 {
@@ -26,25 +39,46 @@ internal static class Program
         reader.IsBackground = true;
         reader.Start();
 
+        LoadFirstScene();
         float waitUntil = 0f;
         while (!EngineLoop.QuitRequested)
         {
             long frameStart = Stopwatch.GetTimestamp();
+            float delta = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
+            EngineLoop.RunFrame(delta);
             string command;
             while (!EngineLoop.QuitRequested && Time.time >= waitUntil && commands.TryTake(out command))
                 Execute(command.Trim(), ref waitUntil);
             if (!EngineLoop.QuitRequested && Time.time >= waitUntil && commands.IsCompleted)
                 Application.Quit();
-            if (EngineLoop.QuitRequested)
-                break;
-
-            float delta = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
-            EngineLoop.RunFrame(delta);
             TimeSpan left = TimeSpan.FromSeconds(delta) - Stopwatch.GetElapsedTime(frameStart);
-            if (left > TimeSpan.Zero)
+            if (!EngineLoop.QuitRequested && left > TimeSpan.Zero)
                 Thread.Sleep(left);
         }
         return 0;
+    }
+
+    /// <summary>Like scene loading: the components get their serialized references before Awake.</summary>
+    private static void LoadFirstScene()
+    {
+        GameObject go = new GameObject("Main");
+        go.SetActive(false);
+        global::Main main = go.AddComponent<global::Main>();
+        main.H = Button(go, "H");
+        main.N = Button(go, "N");
+        main.L = Button(go, "L");
+        main.Auto = Button(go, "Auto");
+        main.Back = Button(go, "Back");
+        go.SetActive(true);
+    }
+
+    private static GameObject Button(GameObject parent, string name)
+    {
+        GameObject button = new GameObject(name);
+        button.transform.parent = parent.transform;
+        button.AddComponent<BoxCollider>();
+        button.AddComponent<UILabel>().text = name;
+        return button;
     }
 
     private static void Execute(string command, ref float waitUntil)
@@ -72,9 +106,71 @@ internal static class Program
                 else
                     Console.WriteLine("Unknown key: " + argument);
                 break;
+            case "click":
+                Click(argument);
+                break;
+            case "screen":
+                PrintScreen();
+                break;
             default:
                 Console.WriteLine("Unknown command: " + command);
                 break;
         }
+    }
+
+    private static void Click(string target)
+    {
+        foreach (Transform t in SceneTree())
+        {
+            string path = PathOf(t);
+            if ((t.name == target || path == target || path.EndsWith("/" + target)) && UICamera.IsClickable(t.gameObject))
+            {
+                Console.WriteLine("clicked " + path);
+                UICamera.Click(t.gameObject);
+                return;
+            }
+        }
+        Console.WriteLine("click: no active clickable object " + target);
+    }
+
+    private static void PrintScreen()
+    {
+        Console.WriteLine("screen:");
+        foreach (Transform t in SceneTree())
+        {
+            bool clickable = UICamera.IsClickable(t.gameObject);
+            if (!clickable && t.GetComponent<UIWidget>() == null)
+                continue;
+            UILabel label = t.GetComponent<UILabel>();
+            Console.WriteLine("  " + PathOf(t)
+                + (label != null ? "  \"" + label.text.Replace("\n", "\\n") + "\"" : "")
+                + (clickable ? "  [click]" : ""));
+        }
+    }
+
+    /// <summary>The active objects of the scene, each root (in creation order) followed by its subtree, depth first.</summary>
+    private static List<Transform> SceneTree()
+    {
+        List<Transform> result = new List<Transform>();
+        foreach (GameObject go in EngineLoop.SceneObjects())
+        {
+            if (go.transform.parent == null)
+                AddTree(go.transform, result);
+        }
+        return result;
+    }
+
+    private static void AddTree(Transform t, List<Transform> result)
+    {
+        if (!t.gameObject.activeInHierarchy)
+            return;
+        result.Add(t);
+        foreach (Transform child in t)
+            AddTree(child, result);
+    }
+
+    private static string PathOf(Transform t)
+    {
+        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
     }
 }
