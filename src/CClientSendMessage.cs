@@ -1,159 +1,217 @@
 using System;
 using System.Collections.Generic;
+using Proto_JavaNet;
 
 /// <summary>
 /// Builds each client request and sends it: to the local server in stand-alone mode, over the
-/// network otherwise.
+/// network otherwise. A request goes under the code its reply is handled under.
 /// </summary>
 public static class CClientSendMessage
 {
+    /// <summary>
+    /// The bag page request; CmdCode has no name for it, CClientHandleMessage handles its reply
+    /// under this number.
+    /// </summary>
+    public const CmdCode ITEM_STORE_LIST = (CmdCode)5001;
+
+    static void Send(CmdCode cmdCode, object msg)
+    {
+        if (SettingManager.Local)
+        {
+            LocalServer.HandleRequest(cmdCode, msg);
+        }
+        else
+        {
+            throw new NotImplementedException("[net]");
+        }
+    }
+
     public static void SendGetRaidList()
     {
-        throw new NotImplementedException("[local]");
-    }
-
-    public static void SendEnterRoom(int raidID)
-    {
-        throw new NotImplementedException("[local]");
-    }
-
-    public static void SendBattleSync()
-    {
-        throw new NotImplementedException("[local]");
-    }
-
-    public static void SendBattleLeave()
-    {
-        throw new NotImplementedException("[local]");
-    }
-
-    public static void SendBattleEvent(AttackSendData attackData)
-    {
-        throw new NotImplementedException("[local]");
-    }
-
-    public static void SendBattleAreaTrigger(GameActor gameActor, int npcID, ServerPoint point)
-    {
-        throw new NotImplementedException("[local]");
-    }
-
-    public static void SendBrokenDestroyed(int npcID)
-    {
-        throw new NotImplementedException("[local]");
-    }
-
-    public static void SendCheatCode_AddItem(int itemID, int itemNum)
-    {
-        throw new NotImplementedException("[local]");
-    }
-
-    public static void SendItemStoreList(int page, int pageCount)
-    {
-        throw new NotImplementedException("[local]");
+        Send(CmdCode.PK_NOTIFY_PK_TASKS, new C2STaskList());
     }
 
     public static void SendItemEquip(ActorItem item, GameHero hero)
     {
-        throw new NotImplementedException("[local]");
-    }
-
-    public static void SendItemUnEquip(ActorItem item, GameHero hero)
-    {
-        throw new NotImplementedException("[local]");
+        C2SItemEquip msg = new C2SItemEquip();
+        msg.heroMiniId = hero.RoleID;
+        msg.itemId = item.IndexID;
+        Send(CmdCode.ITEM_EQUIP, msg);
     }
 
     public static void SendItemSell(ActorItem item)
     {
-        throw new NotImplementedException("[local]");
+        C2SItemSell msg = new C2SItemSell();
+        msg.deleteIds.Add(item.IndexID);
+        Send(CmdCode.ITEM_SELL, msg);
+    }
+
+    /// <summary>
+    /// Asks to make the recipe's item from the guild items GetItemByComposeIndex picks; the local
+    /// server reads the recipe itself from CurComposeRequest.
+    /// </summary>
+    public static void SendGuildItemCompose(ComposeData composeData)
+    {
+        C2SItemCompositen msg = new C2SItemCompositen();
+        msg.defineItemId = composeData.ComposeItem.ItemID;
+        foreach (CSVComposite_shop shop in CSVComposite_shop.CSVDataBase_Composite_shops.Values)
+        {
+            if (shop.itemid == msg.defineItemId)
+            {
+                msg.shopId = shop.shopid;
+                msg.defineType = shop.type;
+                break;
+            }
+        }
+        for (int i = 0; i < composeData.NeedItemList.Count; i++)
+        {
+            ActorItem item = composeData.GetItemByComposeIndex(i);
+            if (item != null)
+            {
+                msg.equipIds.Add(item.IndexID);
+            }
+        }
+        if (SettingManager.Local)
+        {
+            Singleton<ServerItemManager>.Instance.CurComposeRequest = composeData;
+        }
+        Send(CmdCode.ITEM_COMPOSITEN, msg);
+    }
+
+    // The requests below have no C2S message yet: it comes with the issue that serves them
+    // (battle, mail, shop, the other item requests), so only the code is sent for now and the
+    // local server names that issue.
+
+    public static void SendEnterRoom(int raidID)
+    {
+        Send(CmdCode.BATTLE_ENTER_ROOM, null);
+    }
+
+    public static void SendBattleSync()
+    {
+        Send(CmdCode.BATTLE_BATTLE_SYNC, null);
+    }
+
+    public static void SendBattleLeave()
+    {
+        Send(CmdCode.BATTLE_LEAVE, null);
+    }
+
+    public static void SendBattleEvent(AttackSendData attackData)
+    {
+        Send(CmdCode.BATTLE_ANIMATION_DAMAGE_NOTIFY, null);
+    }
+
+    public static void SendBattleAreaTrigger(GameActor gameActor, int npcID, ServerPoint point)
+    {
+        Send(CmdCode.BATTLE_TRIGGER_NOTIFY, null);
+    }
+
+    public static void SendBrokenDestroyed(int npcID)
+    {
+        Send(CmdCode.BATTLE_ROLE_EXIT, null);
+    }
+
+    public static void SendItemStoreList(int page, int pageCount)
+    {
+        Send(ITEM_STORE_LIST, null);
+    }
+
+    public static void SendItemUnEquip(ActorItem item, GameHero hero)
+    {
+        Send(CmdCode.ITEM_UNLOAD, null);
     }
 
     public static void SendItemIntensify(ActorItem item)
     {
-        throw new NotImplementedException("[local]");
+        Send(CmdCode.ITEM_STRONGHOLD_EQUIP, null);
     }
 
     public static void SendItemInlay(ActorItem item, ActorItem gemItem)
     {
-        throw new NotImplementedException("[local]");
+        Send(CmdCode.ITEM_INLAY_GEM, null);
     }
 
     public static void SendItemInlayReplace(ActorItem item, int gemItemID)
     {
-        throw new NotImplementedException("[local]");
+        Send(CmdCode.ITEM_INLAY_REPICK_GEM, null);
     }
 
     public static void SendItemDecom(ActorItem item)
     {
-        throw new NotImplementedException("[local]");
+        Send(CmdCode.ITEM_RESOLVE, null);
     }
 
     public static void SendItemIndentify(ActorItem item)
     {
-        throw new NotImplementedException("[local]");
+        Send(CmdCode.ITEM_IDENTIFY, null);
     }
 
     public static void SendItemUse(ActorItem item)
     {
-        throw new NotImplementedException("[local]");
+        Send(CmdCode.ITEM_USE, null);
     }
 
     public static void SendItemUse(ActorItem item, GameHero hero)
     {
-        throw new NotImplementedException("[local]");
+        Send(CmdCode.ITEM_USE, null);
     }
 
-    public static void SendGuildItemCompose(ComposeData composeData)
+    /// <summary>
+    /// No command code carries the cheat yet.
+    /// </summary>
+    public static void SendCheatCode_AddItem(int itemID, int itemNum)
     {
-        throw new NotImplementedException("[local]");
+        throw new NotImplementedException("[remote-a]");
     }
 
     public static void SendEnterItemShop()
     {
-        throw new NotImplementedException("[local]");
+        Send(CmdCode.ENTER_SHOP, null);
     }
 
     public static void SendShopItemBuy(int itemID, int itemNum)
     {
-        throw new NotImplementedException("[local]");
+        Send(CmdCode.SHOP_ITEM_BUY, null);
     }
 
     public static void SendFindMailList(e_type_MAIL mailType, int page, int pageCount)
     {
-        throw new NotImplementedException("[local]");
+        Send(CmdCode.MAIL_QUERY_ALL, null);
     }
 
     public static void SendGetMailDetail(MailBase mail)
     {
-        throw new NotImplementedException("[local]");
+        Send(CmdCode.MAIL_READ, null);
     }
 
     public static void SendGetAttachment(MailBase mail)
     {
-        throw new NotImplementedException("[local]");
+        Send(CmdCode.MAIL_EXTRACT_ATTACHMENT, null);
     }
 
     public static void SendPlayerMail(GameGuild receiver, string title, string content)
     {
-        throw new NotImplementedException("[local]");
+        Send(CmdCode.MAIL_SEND_PLAYER, null);
     }
 
     public static void SendGmMail(string content, e_type_GM_MAIL type)
     {
-        throw new NotImplementedException("[local]");
+        Send(CmdCode.MAIL_SEND_GM, null);
     }
 
     public static void SendDeleteMail(List<MailBase> mailList)
     {
-        throw new NotImplementedException("[local]");
+        Send(CmdCode.MAIL_DELETE, null);
     }
 
     public static void SendExtractRewardMailAttachment()
     {
-        throw new NotImplementedException("[local]");
+        Send(CmdCode.MAIL_EXTRACT_ATTACHMENT_BY_TYPE, null);
     }
 
     public static void SendGetMailNum()
     {
-        throw new NotImplementedException("[local]");
+        Send(CmdCode.MAIL_GET_NUM_BY_TYPE, null);
     }
 }

@@ -1,17 +1,86 @@
 using System;
+using System.IO;
+using Proto_JavaNet;
 
 /// <summary>
 /// The server inside the stand-alone game: takes each client request, has the Server*Manager
-/// process it and queues the replies for the client.
+/// process it and queues the replies for the client. Replies are serialized as on the network,
+/// so they reach CClientHandleMessage the same way, on the next MainController.Update.
 /// </summary>
 public class LocalServer
 {
+    /// <summary>
+    /// Processes the request data (the C2S message of cmdCode) at once.
+    /// </summary>
+    public static void HandleRequest(CmdCode cmdCode, object data)
+    {
+        int code = (int)cmdCode;
+        switch (cmdCode)
+        {
+            case CmdCode.GAME_CREATE_HERO:
+                Singleton<ServerGuildManager>.Instance.ProcessCreateHero(code, (C2SHeroCreate)data);
+                break;
+            case CmdCode.GAME_PRIME_LOGIN:
+                Singleton<ServerGuildManager>.Instance.ProcessLogin(code, (C2SGuildLogin)data);
+                break;
+            case CmdCode.PRIME_SET_FIGTH_HERO:
+                Singleton<ServerHeroManager>.Instance.ProcessSetFightHero(code, (C2SSetFithtHero)data);
+                break;
+            case CmdCode.HERO_SKILL_LEARN:
+                Singleton<ServerSkillManager>.Instance.ProcessSkillLearn(code, (C2SHeroSkillLearn)data);
+                break;
+            case CmdCode.HERO_SKILL_RESET:
+                Singleton<ServerSkillManager>.Instance.ProcessSkillReset(code, (C2SHeroSkillReset)data);
+                break;
+            case CmdCode.HERO_SKILL_SET_POS:
+                Singleton<ServerSkillManager>.Instance.ProcessSkillSetPos(code, (C2SSetHeroSkillPos)data);
+                break;
+            case CmdCode.ITEM_SELL:
+                Singleton<ServerItemManager>.Instance.ProcessItemSell(code, (C2SItemSell)data);
+                break;
+            case CmdCode.ITEM_EQUIP:
+                Singleton<ServerItemManager>.Instance.ProcessItemEquip(code, (C2SItemEquip)data);
+                break;
+            case CmdCode.ITEM_EQUIP_AUTO:
+                Singleton<ServerItemManager>.Instance.ProcessItemEquipAuto(code, (C2SItemEquipAuto)data);
+                break;
+            case CmdCode.ITEM_COMPOSITEN:
+                Singleton<ServerItemManager>.Instance.ProcessItemCompose(code, (C2SItemCompositen)data);
+                break;
+            case CmdCode.ITEM_CLEAN_NEW_TAG:
+                Singleton<ServerItemManager>.Instance.ProcessItemCleanNewFlag(code, (C2SCleanItemNewTag)data);
+                break;
+            case CmdCode.PK_NOTIFY_PK_TASKS:
+                Singleton<ServerTaskManager>.Instance.ProcessGetTaskList(code, (C2STaskList)data);
+                break;
+            default:
+                throw new NotImplementedException(OwnerOf(cmdCode));
+        }
+    }
+
+    /// <summary>
+    /// The issue that serves a request this server has no handler for yet: the battle's requests,
+    /// mail, the bag pages of the networked login, and the other item and shop requests.
+    /// </summary>
+    static string OwnerOf(CmdCode cmdCode)
+    {
+        if (cmdCode >= CmdCode.BATTLE_ENTER_ROOM && cmdCode <= CmdCode.BATTLE_ROLE_EXIT)
+        {
+            return "[battle]";
+        }
+        if (cmdCode >= CmdCode.MAIL_QUERY_ALL && cmdCode <= CmdCode.MAIL_DELETE)
+        {
+            return "[remote-b]";
+        }
+        return cmdCode == CClientSendMessage.ITEM_STORE_LIST ? "[net]" : "[remote-a]";
+    }
+
     /// <summary>
     /// Replies to the request with a success result.
     /// </summary>
     public static void SendCommontSuccess(int cmdCode)
     {
-        throw new NotImplementedException("[local]");
+        SendCommontResult(cmdCode, 0, "");
     }
 
     /// <summary>
@@ -19,7 +88,16 @@ public class LocalServer
     /// </summary>
     public static void SendCommontError(int cmdCode, string info)
     {
-        throw new NotImplementedException("[local]");
+        SendCommontResult(cmdCode, 1, info);
+    }
+
+    static void SendCommontResult(int cmdCode, int result, string info)
+    {
+        S2CCommontMsg msg = new S2CCommontMsg();
+        msg.cmdCode = cmdCode;
+        msg.result = result;
+        msg.resultInfo = info;
+        SendResposeToClient((int)CmdCode.COMMON_RESULT, msg);
     }
 
     /// <summary>
@@ -27,6 +105,10 @@ public class LocalServer
     /// </summary>
     public static void SendResposeToClient<T>(int cmdCode, T pro)
     {
-        throw new NotImplementedException("[local]");
+        using (MemoryStream ms = new MemoryStream())
+        {
+            ProtoBuf.Serializer.Serialize(ms, pro);
+            MainController.ReceiveMessage(new CNetRecvMsg(cmdCode, ms.ToArray()));
+        }
     }
 }

@@ -18,6 +18,14 @@ public class SaveLoad : Singleton<SaveLoad>
     }
 
     /// <summary>
+    /// True when a save file exists.
+    /// </summary>
+    public bool HasSave
+    {
+        get { return File.Exists(FilePath); }
+    }
+
+    /// <summary>
     /// Writes the save; the old file is replaced only once the new one is written whole.
     /// </summary>
     public void SaveGame()

@@ -1,15 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves the role by (shiftX, shiftY) at speed during a skill. Clone copies only the fields below
-/// plus time data; the combo reference is dropped.
+/// Moves the role by (shiftX, shiftY) at speed during a skill: an animation shift sent as its own
+/// event type. Clone copies only the shift plus time data; the combo reference is dropped.
 /// </summary>
-public class SkillShiftEventData : AnimationEventData
+public class SkillShiftEventData : AnimationShiftEventData
 {
-    public int shiftX;
-    public int shiftY;
-    public int speed;
-
     public SkillShiftEventData() {}
 
     public SkillShiftEventData(ComboEventBase iCombo)
@@ -21,21 +17,7 @@ public class SkillShiftEventData : AnimationEventData
     public SkillShiftEventData(int iAnimationID)
         : base(iAnimationID)
     {
-        this.shiftX = 0;
-        this.shiftY = 0;
-        this.speed = 0;
         eventType = eAnimationEventType.SkillShift;
-    }
-
-    /// <summary>
-    /// Shift as a server-side point built from shiftX and shiftY.
-    /// </summary>
-    public ServerPoint serverPoint
-    {
-        get
-        {
-            return new ServerPoint(shiftX, shiftY);
-        }
     }
 
     public override object Clone()

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections.Generic;
 
 /// <summary>
 /// Knows which game state (guide, world, battle) is running and runs its enter, update and exit.
@@ -98,7 +99,38 @@ public class StateManager : Singleton<StateManager>
     /// </summary>
     void StartLocalGuide()
     {
-        throw new NotImplementedException("[local]");
+        MsgHandler handler = Singleton<MsgHandler>.Instance;
+        handler.CreateRoleResult -= OnLocalGuideDone;
+        handler.GameLoginResult -= OnLocalGuideDone;
+        handler.CreateRoleResult += OnLocalGuideDone;
+        handler.GameLoginResult += OnLocalGuideDone;
+        if (Singleton<SaveLoad>.Instance.HasSave)
+        {
+            // The local server reads the guild, and its id, from the save.
+            LocalServer.HandleRequest(Proto_JavaNet.CmdCode.GAME_PRIME_LOGIN, new Proto_JavaNet.C2SGuildLogin());
+            return;
+        }
+        List<HeroCreateData> heroList = HeroCreateData.GetHeroCreateList();
+        if (heroList.Count == 0)
+        {
+            Debug.LogError("StateManager: no hero to create, the born-hero table is empty");
+            return;
+        }
+        Proto_JavaNet.C2SHeroCreate create = new Proto_JavaNet.C2SHeroCreate();
+        create.heroTypeId = heroList[0].HeroId;
+        LocalServer.HandleRequest(Proto_JavaNet.CmdCode.GAME_CREATE_HERO, create);
+    }
+
+    /// <summary>
+    /// The new game or the login succeeded: on to the world.
+    /// </summary>
+    void OnLocalGuideDone()
+    {
+        Singleton<MsgHandler>.Instance.CreateRoleResult -= OnLocalGuideDone;
+        Singleton<MsgHandler>.Instance.GameLoginResult -= OnLocalGuideDone;
+        GameGuild guild = GameWorld.MyGuild;
+        Debug.Log("StateManager: guild " + guild.GlobalID + " with " + guild.GetAllHeroList().Count + " heroes, " + guild.ItemList.Count + " items");
+        Singleton<StateTransform>.Instance.TransformState(StateDefine.STATE_WORLD, StateTransform.TransformType.FadeInOut);
     }
 
     /// <summary>
