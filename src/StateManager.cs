@@ -43,7 +43,8 @@ public class StateManager : Singleton<StateManager>
 
     public void DoUpdate()
     {
-        if (!mHasState || !mFirstUpdate)
+        // A state starts once the fade into it is over, so the moves it asks for are not ignored.
+        if (!mHasState || !mFirstUpdate || StateTransform.IsTransform)
         {
             return;
         }

@@ -47,7 +47,7 @@ public class UIContactUsHandle
             }
         }
 
-		this.mStarted = false;
+		this.mStarted = true;
     }
 	//-------------------------------------------------
 

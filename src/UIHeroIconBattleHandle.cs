@@ -2,11 +2,12 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// The icons of the three fighting heroes on the mission board.
+/// The icons of the three fighting heroes on the mission board: the UIHeroIconHandler2 objects
+/// under go, in slot order.
 /// </summary>
 public class UIHeroIconBattleHandle
 {
-    private GameObject go;
+    private UIHeroIconHandler2[] mIcons;
 
     /// <summary>
     /// Called with the icon that was clicked.
@@ -15,7 +16,17 @@ public class UIHeroIconBattleHandle
 
     public UIHeroIconBattleHandle(GameObject go)
     {
-        this.go = go;
+        this.mIcons = go.GetComponentsInChildren<UIHeroIconHandler2>(true);
+
+        foreach (UIHeroIconHandler2 it in this.mIcons)
+        {
+            UIHeroIconHandle _rHandle = it.handle;
+            Utility.SetOnClick(_rHandle.btnIcon, () =>
+            {
+                if (this.onClickWithHandle != null)
+                    this.onClickWithHandle(_rHandle);
+            });
+        }
     }
 
     /// <summary>
@@ -23,6 +34,9 @@ public class UIHeroIconBattleHandle
     /// </summary>
     public void Display(GameHero[] heroArr)
     {
-        throw new NotImplementedException("[home]");
+        for (int i = 0; i < this.mIcons.Length; i++)
+        {
+            this.mIcons[i].handle.Display(i < heroArr.Length ? heroArr[i] : null);
+        }
     }
 }

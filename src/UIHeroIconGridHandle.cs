@@ -10,10 +10,10 @@ public class UIHeroIconGridHandle
     public UIHeroIconHandler2 cell;
 
     /// <summary>
-    /// Takes the cell template out of the grid so only copies of it are shown.
+    /// Takes the cell template out of sight, so only copies of it are shown.
     /// </summary>
     public void CustodyCell()
     {
-        throw new NotImplementedException("[home]");
+        this.cell.gameObject.SetActive(false);
     }
 }

@@ -18,6 +18,7 @@ public class UIManager : Singleton<UIManager>
 
     public const string MESSAGE_DIALOG_NAME = "MessageDialog";
     public const string MESSAGE_BOX_NAME = "MessageBox";
+    public const string TEAM_DIALOG_NAME = "TeamDialog";
 
     GameObject mCurrentView;
     object mCacheObject;
@@ -75,7 +76,7 @@ public class UIManager : Singleton<UIManager>
     public void DisplayMessageDialog(string text, Action onConfirm)
     {
         GameText gameText = Singleton<GameText>.Instance;
-        ShowDialog(MESSAGE_DIALOG_NAME, text, gameText.GetText(eGameText.Msg_Btn_Confirm), gameText.GetText(eGameText.Msg_Btn_Cancel), onConfirm, null, KeyCode.None, KeyCode.None);
+        ShowDialog(MESSAGE_DIALOG_NAME, text, gameText.GetText(eGameText.Msg_Btn_Confirm), gameText.GetText(eGameText.Msg_Btn_Cancel), onConfirm, null, KeyCode.None, KeyCode.None, null);
     }
 
     public void DisplayMessageDialog(eGameText msg, Action onConfirm, Action onCancel, eGameText confirmText, eGameText cancelText)
@@ -89,7 +90,7 @@ public class UIManager : Singleton<UIManager>
     public void DisplayMessageDialog(eGameText msg, Action onConfirm, Action onCancel, eGameText confirmText, eGameText cancelText, KeyCode confirmKey, KeyCode cancelKey)
     {
         GameText gameText = Singleton<GameText>.Instance;
-        ShowDialog(MESSAGE_DIALOG_NAME, gameText.GetText(msg), gameText.GetText(confirmText), gameText.GetText(cancelText), onConfirm, onCancel, confirmKey, cancelKey);
+        ShowDialog(MESSAGE_DIALOG_NAME, gameText.GetText(msg), gameText.GetText(confirmText), gameText.GetText(cancelText), onConfirm, onCancel, confirmKey, cancelKey, null);
     }
 
     /// <summary>
@@ -97,12 +98,26 @@ public class UIManager : Singleton<UIManager>
     /// </summary>
     public void DisplayNotice(string text, string objectName)
     {
-        ShowDialog(objectName, text, Singleton<GameText>.Instance.GetText(eGameText.Msg_Btn_OK), null, null, null, KeyCode.None, KeyCode.None);
+        ShowDialog(objectName, text, Singleton<GameText>.Instance.GetText(eGameText.Msg_Btn_OK), null, null, null, KeyCode.None, KeyCode.None, null);
     }
 
+    /// <summary>
+    /// The team member dialog of hero, placed at pivot: the hero's name and level, with the hero
+    /// detail button (BASIC), which calls the Action&lt;GameHero&gt; kept by SetCacheObject.
+    /// </summary>
     public void DisplayTeamDialog(GameHero hero, eTeamDialogType type, Transform pivot)
     {
-        throw new NotImplementedException("[home]");
+        GameText gameText = Singleton<GameText>.Instance;
+        Action<GameHero> onDetail = mCacheObject as Action<GameHero>;
+        string text = gameText.GetText(eGameText.Title_Colon, hero.GetName(), gameText.GetText(eGameText.LEVEL, hero.Level));
+        Action onConfirm = delegate()
+        {
+            if (onDetail != null)
+            {
+                onDetail(hero);
+            }
+        };
+        ShowDialog(TEAM_DIALOG_NAME, text, gameText.GetText(eGameText.Team_Msg_Btn_HeroDetail), gameText.GetText(eGameText.Msg_Btn_Cancel), onConfirm, null, KeyCode.None, KeyCode.None, pivot);
     }
 
     /// <summary>
@@ -114,9 +129,9 @@ public class UIManager : Singleton<UIManager>
     }
 
     /// <summary>
-    /// A new message dialog that destroys itself when a button closes it.
+    /// A new message dialog that destroys itself when a button closes it; a pivot places it.
     /// </summary>
-    void ShowDialog(string objectName, string text, string confirmText, string cancelText, Action onConfirm, Action onCancel, KeyCode confirmKey, KeyCode cancelKey)
+    void ShowDialog(string objectName, string text, string confirmText, string cancelText, Action onConfirm, Action onCancel, KeyCode confirmKey, KeyCode cancelKey, Transform pivot)
     {
         AssetManager.ObjectCallback onLoaded = delegate(int assetID, Object asset, object data)
         {
@@ -127,6 +142,10 @@ public class UIManager : Singleton<UIManager>
                 return;
             }
             GameObject go = AddToUIRoot(prefab, objectName);
+            if (pivot != null)
+            {
+                go.transform.position = pivot.position;
+            }
             UIMessageDialogHandler handler = go.GetComponent<UIMessageDialogHandler>();
             handler.onCloseEvent = delegate()
             {

@@ -25,7 +25,8 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Application state. platform and systemLanguage can be set so tests can pick them.
+    /// Application state. platform and systemLanguage can be set so tests can pick them; platform
+    /// starts as $UNITY_PLATFORM (a RuntimePlatform name, e.g. IPhonePlayer), else LinuxPlayer.
     /// persistentDataPath is $UNITY_PERSISTENT_DATA, else the folder PersistentData in the working
     /// directory; it is created when asked for.
     /// </summary>
@@ -36,7 +37,7 @@ namespace UnityEngine
         internal static LogCallback sLogCallback;
 
         public static int targetFrameRate { get; set; } = -1;
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
+        public static RuntimePlatform platform { get; set; } = StartPlatform();
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 
         public static bool isPlaying
@@ -73,11 +74,17 @@ namespace UnityEngine
             Console.WriteLine("OpenURL: " + url);
         }
 
+        private static RuntimePlatform StartPlatform()
+        {
+            RuntimePlatform value;
+            return Enum.TryParse(Environment.GetEnvironmentVariable("UNITY_PLATFORM"), out value) ? value : RuntimePlatform.LinuxPlayer;
+        }
+
         internal static void ResetState()
         {
             sLogCallback = null;
             targetFrameRate = -1;
-            platform = RuntimePlatform.LinuxPlayer;
+            platform = StartPlatform();
             systemLanguage = SystemLanguage.English;
         }
     }

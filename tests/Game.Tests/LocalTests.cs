@@ -22,19 +22,21 @@ public class LocalTests : IDisposable
 
     public void Dispose()
     {
+        // The home view unsubscribes from MsgHandler (a singleton the next test shares) when destroyed.
+        UnityEngine.Object.DestroyImmediate(GameWorld.uiRoot);
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", null);
         if (Directory.Exists(mFolder))
             Directory.Delete(mFolder, true);
     }
 
-    static void Frame()
+    internal static void Frame()
     {
         EngineLoop.RunFrame(0.1f);
         MainController.Update();
     }
 
     // Starts as the program does and runs frames until the guide has moved on to the world.
-    static GameHero StartGame()
+    internal static GameHero StartGame()
     {
         Assert.True(MainController.Start());
         for (int i = 0; i < 50; i++)
