@@ -24,7 +24,7 @@ using UnityEngine;
 ///                   it can be clicked
 ///   quit            Application.Quit
 /// </summary>
-internal static class Program
+public static class Program
 {
     private static int Main()
     {
@@ -59,7 +59,7 @@ internal static class Program
     }
 
     /// <summary>Like scene loading: the components get their serialized references before Awake.</summary>
-    private static void LoadFirstScene()
+    public static global::Main LoadFirstScene()
     {
         GameObject go = new GameObject("Main");
         go.SetActive(false);
@@ -70,6 +70,7 @@ internal static class Program
         main.Auto = Button(go, "Auto");
         main.Back = Button(go, "Back");
         go.SetActive(true);
+        return main;
     }
 
     private static GameObject Button(GameObject parent, string name)

@@ -11,25 +11,9 @@ public class StartTests
     static Main StartGame()
     {
         EngineLoop.Reset();
-        GameObject go = new GameObject("Main");
-        go.SetActive(false);
-        Main main = go.AddComponent<Main>();
-        main.H = Button(go, "H");
-        main.N = Button(go, "N");
-        main.L = Button(go, "L");
-        main.Auto = Button(go, "Auto");
-        main.Back = Button(go, "Back");
-        go.SetActive(true);
+        Main main = Program.LoadFirstScene();
         EngineLoop.RunFrame(FRAME);
         return main;
-    }
-
-    static GameObject Button(GameObject parent, string name)
-    {
-        GameObject button = new GameObject(name);
-        button.transform.parent = parent.transform;
-        button.AddComponent<BoxCollider>();
-        return button;
     }
 
     static GameObject Find(string path)
