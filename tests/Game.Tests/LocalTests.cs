@@ -22,6 +22,9 @@ public class LocalTests : IDisposable
 
     public void Dispose()
     {
+        // A transform left running would move the next test's new game on.
+        for (int i = 0; i < 100 && StateTransform.IsTransform; i++)
+            Frame();
         // The home view unsubscribes from MsgHandler (a singleton the next test shares) when destroyed.
         UnityEngine.Object.DestroyImmediate(GameWorld.uiRoot);
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", null);

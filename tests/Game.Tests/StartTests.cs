@@ -1,13 +1,22 @@
 using UnityEngine;
 using Xunit;
 
-public class StartTests
+public class StartTests : System.IDisposable
 {
     const float FRAME = 1f / 60;
 
     /// <summary>
     /// The first scene as the player builds it: Main with its debug buttons, one frame run.
     /// </summary>
+    public void Dispose()
+    {
+        // A transform left running would move the next test's new game on.
+        for (int i = 0; i < 100 && StateTransform.IsTransform; i++)
+            EngineLoop.RunFrame(FRAME);
+        // The home view unsubscribes from MsgHandler (a singleton the next test shares) when destroyed.
+        Object.DestroyImmediate(GameWorld.uiRoot);
+    }
+
     static Main StartGame()
     {
         EngineLoop.Reset();
