@@ -54,15 +54,8 @@ public static class CClientSendMessage
     {
         C2SItemCompositen msg = new C2SItemCompositen();
         msg.defineItemId = composeData.ComposeItem.ItemID;
-        foreach (CSVComposite_shop shop in CSVComposite_shop.CSVDataBase_Composite_shops.Values)
-        {
-            if (shop.itemid == msg.defineItemId)
-            {
-                msg.shopId = shop.shopid;
-                msg.defineType = shop.type;
-                break;
-            }
-        }
+        msg.shopId = composeData.ShopRow.shopid;
+        msg.defineType = composeData.ShopRow.type;
         for (int i = 0; i < composeData.NeedItemList.Count; i++)
         {
             ActorItem item = composeData.GetItemByComposeIndex(i);

@@ -14,6 +14,7 @@ public class ComposeData
     private const int NEED_ELITE = 4;
 
     public ActorItem ComposeItem { get; private set; }
+    public CSVComposite_shop ShopRow { get; private set; }
     public List<ActorItem> NeedItemList { get; private set; }
     public int NeedMoney1 { get; private set; }
     public int NeedMoney2 { get; private set; }
@@ -67,6 +68,7 @@ public class ComposeData
             }
             ComposeData data = new ComposeData();
             data.ComposeItem = composeItem;
+            data.ShopRow = shop;
             data.NeedItemList = new List<ActorItem>();
             foreach (CSVComposite_need need in CSVComposite_need.CSVDataBase_Composite_needs.Values)
             {

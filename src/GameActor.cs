@@ -168,8 +168,8 @@ public class GameActor
 
     public void SetPosition(int serverPosition)
     {
-        gridX = (serverPosition >> 16) & 0xFFFF;
-        gridY = serverPosition & 0xFFFF;
+        ServerPoint point = new ServerPoint(serverPosition);
+        SetPosition(point.x, point.y);
     }
     #endregion
 

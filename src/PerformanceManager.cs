@@ -15,8 +15,8 @@ public static class PerformanceManager
 
     static int sNativeWidth;
     static int sNativeHeight;
-    static int sQualityLevel = -1;
     static bool sShadowEnable;
+    static readonly ChangedNotifyValue<int> sQualityLevel = new ChangedNotifyValue<int>();
 
     public static bool shadowEnable
     {
@@ -30,9 +30,11 @@ public static class PerformanceManager
     {
         sNativeWidth = Screen.width;
         sNativeHeight = Screen.height;
-        sQualityLevel = QualitySettings.GetQualityLevel();
-        sShadowEnable = ShadowForLevel(sQualityLevel);
-        Debug.Log("PerformanceManager: screen " + sNativeWidth + "x" + sNativeHeight + ", quality level " + sQualityLevel + ", shadow " + (sShadowEnable ? "on" : "off"));
+        sQualityLevel.value = QualitySettings.GetQualityLevel();
+        sQualityLevel.getCurrentValue = QualitySettings.GetQualityLevel;
+        sQualityLevel.valueChanged = OnQualityLevelChanged;
+        sShadowEnable = ShadowForLevel(sQualityLevel.value);
+        Debug.Log("PerformanceManager: screen " + sNativeWidth + "x" + sNativeHeight + ", quality level " + sQualityLevel.value + ", shadow " + (sShadowEnable ? "on" : "off"));
     }
 
     /// <summary>
@@ -40,12 +42,11 @@ public static class PerformanceManager
     /// </summary>
     public static void Update()
     {
-        int level = QualitySettings.GetQualityLevel();
-        if (level == sQualityLevel)
-        {
-            return;
-        }
-        sQualityLevel = level;
+        sQualityLevel.CheckCurrentValue();
+    }
+
+    static void OnQualityLevelChanged(int level)
+    {
         Debug.Log("PerformanceManager: quality level " + level);
         SetShadow(ShadowForLevel(level));
     }

@@ -141,13 +141,7 @@ public static class Utility
 
         while (children.Count < count)
         {
-            GameObject go = Object.Instantiate(prefab.gameObject) as GameObject;
-            Transform t = go.transform;
-            t.parent = root;
-            t.localPosition = Vector3.zero;
-            t.localRotation = Quaternion.identity;
-            t.localScale = Vector3.one;
-            go.layer = root.gameObject.layer;
+            GameObject go = NGUITools.AddChild(root.gameObject, prefab.gameObject);
             children.Add(go.GetComponent<T>());
         }
 

@@ -25,18 +25,12 @@ public class HomeTests : IDisposable
     {
         LocalTests.StartGame();
         LocalTests.Frame();
-        return Find("Raid_StandAlone").GetComponent<UIRaidMainStandAloneHandler>();
-    }
-
-    static GameObject Find(string path)
-    {
-        Transform t = GameWorld.uiRoot.transform.Find(path);
-        return t == null ? null : t.gameObject;
+        return StartTests.Find("Raid_StandAlone").GetComponent<UIRaidMainStandAloneHandler>();
     }
 
     static void Click(string path)
     {
-        Assert.True(UICamera.Click(Find(path)), path);
+        Assert.True(UICamera.Click(StartTests.Find(path)), path);
         LocalTests.Frame();
         LocalTests.Frame();
         LocalTests.Frame();
@@ -44,7 +38,7 @@ public class HomeTests : IDisposable
 
     static string Text(string path)
     {
-        return Find(path).GetComponent<UILabel>().text;
+        return StartTests.Find(path).GetComponent<UILabel>().text;
     }
 
     static List<Raid> Missions(UIRaidMainStandAloneHandler board, e_type_RaidDifficulty difficulty)
@@ -60,10 +54,10 @@ public class HomeTests : IDisposable
         // Missions 2 and 19 are hidden until missions 1 and 4 are done; the lowest id opens.
         Assert.Equal(new[] { Raid.GetRaidByID(1) }, Missions(board, e_type_RaidDifficulty.Diffi_D));
         Assert.Equal(new[] { Raid.GetRaidByID(4) }, Missions(board, e_type_RaidDifficulty.Diffi_C));
-        Assert.Null(Find(GRIDS + "Diffi_B"));
+        Assert.Null(StartTests.Find(GRIDS + "Diffi_B"));
         Assert.Equal("Rank D", Text(GRIDS + "Diffi_D/toggle"));
         Assert.Same(Raid.GetRaidByID(1), board.handleRaidInfo.CacheRaid);
-        Assert.True(Find(INFO + "btnBattle").activeInHierarchy);
+        Assert.True(StartTests.Find(INFO + "btnBattle").activeInHierarchy);
         Assert.Equal("Knight", Text("Raid_StandAlone/goHeroIcon/hero1/handle/labName"));
 
         // Mission 1 done with an A: its rating shows and mission 2 joins the list.
@@ -84,21 +78,21 @@ public class HomeTests : IDisposable
         Click(GRIDS + "Diffi_C/toggle");
         Click(GRIDS + "Diffi_C/cells/raid4");
 
-        Assert.False(Find(INFO + "btnBattle").activeInHierarchy);
-        Assert.False(Find("Raid_StandAlone/goHeroIcon").activeSelf);
+        Assert.False(StartTests.Find(INFO + "btnBattle").activeInHierarchy);
+        Assert.False(StartTests.Find("Raid_StandAlone/goHeroIcon").activeSelf);
         Assert.Contains("[808080]Conditions[-]：Guild level 5", Text(INFO + "labTarget"));
         Assert.Contains("Staminax8   Remaining：10/10", Text(INFO + "labTarget"));
         Assert.Equal("Their archers guard the gate.", Text(INFO + "labSlogan"));
         Assert.Equal("Exp Potion", Text(INFO + "rewards/cell(Clone)/labName"));
-        Assert.NotNull(Find("Raid_StandAlone/boss/Boss30002(Clone)"));
+        Assert.NotNull(StartTests.Find("Raid_StandAlone/boss/Boss30002(Clone)"));
 
         Click(GRIDS + "Diffi_D/toggle");
         Click(GRIDS + "Diffi_D/cells/raid1");
 
-        Assert.True(Find(INFO + "btnBattle").activeInHierarchy);
-        Assert.True(Find("Raid_StandAlone/goHeroIcon").activeSelf);
+        Assert.True(StartTests.Find(INFO + "btnBattle").activeInHierarchy);
+        Assert.True(StartTests.Find("Raid_StandAlone/goHeroIcon").activeSelf);
         Assert.StartsWith("\n[ffffff]Target：Defeat the goblin chief", Text(INFO + "labTarget"));
-        Assert.False(Find(GRIDS + "Diffi_C/cells").activeSelf);
+        Assert.False(StartTests.Find(GRIDS + "Diffi_C/cells").activeSelf);
     }
 
     [Fact]
@@ -109,7 +103,7 @@ public class HomeTests : IDisposable
         Click("Raid_StandAlone/animMenu/menu/btnReflash");
         Assert.Equal("Delete the save and start over?", Text("MessageDialog/lblMsg"));
 
-        Assert.True(UICamera.Click(Find("MessageDialog/btnConfirm")));
+        Assert.True(UICamera.Click(StartTests.Find("MessageDialog/btnConfirm")));
 
         Assert.False(Singleton<SaveLoad>.Instance.HasSave);
         // Back through the guide, which starts a new game and opens a new board.
@@ -118,7 +112,7 @@ public class HomeTests : IDisposable
         Assert.True(Singleton<SaveLoad>.Instance.HasSave);
         Assert.Equal(StateManager.StateDefine.STATE_WORLD, Singleton<StateManager>.Instance.GetStateType());
         Assert.True(board == null);
-        Assert.True(Find(INFO + "btnBattle").activeInHierarchy);
+        Assert.True(StartTests.Find(INFO + "btnBattle").activeInHierarchy);
     }
 
     [Fact]
@@ -126,7 +120,7 @@ public class HomeTests : IDisposable
     {
         Application.platform = RuntimePlatform.IPhonePlayer;
         StartBoard();
-        Assert.False(Find("Raid_StandAlone/handlerMessage").activeSelf);
+        Assert.False(StartTests.Find("Raid_StandAlone/handlerMessage").activeSelf);
         Raid peak = Raid.GetRaidByID(19);
         peak.update(new TaskObj { pointsid = 19, finishedTimes = 1, allFinishedTimes = 1 });
         try
@@ -137,7 +131,7 @@ public class HomeTests : IDisposable
 
             Assert.Equal("Enjoying the game? Rate it!", Text("Raid_StandAlone/handlerMessage/lblMsg"));
             Click("Raid_StandAlone/handlerMessage/btnConfirm");
-            Assert.False(Find("Raid_StandAlone/handlerMessage").activeSelf);
+            Assert.False(StartTests.Find("Raid_StandAlone/handlerMessage").activeSelf);
             Assert.Equal(1, PlayerPrefs.GetInt("JumpAppStore", 0));
         }
         finally

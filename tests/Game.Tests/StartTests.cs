@@ -25,7 +25,7 @@ public class StartTests : System.IDisposable
         return main;
     }
 
-    static GameObject Find(string path)
+    internal static GameObject Find(string path)
     {
         Transform t = GameWorld.uiRoot.transform.Find(path);
         return t == null ? null : t.gameObject;
