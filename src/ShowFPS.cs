@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Measures the frame rate over each second for the on-screen counter (fps).
+/// Measures the frame rate over each second and shows it in the screen's top left corner.
 /// </summary>
 public class ShowFPS : MonoBehaviour
 {
@@ -22,5 +22,10 @@ public class ShowFPS : MonoBehaviour
             mTime = 0;
             mFrames = 0;
         }
+    }
+
+    void OnGUI()
+    {
+        GUI.Label(new Rect(10, 10, 100, 20), "FPS: " + fps.ToString("F1"));
     }
 }

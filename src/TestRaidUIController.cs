@@ -24,6 +24,14 @@ public class TestRaidUIController : MonoBehaviour {
 	private void InitUIRaidList()
 	{
 	
+		// One cell a raid, named after its id; a click shows it in the info panel.
+		foreach (Raid raid in Raid.GetAllRaidList())
+		{
+			GameObject cellObject = NGUITools.AddChild(cellParent, cellPrefab);
+			cellObject.name = "raid" + raid.RaidID;
+			cellObject.GetComponent<TestRaidCellUI>().SetData(raid, raidInfoUI);
+		}
+		cellParent.GetComponent<UIGrid>().repositionNow = true;
 	}
    
 

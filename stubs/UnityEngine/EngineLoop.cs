@@ -17,6 +17,7 @@ namespace UnityEngine
     ///                              OnLevelWasLoaded(level) to the live behaviours.
     ///   QuitRequested              set by Application.Quit (which also sends OnApplicationQuit).
     ///   SceneObjects()             the live scene objects in creation order (not prefab assets).
+    ///   DrawGUI()                  calls OnGUI on the running behaviours and returns the texts they drew.
     ///   Reset()                    forgets every object, coroutine and static engine state, without
     ///                              callbacks (between tests).
     /// Exceptions thrown by callbacks and coroutines are logged, as Unity does, and the frame goes on.
@@ -145,6 +146,15 @@ namespace UnityEngine
         public static GameObject[] SceneObjects()
         {
             return sObjects.ToArray();
+        }
+
+        public static List<string> DrawGUI()
+        {
+            GUI.sDrawn = new List<string>();
+            CallStarted("OnGUI");
+            List<string> drawn = GUI.sDrawn;
+            GUI.sDrawn = null;
+            return drawn;
         }
 
         /// <summary>Awake (once) and OnEnable for a component whose object is active.</summary>

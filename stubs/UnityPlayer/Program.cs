@@ -4,6 +4,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 
@@ -21,7 +22,13 @@ using UnityEngine;
 ///   screen          prints "screen:", then a line for each active object with a UIWidget or an
 ///                   enabled collider, in hierarchy order: two spaces, its path, then two spaces and
 ///                   the UILabel text in quotes (newlines as \n) if it has one, then "  [click]" when
-///                   it can be clicked
+///                   it can be clicked; then "  gui: <text>" for each text the behaviours' OnGUI draws
+///   add &lt;o&gt; &lt;x&gt; [p]   as the editor's drag onto the first active object o (name or path): adds the
+///                   game's component of type x (with the field values of that component on the root of the
+///                   prefab at Resources path p, as the editor's paste of component values), else puts a
+///                   copy of the prefab at Resources path x under o
+///   menu &lt;o&gt; &lt;c&gt; &lt;m&gt;  runs the method of o's component c whose [ContextMenu] text or name is m (as the
+///                   inspector's context menu; a method without one by its name, when it takes no arguments)
 ///   quit            Application.Quit
 /// </summary>
 public static class Program
@@ -113,6 +120,12 @@ public static class Program
             case "screen":
                 PrintScreen();
                 break;
+            case "add":
+                Add(argument.Split((char[])null, 3, StringSplitOptions.RemoveEmptyEntries));
+                break;
+            case "menu":
+                Menu(argument.Split((char[])null, 3, StringSplitOptions.RemoveEmptyEntries));
+                break;
             default:
                 Console.WriteLine("Unknown command: " + command);
                 break;
@@ -146,6 +159,95 @@ public static class Program
             Console.WriteLine("  " + PathOf(t)
                 + (label != null ? "  \"" + label.text.Replace("\n", "\\n") + "\"" : "")
                 + (clickable ? "  [click]" : ""));
+        }
+        foreach (string text in EngineLoop.DrawGUI())
+            Console.WriteLine("  gui: " + text);
+    }
+
+    private static GameObject Find(string target)
+    {
+        foreach (Transform t in SceneTree())
+        {
+            string path = PathOf(t);
+            if (t.name == target || path == target || path.EndsWith("/" + target))
+                return t.gameObject;
+        }
+        Console.WriteLine("no active object " + target);
+        return null;
+    }
+
+    /// <summary>A component type of the game's scripts.</summary>
+    private static Type ComponentType(string name)
+    {
+        Type type = typeof(global::Main).Assembly.GetType(name);
+        return type != null && typeof(Component).IsAssignableFrom(type) ? type : null;
+    }
+
+    private static void Add(string[] args)
+    {
+        GameObject go = args.Length >= 2 ? Find(args[0]) : null;
+        if (go == null)
+            return;
+        Type type = ComponentType(args[1]);
+        if (type != null)
+        {
+            Component c = go.AddComponent(type);
+            GameObject values = args.Length == 3 ? Resources.Load(args[2]) as GameObject : null;
+            Component source = values == null ? null : values.GetComponent(type);
+            for (Type t = type; source != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsPublic || f.IsDefined(typeof(SerializeField)))
+                        f.SetValue(c, f.GetValue(source));
+                }
+            }
+            Console.WriteLine("added " + type.Name + " to " + PathOf(go.transform)
+                + (args.Length < 3 ? "" : source != null ? " with the values of " + args[2] : ", no " + type.Name + " in " + args[2]));
+            return;
+        }
+        GameObject prefab = Resources.Load(args[1]) as GameObject;
+        if (prefab == null)
+        {
+            Console.WriteLine("add: no component or prefab " + args[1]);
+            return;
+        }
+        GameObject copy = NGUITools.AddChild(go, prefab);
+        copy.name = prefab.name;
+        Console.WriteLine("added " + PathOf(copy.transform));
+    }
+
+    private static void Menu(string[] args)
+    {
+        GameObject go = args.Length == 3 ? Find(args[0]) : null;
+        Type type = go == null ? null : ComponentType(args[1]);
+        Component component = type == null ? null : go.GetComponent(type);
+        if (component == null)
+        {
+            Console.WriteLine("menu: no component " + (args.Length > 1 ? args[1] : ""));
+            return;
+        }
+        const BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        MethodInfo found = null;
+        foreach (MethodInfo m in type.GetMethods(flags))
+        {
+            ContextMenu menu = m.GetCustomAttribute<ContextMenu>();
+            if ((menu != null && (menu.menuItem == args[2] || m.Name == args[2])) || (found == null && m.Name == args[2] && m.GetParameters().Length == 0))
+                found = m;
+        }
+        if (found == null)
+        {
+            Console.WriteLine("menu: no method " + args[2] + " in " + type.Name);
+            return;
+        }
+        Console.WriteLine("menu " + type.Name + "." + found.Name);
+        try
+        {
+            found.Invoke(found.IsStatic ? null : component, null);
+        }
+        catch (TargetInvocationException e)
+        {
+            UnityEngine.Debug.LogException(e.InnerException);
         }
     }
 
