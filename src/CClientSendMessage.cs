@@ -151,11 +151,14 @@ public static class CClientSendMessage
     }
 
     /// <summary>
-    /// No command code carries the cheat yet.
+    /// Test tools' cheat: asks for itemNum of the item.
     /// </summary>
     public static void SendCheatCode_AddItem(int itemID, int itemNum)
     {
-        throw new NotImplementedException("[remote-a]");
+        C2SCheatAddItem msg = new C2SCheatAddItem();
+        msg.itemModelId = itemID;
+        msg.count = itemNum;
+        Send(CmdCode.CHEAT_ADD_ITEM, msg);
     }
 
     public static void SendEnterItemShop()

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 
 /// <summary>
@@ -11,9 +10,14 @@ public class ExchangeSoulData
     /// </summary>
     public static ExchangeSoulData curExchangeSoulData;
 
+    /// <summary>
+    /// IDs of the soul recruits offered for exchange.
+    /// </summary>
+    public List<int> HeroList { get; private set; }
+
     public void updateData(Proto_JavaNet.S2CEnterExchangeSoul resMsg)
     {
-        throw new NotImplementedException("[remote-a]");
+        InitHeroList(resMsg.recruitIds);
     }
 
     /// <summary>
@@ -21,14 +25,18 @@ public class ExchangeSoulData
     /// </summary>
     public void InitHeroList(List<int> intList)
     {
-        throw new NotImplementedException("[remote-a]");
+        HeroList = new List<int>(intList);
     }
 
     /// <summary>
-    /// Replaces the exchanged offer oldID by newID.
+    /// Replaces the exchanged offer oldID by newID; an ID not offered changes nothing.
     /// </summary>
     public void updateExchangeObj(int oldID, int newID)
     {
-        throw new NotImplementedException("[remote-a]");
+        int index = HeroList.IndexOf(oldID);
+        if (index >= 0)
+        {
+            HeroList[index] = newID;
+        }
     }
 }

@@ -1,5 +1,3 @@
-using System;
-
 /// <summary>
 /// Friend list helpers; a friend is shown as a GameGuild.
 /// </summary>
@@ -12,6 +10,10 @@ public class Friend
 
     public static GameGuild CreateFriend(Proto_JavaNet.FriendInfo info)
     {
-        throw new NotImplementedException("[remote-b]");
+        GameGuild friend = new GameGuild();
+        friend.GlobalID = info.playerId;
+        friend.Name = info.name;
+        friend.Level = info.level;
+        return friend;
     }
 }

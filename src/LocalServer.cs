@@ -54,13 +54,21 @@ public class LocalServer
                 Singleton<ServerTaskManager>.Instance.ProcessGetTaskList(code, (C2STaskList)data);
                 break;
             default:
-                throw new NotImplementedException(OwnerOf(cmdCode));
+                string owner = OwnerOf(cmdCode);
+                if (owner != null)
+                {
+                    throw new NotImplementedException(owner);
+                }
+                // No Server*Manager serves it (mail, shop and the other item requests of the test
+                // tools): the client gets an error naming it.
+                SendCommontError(code, "stand-alone mode has no server for " + cmdCode);
+                break;
         }
     }
 
     /// <summary>
-    /// The issue that serves a request this server has no handler for yet: the battle's requests,
-    /// mail, the bag pages of the networked login, and the other item and shop requests.
+    /// The issue that serves a request this server has no handler for yet: the battle's requests
+    /// and the bag pages of the networked login; null for the others.
     /// </summary>
     static string OwnerOf(CmdCode cmdCode)
     {
@@ -68,11 +76,7 @@ public class LocalServer
         {
             return "[battle]";
         }
-        if (cmdCode >= CmdCode.MAIL_QUERY_ALL && cmdCode <= CmdCode.MAIL_DELETE)
-        {
-            return "[remote-b]";
-        }
-        return cmdCode == CClientSendMessage.ITEM_STORE_LIST ? "[net]" : "[remote-a]";
+        return cmdCode == CClientSendMessage.ITEM_STORE_LIST ? "[net]" : null;
     }
 
     /// <summary>

@@ -1,5 +1,3 @@
-using System;
-
 /// <summary>
 /// New and total mail counts of one mail type.
 /// </summary>
@@ -11,6 +9,10 @@ public class MailStatusNum
 
     public static MailStatusNum CreateMailStatusNum(Proto_JavaNet.MailNumObj num)
     {
-        throw new NotImplementedException("[remote-b]");
+        MailStatusNum res = new MailStatusNum();
+        res.MailType = (e_type_MAIL)num.type;
+        res.NewNum = num.newNum;
+        res.AllNum = num.allNum;
+        return res;
     }
 }

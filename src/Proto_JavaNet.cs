@@ -101,6 +101,7 @@ namespace Proto_JavaNet
         ITEM_STALL_BUY_GOODS = 6021,
         ITEM_STALL_LOG = 6022,
         ITEM_STALL_OVER = 6023,
+        CHEAT_ADD_ITEM = 6024,
 
         // Shop and exchange
         ENTER_SHOP = 7001,
@@ -453,7 +454,10 @@ namespace Proto_JavaNet
         [ProtoMember(1, IsRequired = true)] public int heroMiniId;
     }
 
-    [ProtoContract] public class S2CEnterExchangeSoul { }
+    [ProtoContract] public class S2CEnterExchangeSoul
+    {
+        [ProtoMember(1)] public List<int> recruitIds = new List<int>();
+    }
 
     [ProtoContract] public class S2CExchangeSoul
     {
@@ -466,7 +470,15 @@ namespace Proto_JavaNet
         [ProtoMember(1)] public List<int> recruitIds = new List<int>();
     }
 
-    [ProtoContract] public class GoodsInfo { }
+    /// <summary>
+    /// A reward: type is an eRewardType, id the hero or item table ID.
+    /// </summary>
+    [ProtoContract] public class GoodsInfo
+    {
+        [ProtoMember(1, IsRequired = true)] public int type;
+        [ProtoMember(2, IsRequired = true)] public int id;
+        [ProtoMember(3, IsRequired = true)] public int count;
+    }
 
     [ProtoContract] public class S2CEnterRandomRecruit
     {
@@ -664,14 +676,34 @@ namespace Proto_JavaNet
         [ProtoMember(1)] public List<long> itemIds = new List<long>();
     }
 
-    [ProtoContract] public class StallGoods { }
+    /// <summary>
+    /// Test tools' cheat: gives the guild count of the item.
+    /// </summary>
+    [ProtoContract] public class C2SCheatAddItem
+    {
+        [ProtoMember(1, IsRequired = true)] public int itemModelId;
+        [ProtoMember(2, IsRequired = true)] public int count;
+    }
+
+    [ProtoContract] public class StallGoods
+    {
+        [ProtoMember(1, IsRequired = true)] public long id;
+        [ProtoMember(2)] public Item item;
+        [ProtoMember(3, IsRequired = true)] public int price;
+    }
 
     [ProtoContract] public class S2CStallGoodsList
     {
         [ProtoMember(1)] public List<StallGoods> goodsList = new List<StallGoods>();
     }
 
-    [ProtoContract] public class StallSellLog { }
+    [ProtoContract] public class StallSellLog
+    {
+        [ProtoMember(1, IsRequired = true)] public string playerName = "";
+        [ProtoMember(2, IsRequired = true)] public int itemModelId;
+        [ProtoMember(3, IsRequired = true)] public int count;
+        [ProtoMember(4, IsRequired = true)] public int money1;
+    }
 
     [ProtoContract] public class S2CStallGetLog
     {
@@ -693,7 +725,13 @@ namespace Proto_JavaNet
     }
 
     // Shop and exchange
-    [ProtoContract] public class ShopItem { }
+    [ProtoContract] public class ShopItem
+    {
+        [ProtoMember(1, IsRequired = true)] public int itemId;
+        [ProtoMember(2, IsRequired = true)] public int price;
+        [ProtoMember(3, IsRequired = true)] public int totalNow;
+        [ProtoMember(4, IsRequired = true)] public int personalNow;
+    }
 
     [ProtoContract] public class S2CShopList
     {
@@ -727,7 +765,12 @@ namespace Proto_JavaNet
         [ProtoMember(3, IsRequired = true)] public int totalNow;
     }
 
-    [ProtoContract] public class Goods { }
+    [ProtoContract] public class Goods
+    {
+        [ProtoMember(1, IsRequired = true)] public long id;
+        [ProtoMember(2)] public Item item;
+        [ProtoMember(3, IsRequired = true)] public int price;
+    }
 
     [ProtoContract] public class S2CSellSubmit
     {
@@ -755,7 +798,13 @@ namespace Proto_JavaNet
         [ProtoMember(1, IsRequired = true)] public int price;
     }
 
-    [ProtoContract] public class PurchaseOrder { }
+    [ProtoContract] public class PurchaseOrder
+    {
+        [ProtoMember(1, IsRequired = true)] public long id;
+        [ProtoMember(2, IsRequired = true)] public int itemModelId;
+        [ProtoMember(3, IsRequired = true)] public int count;
+        [ProtoMember(4, IsRequired = true)] public int price;
+    }
 
     [ProtoContract] public class S2COrderSubmit
     {
@@ -982,11 +1031,25 @@ namespace Proto_JavaNet
         [ProtoMember(1)] public List<TaskObj> tasks = new List<TaskObj>();
     }
 
-    [ProtoContract] public class S2CEnterHunting { }
+    [ProtoContract] public class S2CEnterHunting
+    {
+        [ProtoMember(1, IsRequired = true)] public int huntId;
+        [ProtoMember(2, IsRequired = true)] public int probeCount;
+        [ProtoMember(3, IsRequired = true)] public int points;
+        [ProtoMember(4, IsRequired = true)] public int captainId;
+    }
 
-    [ProtoContract] public class S2CProbeHunting { }
+    [ProtoContract] public class S2CProbeHunting
+    {
+        [ProtoMember(1, IsRequired = true)] public int huntId;
+        [ProtoMember(2, IsRequired = true)] public int probeCount;
+    }
 
-    [ProtoContract] public class S2CHuntUpdate { }
+    [ProtoContract] public class S2CHuntUpdate
+    {
+        [ProtoMember(1, IsRequired = true)] public int huntId;
+        [ProtoMember(2, IsRequired = true)] public int points;
+    }
 
     [ProtoContract] public class S2CEnterColiseum
     {
@@ -1070,7 +1133,12 @@ namespace Proto_JavaNet
         [ProtoMember(1)] public List<ChatMsgInfo> charMsgInfo = new List<ChatMsgInfo>();
     }
 
-    [ProtoContract] public class FriendInfo { }
+    [ProtoContract] public class FriendInfo
+    {
+        [ProtoMember(1, IsRequired = true)] public long playerId;
+        [ProtoMember(2, IsRequired = true)] public string name = "";
+        [ProtoMember(3, IsRequired = true)] public int level;
+    }
 
     [ProtoContract] public class S2CGetFriendList
     {
@@ -1083,7 +1151,19 @@ namespace Proto_JavaNet
         [ProtoMember(1)] public List<FriendInfo> friends = new List<FriendInfo>();
     }
 
-    [ProtoContract] public class MailBase { }
+    /// <summary>
+    /// type, status and appendixStatus are e_type_MAIL, e_type_MAIL_STATUS and
+    /// e_type_MAIL_APPENDIX_STATUS.
+    /// </summary>
+    [ProtoContract] public class MailBase
+    {
+        [ProtoMember(1, IsRequired = true)] public long id;
+        [ProtoMember(2, IsRequired = true)] public int type;
+        [ProtoMember(3, IsRequired = true)] public int status;
+        [ProtoMember(4, IsRequired = true)] public int appendixStatus;
+        [ProtoMember(5, IsRequired = true)] public string title = "";
+        [ProtoMember(6, IsRequired = true)] public string senderName = "";
+    }
 
     [ProtoContract] public class S2CMailList
     {
@@ -1092,7 +1172,12 @@ namespace Proto_JavaNet
         [ProtoMember(3)] public List<MailBase> mails = new List<MailBase>();
     }
 
-    [ProtoContract] public class S2CReadMail { }
+    [ProtoContract] public class S2CReadMail
+    {
+        [ProtoMember(1)] public MailBase mail;
+        [ProtoMember(2, IsRequired = true)] public string content = "";
+        [ProtoMember(3)] public List<MailItem> items = new List<MailItem>();
+    }
 
     [ProtoContract] public class S2CNewMailNotice
     {
@@ -1117,16 +1202,30 @@ namespace Proto_JavaNet
         [ProtoMember(7)] public List<MailItem> items = new List<MailItem>();
     }
 
-    [ProtoContract] public class MailNumObj { }
+    [ProtoContract] public class MailNumObj
+    {
+        [ProtoMember(1, IsRequired = true)] public int type;
+        [ProtoMember(2, IsRequired = true)] public int newNum;
+        [ProtoMember(3, IsRequired = true)] public int allNum;
+    }
 
     [ProtoContract] public class S2CMailGetNum
     {
         [ProtoMember(1)] public List<MailNumObj> nums = new List<MailNumObj>();
     }
 
-    [ProtoContract] public class S2CCountryInfo { }
+    [ProtoContract] public class S2CCountryInfo
+    {
+        [ProtoMember(1, IsRequired = true)] public int countryId;
+        [ProtoMember(2, IsRequired = true)] public string kingName = "";
+        [ProtoMember(3, IsRequired = true)] public int memberCount;
+    }
 
-    [ProtoContract] public class S2CCountryMemberInfo { }
+    [ProtoContract] public class S2CCountryMemberInfo
+    {
+        [ProtoMember(1, IsRequired = true)] public int countryId;
+        [ProtoMember(2, IsRequired = true)] public int rank;
+    }
 
     // Test data
     [ProtoContract] public class DefineMeg

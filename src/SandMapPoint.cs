@@ -1,10 +1,15 @@
-using System;
+using System.Collections.Generic;
 
 /// <summary>
 /// A point of the sand table (world) map and whether the player has found it.
 /// </summary>
 public class SandMapPoint
 {
+    /// <summary>
+    /// The points known, by ID.
+    /// </summary>
+    public static Dictionary<int, SandMapPoint> SandMapPointList = new Dictionary<int, SandMapPoint>();
+
     public int PointID { get; private set; }
     public bool IsHave { get; private set; }
 
@@ -19,6 +24,6 @@ public class SandMapPoint
     /// </summary>
     public static void AddSandMapPoint(SandMapPoint point)
     {
-        throw new NotImplementedException("[remote-a]");
+        SandMapPointList[point.PointID] = point;
     }
 }

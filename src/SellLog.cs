@@ -1,5 +1,3 @@
-using System;
-
 /// <summary>
 /// One sale of the player's stall.
 /// </summary>
@@ -9,9 +7,18 @@ public class SellLog
     /// Name of the buyer.
     /// </summary>
     public string PlayerName { get; set; }
+    public int ItemID { get; private set; }
+    public int Count { get; private set; }
+    /// <summary>
+    /// Money the sale brought in.
+    /// </summary>
+    public int Money { get; private set; }
 
     public void updateData(Proto_JavaNet.StallSellLog log)
     {
-        throw new NotImplementedException("[remote-b]");
+        PlayerName = log.playerName;
+        ItemID = log.itemModelId;
+        Count = log.count;
+        Money = log.money1;
     }
 }
