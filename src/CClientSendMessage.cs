@@ -22,7 +22,7 @@ public static class CClientSendMessage
         }
         else
         {
-            throw new NotImplementedException("[net]");
+            Singleton<Service>.Instance.Send(cmdCode, msg);
         }
     }
 
@@ -107,47 +107,70 @@ public static class CClientSendMessage
 
     public static void SendItemStoreList(int page, int pageCount)
     {
-        Send(ITEM_STORE_LIST, null);
+        C2SItemList msg = new C2SItemList();
+        msg.page = page;
+        msg.pageCount = pageCount;
+        Send(ITEM_STORE_LIST, msg);
     }
 
     public static void SendItemUnEquip(ActorItem item, GameHero hero)
     {
-        Send(CmdCode.ITEM_UNLOAD, null);
+        C2SItemOperate msg = new C2SItemOperate();
+        msg.itemId = item.IndexID;
+        msg.heroMiniId = hero.RoleID;
+        Send(CmdCode.ITEM_UNLOAD, msg);
     }
 
     public static void SendItemIntensify(ActorItem item)
     {
-        Send(CmdCode.ITEM_STRONGHOLD_EQUIP, null);
+        C2SItemOperate msg = new C2SItemOperate();
+        msg.itemId = item.IndexID;
+        Send(CmdCode.ITEM_STRONGHOLD_EQUIP, msg);
     }
 
     public static void SendItemInlay(ActorItem item, ActorItem gemItem)
     {
-        Send(CmdCode.ITEM_INLAY_GEM, null);
+        C2SItemInlay msg = new C2SItemInlay();
+        msg.itemId = item.IndexID;
+        msg.gemId = gemItem.IndexID;
+        Send(CmdCode.ITEM_INLAY_GEM, msg);
     }
 
     public static void SendItemInlayReplace(ActorItem item, int gemItemID)
     {
-        Send(CmdCode.ITEM_INLAY_REPICK_GEM, null);
+        C2SItemInlayReplace msg = new C2SItemInlayReplace();
+        msg.itemId = item.IndexID;
+        msg.gemItemId = gemItemID;
+        Send(CmdCode.ITEM_INLAY_REPICK_GEM, msg);
     }
 
     public static void SendItemDecom(ActorItem item)
     {
-        Send(CmdCode.ITEM_RESOLVE, null);
+        C2SItemOperate msg = new C2SItemOperate();
+        msg.itemId = item.IndexID;
+        Send(CmdCode.ITEM_RESOLVE, msg);
     }
 
     public static void SendItemIndentify(ActorItem item)
     {
-        Send(CmdCode.ITEM_IDENTIFY, null);
+        C2SItemOperate msg = new C2SItemOperate();
+        msg.itemId = item.IndexID;
+        Send(CmdCode.ITEM_IDENTIFY, msg);
     }
 
     public static void SendItemUse(ActorItem item)
     {
-        Send(CmdCode.ITEM_USE, null);
+        C2SItemOperate msg = new C2SItemOperate();
+        msg.itemId = item.IndexID;
+        Send(CmdCode.ITEM_USE, msg);
     }
 
     public static void SendItemUse(ActorItem item, GameHero hero)
     {
-        Send(CmdCode.ITEM_USE, null);
+        C2SItemOperate msg = new C2SItemOperate();
+        msg.itemId = item.IndexID;
+        msg.heroMiniId = hero.RoleID;
+        Send(CmdCode.ITEM_USE, msg);
     }
 
     /// <summary>
@@ -160,51 +183,74 @@ public static class CClientSendMessage
 
     public static void SendEnterItemShop()
     {
-        Send(CmdCode.ENTER_SHOP, null);
+        Send(CmdCode.ENTER_SHOP, new C2SEnterShop());
     }
 
     public static void SendShopItemBuy(int itemID, int itemNum)
     {
-        Send(CmdCode.SHOP_ITEM_BUY, null);
+        C2SShopItemBuy msg = new C2SShopItemBuy();
+        msg.itemId = itemID;
+        msg.itemNum = itemNum;
+        Send(CmdCode.SHOP_ITEM_BUY, msg);
     }
 
     public static void SendFindMailList(e_type_MAIL mailType, int page, int pageCount)
     {
-        Send(CmdCode.MAIL_QUERY_ALL, null);
+        C2SMailList msg = new C2SMailList();
+        msg.mailType = (int)mailType;
+        msg.page = page;
+        msg.pageCount = pageCount;
+        Send(CmdCode.MAIL_QUERY_ALL, msg);
     }
 
     public static void SendGetMailDetail(MailBase mail)
     {
-        Send(CmdCode.MAIL_READ, null);
+        C2SMailId msg = new C2SMailId();
+        msg.mailId = mail.Id;
+        Send(CmdCode.MAIL_READ, msg);
     }
 
     public static void SendGetAttachment(MailBase mail)
     {
-        Send(CmdCode.MAIL_EXTRACT_ATTACHMENT, null);
+        C2SMailId msg = new C2SMailId();
+        msg.mailId = mail.Id;
+        Send(CmdCode.MAIL_EXTRACT_ATTACHMENT, msg);
     }
 
     public static void SendPlayerMail(GameGuild receiver, string title, string content)
     {
-        Send(CmdCode.MAIL_SEND_PLAYER, null);
+        C2SMailSendPlayer msg = new C2SMailSendPlayer();
+        msg.guildId = receiver.GlobalID;
+        msg.title = title;
+        msg.content = content;
+        Send(CmdCode.MAIL_SEND_PLAYER, msg);
     }
 
     public static void SendGmMail(string content, e_type_GM_MAIL type)
     {
-        Send(CmdCode.MAIL_SEND_GM, null);
+        C2SMailSendGm msg = new C2SMailSendGm();
+        msg.content = content;
+        msg.type = (int)type;
+        Send(CmdCode.MAIL_SEND_GM, msg);
     }
 
     public static void SendDeleteMail(List<MailBase> mailList)
     {
-        Send(CmdCode.MAIL_DELETE, null);
+        C2SMailDelete msg = new C2SMailDelete();
+        for (int i = 0; i < mailList.Count; i++)
+        {
+            msg.mailIds.Add(mailList[i].Id);
+        }
+        Send(CmdCode.MAIL_DELETE, msg);
     }
 
     public static void SendExtractRewardMailAttachment()
     {
-        Send(CmdCode.MAIL_EXTRACT_ATTACHMENT_BY_TYPE, null);
+        Send(CmdCode.MAIL_EXTRACT_ATTACHMENT_BY_TYPE, new C2SMailExtractByType());
     }
 
     public static void SendGetMailNum()
     {
-        Send(CmdCode.MAIL_GET_NUM_BY_TYPE, null);
+        Send(CmdCode.MAIL_GET_NUM_BY_TYPE, new C2SMailNum());
     }
 }

@@ -44,6 +44,11 @@ public class LocalServer
             case CmdCode.ITEM_EQUIP_AUTO:
                 Singleton<ServerItemManager>.Instance.ProcessItemEquipAuto(code, (C2SItemEquipAuto)data);
                 break;
+            case CClientSendMessage.ITEM_STORE_LIST:
+                // This server keeps the whole bag in the client's own guild (GameWorld.MyGuild), so a
+                // bag page brings no further items.
+                SendResposeToClient(code, new S2CItemList());
+                break;
             case CmdCode.ITEM_COMPOSITEN:
                 Singleton<ServerItemManager>.Instance.ProcessItemCompose(code, (C2SItemCompositen)data);
                 break;
@@ -60,7 +65,7 @@ public class LocalServer
 
     /// <summary>
     /// The issue that serves a request this server has no handler for yet: the battle's requests,
-    /// mail, the bag pages of the networked login, and the other item and shop requests.
+    /// mail, and the other item and shop requests.
     /// </summary>
     static string OwnerOf(CmdCode cmdCode)
     {
@@ -72,7 +77,7 @@ public class LocalServer
         {
             return "[remote-b]";
         }
-        return cmdCode == CClientSendMessage.ITEM_STORE_LIST ? "[net]" : "[remote-a]";
+        return "[remote-a]";
     }
 
     /// <summary>

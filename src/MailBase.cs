@@ -5,6 +5,8 @@ using System;
 /// </summary>
 public class MailBase
 {
+    public long Id { get; private set; }
+
     public void updateData(Proto_JavaNet.MailBase mail)
     {
         throw new NotImplementedException("[remote-b]");

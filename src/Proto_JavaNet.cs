@@ -205,7 +205,10 @@ namespace Proto_JavaNet
         [ProtoMember(3, IsRequired = true)] public string resultInfo = "";
     }
 
-    [ProtoContract] public class AreaInfo { }
+    [ProtoContract] public class AreaInfo
+    {
+        [ProtoMember(1, IsRequired = true)] public int id;
+    }
 
     [ProtoContract] public class S2CAreaList
     {
@@ -242,6 +245,30 @@ namespace Proto_JavaNet
     [ProtoContract] public class C2SHeroCreate
     {
         [ProtoMember(1, IsRequired = true)] public int heroTypeId;
+    }
+
+    [ProtoContract] public class C2SLogin
+    {
+        [ProtoMember(1, IsRequired = true)] public string account = "";
+    }
+
+    /// <summary>
+    /// The game-start check (GAME_CHECK_START) and the server list (AREA_LIST) both carry the token.
+    /// </summary>
+    [ProtoContract] public class C2SToken
+    {
+        [ProtoMember(1, IsRequired = true)] public string token = "";
+    }
+
+    [ProtoContract] public class C2SCheckLogin
+    {
+        [ProtoMember(1, IsRequired = true)] public string token = "";
+        [ProtoMember(2, IsRequired = true)] public int areaId;
+    }
+
+    [ProtoContract] public class C2SGuildCreate
+    {
+        [ProtoMember(1, IsRequired = true)] public string name = "";
     }
 
     [ProtoContract] public class S2CLoginNotify
@@ -645,6 +672,79 @@ namespace Proto_JavaNet
         [ProtoMember(1, IsRequired = true)] public int heroMiniId;
         [ProtoMember(2, IsRequired = true)] public long itemId;
     }
+
+    [ProtoContract] public class C2SItemList
+    {
+        [ProtoMember(1, IsRequired = true)] public int page;
+        [ProtoMember(2, IsRequired = true)] public int pageCount;
+    }
+
+    /// <summary>
+    /// One item and the hero it is for (unequip, use on a hero; 0 when none).
+    /// </summary>
+    [ProtoContract] public class C2SItemOperate
+    {
+        [ProtoMember(1, IsRequired = true)] public long itemId;
+        [ProtoMember(2, IsRequired = true)] public int heroMiniId;
+    }
+
+    [ProtoContract] public class C2SItemInlay
+    {
+        [ProtoMember(1, IsRequired = true)] public long itemId;
+        [ProtoMember(2, IsRequired = true)] public long gemId;
+    }
+
+    [ProtoContract] public class C2SItemInlayReplace
+    {
+        [ProtoMember(1, IsRequired = true)] public long itemId;
+        [ProtoMember(2, IsRequired = true)] public int gemItemId;
+    }
+
+    // Requests of the shop and mail
+    [ProtoContract] public class C2SEnterShop { }
+
+    [ProtoContract] public class C2SShopItemBuy
+    {
+        [ProtoMember(1, IsRequired = true)] public int itemId;
+        [ProtoMember(2, IsRequired = true)] public int itemNum;
+    }
+
+    [ProtoContract] public class C2SMailList
+    {
+        [ProtoMember(1, IsRequired = true)] public int mailType;
+        [ProtoMember(2, IsRequired = true)] public int page;
+        [ProtoMember(3, IsRequired = true)] public int pageCount;
+    }
+
+    /// <summary>
+    /// One mail: read it (MAIL_READ) or take its attachment (MAIL_EXTRACT_ATTACHMENT).
+    /// </summary>
+    [ProtoContract] public class C2SMailId
+    {
+        [ProtoMember(1, IsRequired = true)] public long mailId;
+    }
+
+    [ProtoContract] public class C2SMailSendPlayer
+    {
+        [ProtoMember(1, IsRequired = true)] public long guildId;
+        [ProtoMember(2, IsRequired = true)] public string title = "";
+        [ProtoMember(3, IsRequired = true)] public string content = "";
+    }
+
+    [ProtoContract] public class C2SMailSendGm
+    {
+        [ProtoMember(1, IsRequired = true)] public string content = "";
+        [ProtoMember(2, IsRequired = true)] public int type;
+    }
+
+    [ProtoContract] public class C2SMailDelete
+    {
+        [ProtoMember(1)] public List<long> mailIds = new List<long>();
+    }
+
+    [ProtoContract] public class C2SMailExtractByType { }
+
+    [ProtoContract] public class C2SMailNum { }
 
     [ProtoContract] public class C2SItemEquipAuto
     {

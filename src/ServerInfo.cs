@@ -1,5 +1,3 @@
-using System;
-
 /// <summary>
 /// One game server (area) the player can log in to.
 /// </summary>
@@ -9,6 +7,6 @@ public class ServerInfo
 
     public void updateData(Proto_JavaNet.AreaInfo area)
     {
-        throw new NotImplementedException("[net]");
+        ServerID = area.id;
     }
 }

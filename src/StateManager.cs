@@ -100,46 +100,142 @@ public class StateManager : Singleton<StateManager>
     /// </summary>
     void StartLocalGuide()
     {
+        StopGuideEvents();
         MsgHandler handler = Singleton<MsgHandler>.Instance;
-        handler.CreateRoleResult -= OnLocalGuideDone;
-        handler.GameLoginResult -= OnLocalGuideDone;
-        handler.CreateRoleResult += OnLocalGuideDone;
-        handler.GameLoginResult += OnLocalGuideDone;
+        handler.CreateRoleResult += OnGuideDone;
+        handler.GameLoginResult += OnGuideDone;
         if (Singleton<SaveLoad>.Instance.HasSave)
         {
             // The local server reads the guild, and its id, from the save.
             LocalServer.HandleRequest(Proto_JavaNet.CmdCode.GAME_PRIME_LOGIN, new Proto_JavaNet.C2SGuildLogin());
             return;
         }
+        Proto_JavaNet.C2SHeroCreate create = FirstHeroCreate();
+        if (create != null)
+        {
+            LocalServer.HandleRequest(Proto_JavaNet.CmdCode.GAME_CREATE_HERO, create);
+        }
+    }
+
+    /// <summary>
+    /// The request creating the first hero of HeroCreateData; null (logged) when there is none.
+    /// </summary>
+    Proto_JavaNet.C2SHeroCreate FirstHeroCreate()
+    {
         List<HeroCreateData> heroList = HeroCreateData.GetHeroCreateList();
         if (heroList.Count == 0)
         {
             Debug.LogError("StateManager: no hero to create, the born-hero table is empty");
-            return;
+            return null;
         }
         Proto_JavaNet.C2SHeroCreate create = new Proto_JavaNet.C2SHeroCreate();
         create.heroTypeId = heroList[0].HeroId;
-        LocalServer.HandleRequest(Proto_JavaNet.CmdCode.GAME_CREATE_HERO, create);
+        return create;
+    }
+
+    /// <summary>
+    /// Unsubscribes the guide from the replies of the start.
+    /// </summary>
+    void StopGuideEvents()
+    {
+        MsgHandler handler = Singleton<MsgHandler>.Instance;
+        handler.CreateRoleResult -= OnGuideDone;
+        handler.GameLoginResult -= OnGuideDone;
+        handler.LoginGameServerCheck -= OnLoginToken;
+        handler.ServerListResult -= OnServerList;
+        handler.PlatformLoginResult -= OnLoginChecked;
+        handler.CreateRoleResult -= OnRoleCreated;
+        handler.CreateSocietyResult -= SendGameLogin;
     }
 
     /// <summary>
     /// The new game or the login succeeded: on to the world.
     /// </summary>
-    void OnLocalGuideDone()
+    void OnGuideDone()
     {
-        Singleton<MsgHandler>.Instance.CreateRoleResult -= OnLocalGuideDone;
-        Singleton<MsgHandler>.Instance.GameLoginResult -= OnLocalGuideDone;
+        StopGuideEvents();
         GameGuild guild = GameWorld.MyGuild;
         Debug.Log("StateManager: guild " + guild.GlobalID + " with " + guild.GetAllHeroList().Count + " heroes, " + guild.ItemList.Count + " items");
         Singleton<StateTransform>.Instance.TransformState(StateDefine.STATE_WORLD, StateTransform.TransformType.FadeInOut);
     }
 
     /// <summary>
-    /// Networked start: connect to the server (Service) and log in.
+    /// Networked start: connect to the server (Service) and log in. Each reply moves the login on:
+    /// the platform login's token, the game-start check and the server list, the game-server check,
+    /// the role and the society when the account has none, then the game login; its data comes
+    /// with GAME_PRIME_LOGIN_CONFIM and the bag pages.
     /// </summary>
     void StartNetworkGuide()
     {
-        throw new NotImplementedException("[net]");
+        StopGuideEvents();
+        MsgHandler handler = Singleton<MsgHandler>.Instance;
+        handler.LoginGameServerCheck += OnLoginToken;
+        handler.ServerListResult += OnServerList;
+        handler.PlatformLoginResult += OnLoginChecked;
+        handler.CreateRoleResult += OnRoleCreated;
+        handler.CreateSocietyResult += SendGameLogin;
+        handler.GameLoginResult += OnGuideDone;
+        if (!Singleton<Service>.Instance.Connect(SettingManager.PlatormIp, SettingManager.PlatormPort))
+        {
+            return;
+        }
+        Proto_JavaNet.C2SLogin login = new Proto_JavaNet.C2SLogin();
+        login.account = SystemInfo.deviceUniqueIdentifier;
+        Debug.Log("StateManager: platform login, account " + login.account);
+        Singleton<Service>.Instance.Send(Proto_JavaNet.CmdCode.PLAT_LOGIN, login);
+    }
+
+    void OnLoginToken()
+    {
+        Proto_JavaNet.C2SToken msg = new Proto_JavaNet.C2SToken();
+        msg.token = Singleton<UserInfo>.Instance.Token;
+        Debug.Log("StateManager: game-start check and server list");
+        Singleton<Service>.Instance.Send(Proto_JavaNet.CmdCode.GAME_CHECK_START, msg);
+        Singleton<Service>.Instance.Send(Proto_JavaNet.CmdCode.AREA_LIST, msg);
+    }
+
+    /// <summary>
+    /// Logs in to the server the game-start check chose (it answers before the list).
+    /// </summary>
+    void OnServerList(List<ServerInfo> serverList)
+    {
+        UserInfo user = Singleton<UserInfo>.Instance;
+        Proto_JavaNet.C2SCheckLogin msg = new Proto_JavaNet.C2SCheckLogin();
+        msg.token = user.Token;
+        msg.areaId = user.LastSelectServerInfo.ServerID;
+        Debug.Log("StateManager: game-server check, server " + msg.areaId + " of " + serverList.Count);
+        Singleton<Service>.Instance.Send(Proto_JavaNet.CmdCode.GAME_PRIME_LOGIN_CHECK, msg);
+    }
+
+    void OnLoginChecked()
+    {
+        if (Singleton<UserInfo>.Instance.isHasRole)
+        {
+            SendGameLogin();
+            return;
+        }
+        Proto_JavaNet.C2SHeroCreate create = FirstHeroCreate();
+        if (create != null)
+        {
+            Debug.Log("StateManager: no role yet, create hero " + create.heroTypeId);
+            Singleton<Service>.Instance.Send(Proto_JavaNet.CmdCode.GAME_CREATE_HERO, create);
+        }
+    }
+
+    void OnRoleCreated()
+    {
+        Proto_JavaNet.C2SGuildCreate msg = new Proto_JavaNet.C2SGuildCreate();
+        msg.name = SystemInfo.deviceUniqueIdentifier;
+        Debug.Log("StateManager: create society " + msg.name);
+        Singleton<Service>.Instance.Send(Proto_JavaNet.CmdCode.GAME_CREATE_GUILD, msg);
+    }
+
+    void SendGameLogin()
+    {
+        Proto_JavaNet.C2SGuildLogin msg = new Proto_JavaNet.C2SGuildLogin();
+        msg.guildId = Singleton<UserInfo>.Instance.ClientID;
+        Debug.Log("StateManager: game login, guild " + msg.guildId);
+        Singleton<Service>.Instance.Send(Proto_JavaNet.CmdCode.GAME_PRIME_LOGIN, msg);
     }
 
     /// <summary>
