@@ -44,6 +44,11 @@ public class LocalServer
             case CmdCode.ITEM_EQUIP_AUTO:
                 Singleton<ServerItemManager>.Instance.ProcessItemEquipAuto(code, (C2SItemEquipAuto)data);
                 break;
+            case CClientSendMessage.ITEM_STORE_LIST:
+                // This server keeps the whole bag in the client's own guild (GameWorld.MyGuild), so a
+                // bag page brings no further items.
+                SendResposeToClient(code, new S2CItemList());
+                break;
             case CmdCode.ITEM_COMPOSITEN:
                 Singleton<ServerItemManager>.Instance.ProcessItemCompose(code, (C2SItemCompositen)data);
                 break;
@@ -67,8 +72,8 @@ public class LocalServer
     }
 
     /// <summary>
-    /// The issue that serves a request this server has no handler for yet: the battle's requests
-    /// and the bag pages of the networked login; null for the others.
+    /// The issue that serves a request this server has no handler for yet: the battle's requests;
+    /// null for the others.
     /// </summary>
     static string OwnerOf(CmdCode cmdCode)
     {
@@ -76,7 +81,7 @@ public class LocalServer
         {
             return "[battle]";
         }
-        return cmdCode == CClientSendMessage.ITEM_STORE_LIST ? "[net]" : null;
+        return null;
     }
 
     /// <summary>
