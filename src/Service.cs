@@ -75,6 +75,7 @@ public class Service : Singleton<Service>
     {
         using (MemoryStream ms = new MemoryStream())
         {
+            ms.SetLength(8);
             ms.Position = 8;
             ProtoBuf.Serializer.NonGeneric.Serialize(ms, msg);
             byte[] frame = ms.ToArray();

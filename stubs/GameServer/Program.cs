@@ -40,7 +40,7 @@ public static class Program
         { CmdCode.MAIL_READ, typeof(C2SMailId) }, { CmdCode.MAIL_EXTRACT_ATTACHMENT, typeof(C2SMailId) },
         { CmdCode.MAIL_SEND_PLAYER, typeof(C2SMailSendPlayer) }, { CmdCode.MAIL_SEND_GM, typeof(C2SMailSendGm) },
         { CmdCode.MAIL_DELETE, typeof(C2SMailDelete) }, { CmdCode.MAIL_EXTRACT_ATTACHMENT_BY_TYPE, typeof(C2SMailExtractByType) },
-        { CmdCode.MAIL_GET_NUM_BY_TYPE, typeof(C2SMailNum) },
+        { CmdCode.MAIL_GET_NUM_BY_TYPE, typeof(C2SMailNum) }, { CmdCode.CHEAT_ADD_ITEM, typeof(C2SCheatAddItem) },
     };
 
     static readonly JsonSerializerOptions sJson = new JsonSerializerOptions { IncludeFields = true };

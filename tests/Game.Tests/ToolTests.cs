@@ -137,4 +137,15 @@ public class ToolTests : IDisposable
             EngineLoop.RunFrame(0.1f);
         Assert.Equal(new[] { "FPS: 10.0" }, EngineLoop.DrawGUI());
     }
+
+    // The shop menu's request has no field set: its frame is the header alone.
+    [Fact]
+    public void AnEmptyRequestIsFramedAsItsHeaderAlone()
+    {
+        byte[] frame = Service.Frame((int)Proto_JavaNet.CmdCode.ENTER_SHOP, new Proto_JavaNet.C2SEnterShop());
+        CNetRecvMsg msg = Service.ReadFrame(new MemoryStream(frame));
+        Assert.Equal(8, frame.Length);
+        Assert.Equal((int)Proto_JavaNet.CmdCode.ENTER_SHOP, msg.m_nMsgID);
+        Assert.Empty(msg.m_Data);
+    }
 }
