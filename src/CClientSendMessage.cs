@@ -77,32 +77,62 @@ public static class CClientSendMessage
 
     public static void SendEnterRoom(int raidID)
     {
-        Send(CmdCode.BATTLE_ENTER_ROOM, null);
+        C2SEnterRoom msg = new C2SEnterRoom();
+        msg.pointsid = raidID;
+        Send(CmdCode.BATTLE_ENTER_ROOM, msg);
     }
 
     public static void SendBattleSync()
     {
-        Send(CmdCode.BATTLE_BATTLE_SYNC, null);
+        Send(CmdCode.BATTLE_BATTLE_SYNC, new C2SBattleSync());
     }
 
     public static void SendBattleLeave()
     {
-        Send(CmdCode.BATTLE_LEAVE, null);
+        Send(CmdCode.BATTLE_LEAVE, new C2SBattleLeave());
     }
 
+    /// <summary>
+    /// Reports an attack of the player's side: the skill, its combo step, where the attacker stood
+    /// and the enemies (and their parts) hit.
+    /// </summary>
     public static void SendBattleEvent(AttackSendData attackData)
     {
-        Send(CmdCode.BATTLE_ANIMATION_DAMAGE_NOTIFY, null);
+        C2SBattleEvent msg = new C2SBattleEvent();
+        msg.eventType = (int)attackData.AttackEvent;
+        msg.attacker = attackData.Attacker.GetTarget();
+        msg.skillId = attackData.UseSkill.SkillID;
+        msg.skillLv = attackData.UseSkill.GetLevel();
+        msg.comboIndex = attackData.ComboIndex;
+        ServerPoint point = new ServerPoint(attackData.Position);
+        msg.position = (point.x << 16) | (point.y & 0xFFFF);
+        foreach (KeyValuePair<GameActor, List<GameNpcPart>> hit in attackData.Targets)
+        {
+            AttackTarget target = new AttackTarget();
+            target.target = hit.Key.GetTarget();
+            foreach (GameNpcPart part in hit.Value)
+            {
+                target.partIds.Add(part.PartID);
+            }
+            msg.targets.Add(target);
+        }
+        Send(CmdCode.BATTLE_ANIMATION_DAMAGE_NOTIFY, msg);
     }
 
     public static void SendBattleAreaTrigger(GameActor gameActor, int npcID, ServerPoint point)
     {
-        Send(CmdCode.BATTLE_TRIGGER_NOTIFY, null);
+        C2SBattleAreaTrigger msg = new C2SBattleAreaTrigger();
+        msg.target = gameActor.GetTarget();
+        msg.npcId = npcID;
+        msg.position = (point.x << 16) | (point.y & 0xFFFF);
+        Send(CmdCode.BATTLE_TRIGGER_NOTIFY, msg);
     }
 
     public static void SendBrokenDestroyed(int npcID)
     {
-        Send(CmdCode.BATTLE_ROLE_EXIT, null);
+        C2SBrokenDestroyed msg = new C2SBrokenDestroyed();
+        msg.npcId = npcID;
+        Send(CmdCode.BATTLE_ROLE_EXIT, msg);
     }
 
     public static void SendItemStoreList(int page, int pageCount)

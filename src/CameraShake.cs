@@ -1,13 +1,13 @@
-using System;
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Shakes the camera it is added to.
+/// Shakes the camera it is added to, then puts it back and removes itself.
 /// </summary>
 public class CameraShake : MonoBehaviour
 {
     /// <summary>
-    /// Shake time.
+    /// Shake time in seconds.
     /// </summary>
     public float shaketime;
     /// <summary>
@@ -19,12 +19,30 @@ public class CameraShake : MonoBehaviour
     /// </summary>
     public float degreeY;
     /// <summary>
-    /// Gap between shakes.
+    /// Frames between shakes.
     /// </summary>
     public int shakeGap;
 
     public void StartShake()
     {
-        throw new NotImplementedException("[roles]");
+        StartCoroutine(Shake());
+    }
+
+    private IEnumerator Shake()
+    {
+        Vector3 from = transform.localPosition;
+        float time = 0;
+        int frame = 0;
+        while (time < shaketime)
+        {
+            if (frame++ % Mathf.Max(shakeGap, 1) == 0)
+            {
+                transform.localPosition = from + new Vector3(Random.Range(-degreeX, degreeX), Random.Range(-degreeY, degreeY), 0);
+            }
+            time += Time.deltaTime;
+            yield return null;
+        }
+        transform.localPosition = from;
+        Destroy(this);
     }
 }

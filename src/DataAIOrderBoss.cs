@@ -1,7 +1,10 @@
 /// <summary>
-/// AI order that uses a boss skill.
+/// AI order that uses a boss skill: it needs no target in reach, only its cooldown.
 /// </summary>
-public class DataAIOrderBoss : DataAIOrder
+public class DataAIOrderBoss : DataAIOrderSkill
 {
-    public int skillID;
+    protected override bool InReach(RoleController role, RoleController target)
+    {
+        return true;
+    }
 }

@@ -1,14 +1,19 @@
-using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Shows battle effects and floating HP numbers.
+/// Shows battle effects and floating HP numbers. An effect is its asset placed in the scene; an HP
+/// number is a label under the UI root that goes after NUMBER_TIME seconds.
 /// </summary>
 public class EffectManager : Singleton<EffectManager>
 {
+    public const float NUMBER_TIME = 1f;
+
+    private List<GameObject> mEffects = new List<GameObject>();
+
     public void CreateEffect(int effectID, Vector3 position)
     {
-        throw new NotImplementedException("[battle]");
+        CreateEffect(effectID, position, null);
     }
 
     /// <summary>
@@ -16,7 +21,21 @@ public class EffectManager : Singleton<EffectManager>
     /// </summary>
     public void CreateEffect(int effectID, Vector3 position, Transform parent)
     {
-        throw new NotImplementedException("[battle]");
+        if (effectID <= 0)
+        {
+            return;
+        }
+        Singleton<AssetManager>.Instance.LoadObject(effectID, delegate(int id, Object asset, object data)
+        {
+            if (asset == null)
+            {
+                return;
+            }
+            GameObject effect = (GameObject)Object.Instantiate(asset);
+            effect.transform.parent = parent;
+            effect.transform.position = position;
+            mEffects.Add(effect);
+        });
     }
 
     /// <summary>
@@ -24,7 +43,17 @@ public class EffectManager : Singleton<EffectManager>
     /// </summary>
     public void CreateHUDNumber(GameObject target, int hpValue, bool critical, bool hasShock)
     {
-        throw new NotImplementedException("[battle]");
+        GameObject number = new GameObject("HUDNumber");
+        number.transform.parent = GameWorld.uiRoot.transform;
+        UILabel label = number.AddComponent<UILabel>();
+        label.text = hpValue + (critical ? "!" : "");
+        if (hasShock)
+        {
+            number.AddComponent<ShakeObject>().CallShake();
+        }
+        Debug.Log("HUD number " + label.text + " over " + target.name);
+        mEffects.Add(number);
+        Object.Destroy(number, NUMBER_TIME);
     }
 
     /// <summary>
@@ -32,6 +61,13 @@ public class EffectManager : Singleton<EffectManager>
     /// </summary>
     public void Clera()
     {
-        throw new NotImplementedException("[battle]");
+        foreach (GameObject effect in mEffects)
+        {
+            if (effect != null)
+            {
+                Object.Destroy(effect);
+            }
+        }
+        mEffects.Clear();
     }
 }

@@ -146,9 +146,12 @@ public class GameActor
     #endregion
 
     #region 位置
+    /// <summary>
+    /// The scene position of the actor's server point (at height 0).
+    /// </summary>
     public Vector3 Position
     {
-        get { throw new NotImplementedException("[battle]"); }
+        get { return new ServerPoint(gridX, gridY).UnityPosition; }
     }
 
     /// <summary>
@@ -245,14 +248,24 @@ public class GameActor
         return 0;
     }
 
+    /// <summary>
+    /// The sprite of the actor's job icon: the job number, as the job sprites are numbered.
+    /// </summary>
     public int GetJobSpriteID()
     {
-        throw new NotImplementedException("[battle]");
+        return GetJob();
     }
 
+    // 品阶颜色: D白 C绿 B蓝 A紫 S橙
+    static readonly Color[] GradeColors = { Color.white, Color.green, new Color(0.2f, 0.4f, 1f), new Color(0.6f, 0.2f, 0.8f), new Color(1f, 0.5f, 0f) };
+
+    /// <summary>
+    /// The colour of the hero's next grade; an actor without a grade shows the first.
+    /// </summary>
     public Color GetNextGradeColor()
     {
-        throw new NotImplementedException("[battle]");
+        GameHero hero = this as GameHero;
+        return GradeColors[hero == null ? 0 : (int)hero.GetNextGrade()];
     }
 
     public virtual int GetModelID()
@@ -386,39 +399,61 @@ public class GameActor
         get { return data_ai_state_list; }
     }
 
+    /// <summary>
+    /// ID of the actor's AI file (ai/ai_<id>); a plain actor (a breakable) has none.
+    /// </summary>
     public virtual int GetAIName()
     {
-        throw new NotImplementedException("[roles]");
+        return 0;
     }
 
+    /// <summary>
+    /// A plain actor has no AI; heroes and NPCs read their AI file.
+    /// </summary>
     public virtual void LoadDataAIState()
     {
-        throw new NotImplementedException("[roles]");
+        data_ai_state_list = null;
     }
 
     public void ClearDataAIState()
     {
-        throw new NotImplementedException("[roles]");
+        ForceStopAIState();
+        data_ai_state_list = null;
     }
 
+    /// <summary>
+    /// Ends the running AI state and stops what its role was doing for it.
+    /// </summary>
     public void ForceStopAIState()
     {
-        throw new NotImplementedException("[roles]");
+        if (CurExeAIState == null)
+        {
+            return;
+        }
+        CurExeAIState = null;
+        RoleController role = GameWorld.GlobalBattleManager == null ? null : GameWorld.GlobalBattleManager.GetAcotrGameObject(this);
+        if (role != null)
+        {
+            role.StopAllAI();
+        }
     }
 
     public void NotifyAIOrderOver(AIOrderType order_type)
     {
-        throw new NotImplementedException("[roles]");
+        if (CurExeAIState != null)
+        {
+            CurExeAIState.NotifyOrderOver(order_type);
+        }
     }
 
     public bool IsHasAI()
     {
-        throw new NotImplementedException("[roles]");
+        return data_ai_state_list != null && data_ai_state_list.Count > 0;
     }
 
     public virtual bool IsCanAI()
     {
-        throw new NotImplementedException("[roles]");
+        return IsHasAI() && !IsDie;
     }
     #endregion
 
@@ -441,24 +476,72 @@ public class GameActor
         fightGameObj = null;
     }
 
+    /// <summary>
+    /// Alive and not held by a stiff, frost or paralysis.
+    /// </summary>
     public bool IsCanAction()
     {
-        throw new NotImplementedException("[battle]");
+        if (IsDie)
+        {
+            return false;
+        }
+        return fightGameObj == null || !(fightGameObj.IsStiff || fightGameObj.IsFrozen || fightGameObj.IsParalysis);
     }
 
+    /// <summary>
+    /// Ends the states a hit left on the actor (frost, burning, poison, paralysis) when a
+    /// knockback takes over.
+    /// </summary>
     public void ClearHurtState()
     {
-        throw new NotImplementedException("[battle]");
+        fightGameObj.IsFrozen = fightGameObj.IsBurning = fightGameObj.IsPosion = fightGameObj.IsParalysis = false;
     }
 
+    /// <summary>
+    /// Runs the actor's AI for deltaTime milliseconds while it may act on its own.
+    /// </summary>
     public virtual void DoBattleUpdate(int deltaTime)
     {
-        throw new NotImplementedException("[battle]");
+        if (IsCanAI())
+        {
+            Singleton<AIManager>.Instance.LogicAIState(deltaTime, this);
+        }
     }
 
+    /// <summary>
+    /// Who the actor is in battle messages.
+    /// </summary>
+    public Target GetTarget()
+    {
+        Target target = new Target();
+        target.type = type;
+        target.id = id;
+        target.guildId = guildID;
+        target.groupId = fightGameObj == null ? 0 : fightGameObj.group_id;
+        return target;
+    }
+
+    /// <summary>
+    /// Takes the battle values the server sent; -1 leaves a value as it is. Joining a running
+    /// battle plays the opening animation.
+    /// </summary>
     public virtual void UpdateFightAttribute(FightObj data, CmdCode cmd)
     {
-        throw new NotImplementedException("[battle]");
+        if (data.tableId != -1) tableID = data.tableId;
+        if (data.level != -1) level = data.level;
+        if (data.maxHp != -1) maxHP_Battle = data.maxHp;
+        if (data.maxMp != -1) maxMP_Battle = data.maxMp;
+        if (data.speed != -1) moveSpeed_Battle = data.speed;
+        if (data.hp != -1) curHP = data.hp;
+        if (data.mp != -1) curMP = data.mp;
+        if (data.position != -1) SetPosition(data.position);
+        if (cmd == CmdCode.BATTLE_ROLE_ENTER)
+        {
+            fightGameObj.IsPlayOpenAni = true;
+        }
+        fightGameObj.group_id = data.target.groupId;
+        id = data.target.id;
+        guildID = data.target.guildId;
     }
     #endregion
 }

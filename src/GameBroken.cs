@@ -1,3 +1,5 @@
+using Proto_JavaNet;
+
 /// <summary>
 /// A breakable map object that takes part in the battle as an actor.
 /// </summary>
@@ -7,4 +9,13 @@ public class GameBroken : GameActor
     /// ID of the map object.
     /// </summary>
     public int BrokenID { get; set; }
+
+    /// <summary>
+    /// The battle names the breakable by its map object's id.
+    /// </summary>
+    public override void UpdateFightAttribute(FightObj data, CmdCode cmd)
+    {
+        base.UpdateFightAttribute(data, cmd);
+        BrokenID = data.target.id;
+    }
 }

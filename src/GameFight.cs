@@ -1,4 +1,4 @@
-using System;
+using System.Collections.Generic;
 
 /// <summary>
 /// Battle state of one actor: its status effects (stiff, frozen, burning, poison, paralysis),
@@ -23,6 +23,12 @@ public class GameFight
     public long time_posion;
     public long time_paralysis;
 
+    // End times of the body (stoic) and invincible states of a combo step.
+    private long time_body;
+    private long time_invin;
+
+    private List<Buff> buffList = new List<Buff>();
+
     public bool IsFrozen { get; set; }
     public bool IsBurning { get; set; }
     public bool IsPosion { get; set; }
@@ -38,7 +44,7 @@ public class GameFight
     /// </summary>
     public bool IsStiff
     {
-        get { throw new NotImplementedException("[battle]"); }
+        get { return time_stiff > Utility.CurrentTimeMillis; }
     }
 
     /// <summary>
@@ -46,7 +52,7 @@ public class GameFight
     /// </summary>
     public bool IsInvin
     {
-        get { throw new NotImplementedException("[battle]"); }
+        get { return time_invin > Utility.CurrentTimeMillis; }
     }
 
     /// <summary>
@@ -54,15 +60,26 @@ public class GameFight
     /// </summary>
     public bool IsBody
     {
-        get { throw new NotImplementedException("[battle]"); }
+        get { return time_body > Utility.CurrentTimeMillis; }
     }
 
     /// <summary>
-    /// Whether the actor plays its opening animation when it enters.
+    /// Whether the actor plays its opening animation when it enters: it joined a battle already
+    /// running.
     /// </summary>
-    public bool IsPlayOpenAni
+    public bool IsPlayOpenAni { get; set; }
+
+    /// <summary>
+    /// Sum of the running buffs of the type.
+    /// </summary>
+    public int GetBuffValue(e_type_buff type)
     {
-        get { throw new NotImplementedException("[battle]"); }
+        int value = 0;
+        for (int i = 0; i < buffList.Count; i++)
+        {
+            value += buffList[i].GetValue(type);
+        }
+        return value;
     }
 
     /// <summary>
@@ -70,7 +87,10 @@ public class GameFight
     /// </summary>
     public void Init()
     {
-        throw new NotImplementedException("[battle]");
+        time_stiff = time_forzen = time_burning = time_posion = time_paralysis = 0;
+        time_body = time_invin = 0;
+        IsFrozen = IsBurning = IsPosion = IsParalysis = IsGasp = false;
+        buffList.Clear();
     }
 
     /// <summary>
@@ -78,12 +98,24 @@ public class GameFight
     /// </summary>
     public void DoUpdateBattle(int deltaTime)
     {
-        throw new NotImplementedException("[battle]");
+        long now = Utility.CurrentTimeMillis;
+        IsFrozen = IsFrozen && time_forzen > now;
+        IsBurning = IsBurning && time_burning > now;
+        IsPosion = IsPosion && time_posion > now;
+        IsParalysis = IsParalysis && time_paralysis > now;
+        for (int i = buffList.Count - 1; i >= 0; i--)
+        {
+            buffList[i].Update(deltaTime);
+            if (buffList[i].Over())
+            {
+                buffList.RemoveAt(i);
+            }
+        }
     }
 
     public void AddBuff(Buff buff)
     {
-        throw new NotImplementedException("[battle]");
+        buffList.Add(buff);
     }
 
     /// <summary>
@@ -91,12 +123,12 @@ public class GameFight
     /// </summary>
     public float RemainStiffTime()
     {
-        throw new NotImplementedException("[battle]");
+        return System.Math.Max(0, time_stiff - Utility.CurrentTimeMillis);
     }
 
     public void StopStiff()
     {
-        throw new NotImplementedException("[battle]");
+        time_stiff = 0;
     }
 
     /// <summary>
@@ -104,6 +136,8 @@ public class GameFight
     /// </summary>
     public void SetStateByComboTime(int stoicTime, int invincibleTime)
     {
-        throw new NotImplementedException("[battle]");
+        long now = Utility.CurrentTimeMillis;
+        time_body = now + stoicTime;
+        time_invin = now + invincibleTime;
     }
 }

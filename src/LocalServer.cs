@@ -53,21 +53,38 @@ public class LocalServer
             case CmdCode.PK_NOTIFY_PK_TASKS:
                 Singleton<ServerTaskManager>.Instance.ProcessGetTaskList(code, (C2STaskList)data);
                 break;
+            case CmdCode.BATTLE_ENTER_ROOM:
+                Singleton<ServerBattleManager>.Instance.ProcessEnterRoom(code, (C2SEnterRoom)data);
+                break;
+            case CmdCode.BATTLE_LOAD_FINISH:
+                Singleton<ServerBattleManager>.Instance.ProcessLoadFinish(code, (C2SBattleLoadFinish)data);
+                break;
+            case CmdCode.BATTLE_BATTLE_SYNC:
+                Singleton<ServerBattleManager>.Instance.ProcessBattleSync(code, (C2SBattleSync)data);
+                break;
+            case CmdCode.BATTLE_LEAVE:
+                Singleton<ServerBattleManager>.Instance.ProcessBattleLeave(code, (C2SBattleLeave)data);
+                break;
+            case CmdCode.BATTLE_ANIMATION_DAMAGE_NOTIFY:
+                Singleton<ServerBattleManager>.Instance.ProcessBattleEvent(code, (C2SBattleEvent)data);
+                break;
+            case CmdCode.BATTLE_TRIGGER_NOTIFY:
+                Singleton<ServerBattleManager>.Instance.ProcessAreaTrigger(code, (C2SBattleAreaTrigger)data);
+                break;
+            case CmdCode.BATTLE_ROLE_EXIT:
+                Singleton<ServerBattleManager>.Instance.ProcessBrokenDestroyed(code, (C2SBrokenDestroyed)data);
+                break;
             default:
                 throw new NotImplementedException(OwnerOf(cmdCode));
         }
     }
 
     /// <summary>
-    /// The issue that serves a request this server has no handler for yet: the battle's requests,
-    /// mail, the bag pages of the networked login, and the other item and shop requests.
+    /// The issue that serves a request this server has no handler for yet: mail, the bag pages of
+    /// the networked login, and the other item and shop requests.
     /// </summary>
     static string OwnerOf(CmdCode cmdCode)
     {
-        if (cmdCode >= CmdCode.BATTLE_ENTER_ROOM && cmdCode <= CmdCode.BATTLE_ROLE_EXIT)
-        {
-            return "[battle]";
-        }
         if (cmdCode >= CmdCode.MAIL_QUERY_ALL && cmdCode <= CmdCode.MAIL_DELETE)
         {
             return "[remote-b]";

@@ -27,7 +27,7 @@ public class MonoGameActor : MonoBehaviour
     /// </summary>
     public bool isDeath
     {
-        get { throw new NotImplementedException("[roles]"); }
+        get { return gameActor != null && gameActor.IsDie; }
     }
 
     /// <summary>
@@ -35,7 +35,7 @@ public class MonoGameActor : MonoBehaviour
     /// </summary>
     public Vector3 Position
     {
-        get { throw new NotImplementedException("[roles]"); }
+        get { return transform.position; }
     }
 
     /// <summary>
@@ -43,7 +43,8 @@ public class MonoGameActor : MonoBehaviour
     /// </summary>
     public T AddComponentOne<T>() where T : Component
     {
-        throw new NotImplementedException("[roles]");
+        T component = GetComponent<T>();
+        return component != null ? component : gameObject.AddComponent<T>();
     }
 
     /// <summary>
@@ -51,7 +52,11 @@ public class MonoGameActor : MonoBehaviour
     /// </summary>
     public void RemoceComponent<T>() where T : Component
     {
-        throw new NotImplementedException("[roles]");
+        T component = GetComponent<T>();
+        if (component != null)
+        {
+            Destroy(component);
+        }
     }
 
     /// <summary>
@@ -59,7 +64,14 @@ public class MonoGameActor : MonoBehaviour
     /// </summary>
     public virtual RolePartRegister GetFirstPart(int iPartGroupID)
     {
-        throw new NotImplementedException("[roles]");
+        foreach (RolePartRegister part in GetComponentsInChildren<RolePartRegister>())
+        {
+            if (part.partGroupID == iPartGroupID)
+            {
+                return part;
+            }
+        }
+        return null;
     }
 
     /// <summary>
@@ -67,7 +79,14 @@ public class MonoGameActor : MonoBehaviour
     /// </summary>
     public void HitEffect()
     {
-        throw new NotImplementedException("[roles]");
+        if (mHitEffects == null)
+        {
+            return;
+        }
+        foreach (HitEffect effect in mHitEffects)
+        {
+            effect.Hit();
+        }
     }
 
     /// <summary>
@@ -75,15 +94,24 @@ public class MonoGameActor : MonoBehaviour
     /// </summary>
     public void NotifyActorHurt()
     {
-        throw new NotImplementedException("[roles]");
+        OnActorHurt();
+    }
+
+    protected virtual void OnActorHurt()
+    {
     }
 
     /// <summary>
-    /// Puts the actor back in its starting state.
+    /// Puts the actor back in its starting state: shown, its model visible and running.
     /// </summary>
     protected void ResetRole()
     {
-        throw new NotImplementedException("[roles]");
+        gameObject.SetActive(true);
+        foreach (Renderer render in GetComponentsInChildren<Renderer>(true))
+        {
+            render.enabled = true;
+        }
+        enabled = true;
     }
 
     /// <summary>
@@ -91,6 +119,7 @@ public class MonoGameActor : MonoBehaviour
     /// </summary>
     protected virtual GameObject OnReleaseGameObject()
     {
-        throw new NotImplementedException("[roles]");
+        StopAllCoroutines();
+        return gameObject;
     }
 }

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Moves a role: path moves, joystick moves, shifts, jumps and knockback flights.
+/// Moves a role: path moves, joystick moves, shifts, jumps and knockback flights. The role's
+/// NavMeshAgent walks each leg; the battle's PathFinder gives the way round blocked cells. The
+/// actor's server position follows the role while it moves.
 /// </summary>
 public class MoveControl : MonoBehaviour
 {
@@ -11,12 +14,71 @@ public class MoveControl : MonoBehaviour
     /// </summary>
     public event Action MoveStop;
 
+    private NavMeshAgent mAgent;
+    private MonoGameActor mRole;
+    private List<Vector3> mPath = new List<Vector3>();
+    private float mSpeed;
+    private bool mMoving;
+
+    void Awake()
+    {
+        mRole = GetComponent<MonoGameActor>();
+        mAgent = GetComponent<NavMeshAgent>();
+        if (mAgent == null)
+        {
+            mAgent = gameObject.AddComponent<NavMeshAgent>();
+        }
+        mAgent.stoppingDistance = 0.05f;
+        mAgent.RegisterStopCallback(OnArrive);
+    }
+
+    void OnDestroy()
+    {
+        mAgent.UnRegisterStopCallback();
+    }
+
+    void OnDisable()
+    {
+        mMoving = false;
+        mPath.Clear();
+        mAgent.Stop();
+    }
+
+    void Update()
+    {
+        if (mMoving)
+        {
+            SyncActorPosition();
+        }
+        mAgent.CheckNavMeshAgentStop();
+    }
+
+    private void SyncActorPosition()
+    {
+        if (mRole != null && mRole.gameActor != null)
+        {
+            ServerPoint point = new ServerPoint(transform.position);
+            mRole.gameActor.SetPosition(point.x, point.y);
+        }
+    }
+
     /// <summary>
-    /// Move speed of the role.
+    /// Move speed of the role in scene units a second (the actor's speed is in server units).
     /// </summary>
     public float RoleMoveSpeed
     {
-        get { throw new NotImplementedException("[roles]"); }
+        get { return mRole == null || mRole.gameActor == null ? 0 : mRole.gameActor.MoveSpeed / ServerPoint.UNIT_SCALE; }
+    }
+
+    private PathFinder Finder
+    {
+        get { return GameWorld.GlobalBattle == null ? null : GameWorld.GlobalBattle.MapPathFinder; }
+    }
+
+    private Vector3 Reach(Vector3 iTargetPosition)
+    {
+        iTargetPosition.y = transform.position.y;
+        return Finder == null ? iTargetPosition : Finder.GetReachPoint(transform.position, iTargetPosition);
     }
 
     /// <summary>
@@ -24,7 +86,15 @@ public class MoveControl : MonoBehaviour
     /// </summary>
     public bool Move(Vector3 iTargetPosition)
     {
-        throw new NotImplementedException("[roles]");
+        List<Vector3> path = Finder == null ? new List<Vector3> { iTargetPosition } : Finder.FindPath(transform.position, iTargetPosition);
+        if (path == null)
+        {
+            return false;
+        }
+        mPath = path;
+        mSpeed = RoleMoveSpeed;
+        NextLeg();
+        return true;
     }
 
     /// <summary>
@@ -32,7 +102,13 @@ public class MoveControl : MonoBehaviour
     /// </summary>
     public bool JoyStickMove(Vector3 iTargetPosition)
     {
-        throw new NotImplementedException("[roles]");
+        Vector3 reach = Reach(iTargetPosition);
+        if (Vector3.Distance(reach, transform.position) < 0.01f)
+        {
+            return false;
+        }
+        StartLeg(reach, RoleMoveSpeed);
+        return true;
     }
 
     /// <summary>
@@ -40,7 +116,7 @@ public class MoveControl : MonoBehaviour
     /// </summary>
     public void MoveToTarget(Vector3 iTargetPosition, float iSpeed)
     {
-        throw new NotImplementedException("[roles]");
+        StartLeg(Reach(iTargetPosition), iSpeed);
     }
 
     /// <summary>
@@ -48,7 +124,7 @@ public class MoveControl : MonoBehaviour
     /// </summary>
     public void JumpPosition(Vector3 iTargetPosition)
     {
-        throw new NotImplementedException("[roles]");
+        SetPosition(Reach(iTargetPosition));
     }
 
     /// <summary>
@@ -56,21 +132,63 @@ public class MoveControl : MonoBehaviour
     /// </summary>
     public void FlyMove(Vector3 iTargetPosition, float iSpeed, out Vector3 realDir)
     {
-        throw new NotImplementedException("[roles]");
+        realDir = Reach(iTargetPosition);
+        StartLeg(realDir, iSpeed);
     }
 
     public void SetPosition(Vector3 position)
     {
-        throw new NotImplementedException("[roles]");
+        Stop(false);
+        transform.position = position;
+        SyncActorPosition();
     }
 
     public void Stop()
     {
-        throw new NotImplementedException("[roles]");
+        Stop(true);
     }
 
     public void Stop(bool iNotify)
     {
-        throw new NotImplementedException("[roles]");
+        if (!mMoving)
+        {
+            return;
+        }
+        mMoving = false;
+        mPath.Clear();
+        mAgent.Stop();
+        SyncActorPosition();
+        if (iNotify && MoveStop != null)
+        {
+            MoveStop();
+        }
+    }
+
+    private void StartLeg(Vector3 iTarget, float iSpeed)
+    {
+        mPath.Clear();
+        mPath.Add(iTarget);
+        mSpeed = iSpeed;
+        NextLeg();
+    }
+
+    private void NextLeg()
+    {
+        mMoving = true;
+        mAgent.speed = mSpeed;
+        mAgent.StartMove(mPath[0]);
+        mPath.RemoveAt(0);
+    }
+
+    private void OnArrive()
+    {
+        if (mPath.Count > 0)
+        {
+            NextLeg();
+        }
+        else
+        {
+            Stop(true);
+        }
     }
 }

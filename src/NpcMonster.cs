@@ -19,10 +19,13 @@ public class NpcMonster : NpcBase
     }
 
     /// <summary>
-    /// Reads the monster record of a map objects file.
+    /// Reads the monster record of a map objects file: four int32 values (id, x, z, monster group).
     /// </summary>
     public void FromBytesMonster(BinaryReader reader)
     {
-        throw new NotImplementedException("[battle]");
+        npcId = reader.ReadInt32();
+        posX = reader.ReadInt32();
+        posZ = reader.ReadInt32();
+        monsterGroupID = reader.ReadInt32();
     }
 }

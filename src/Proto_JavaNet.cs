@@ -793,11 +793,61 @@ namespace Proto_JavaNet
         [ProtoMember(2, IsRequired = true)] public int hp;
     }
 
+    // A fighter's battle values; -1 leaves a value unchanged. position is a packed ServerPoint.
     [ProtoContract] public class FightObj
     {
         [ProtoMember(1)] public Target target;
         [ProtoMember(2, IsRequired = true)] public int heroGrade = -1;
         [ProtoMember(3)] public List<PartObj> parts = new List<PartObj>();
+        [ProtoMember(4, IsRequired = true)] public int tableId = -1;
+        [ProtoMember(5, IsRequired = true)] public int level = -1;
+        [ProtoMember(6, IsRequired = true)] public int hp = -1;
+        [ProtoMember(7, IsRequired = true)] public int mp = -1;
+        [ProtoMember(8, IsRequired = true)] public int maxHp = -1;
+        [ProtoMember(9, IsRequired = true)] public int maxMp = -1;
+        [ProtoMember(10, IsRequired = true)] public int speed = -1;
+        [ProtoMember(11, IsRequired = true)] public int position = -1;
+    }
+
+    [ProtoContract] public class C2SEnterRoom
+    {
+        [ProtoMember(1, IsRequired = true)] public int pointsid;
+    }
+
+    [ProtoContract] public class C2SBattleLoadFinish { }
+
+    [ProtoContract] public class C2SBattleSync { }
+
+    [ProtoContract] public class C2SBattleLeave { }
+
+    // One enemy an attack hit, with the ids of the parts hit.
+    [ProtoContract] public class AttackTarget
+    {
+        [ProtoMember(1)] public Target target;
+        [ProtoMember(2)] public List<int> partIds = new List<int>();
+    }
+
+    [ProtoContract] public class C2SBattleEvent
+    {
+        [ProtoMember(1, IsRequired = true)] public int eventType;
+        [ProtoMember(2)] public Target attacker;
+        [ProtoMember(3, IsRequired = true)] public int skillId;
+        [ProtoMember(4, IsRequired = true)] public int skillLv;
+        [ProtoMember(5, IsRequired = true)] public int comboIndex;
+        [ProtoMember(6, IsRequired = true)] public int position;
+        [ProtoMember(7)] public List<AttackTarget> targets = new List<AttackTarget>();
+    }
+
+    [ProtoContract] public class C2SBattleAreaTrigger
+    {
+        [ProtoMember(1)] public Target target;
+        [ProtoMember(2, IsRequired = true)] public int npcId;
+        [ProtoMember(3, IsRequired = true)] public int position;
+    }
+
+    [ProtoContract] public class C2SBrokenDestroyed
+    {
+        [ProtoMember(1, IsRequired = true)] public int npcId;
     }
 
     [ProtoContract] public class BattleData
@@ -845,7 +895,17 @@ namespace Proto_JavaNet
         [ProtoMember(5, IsRequired = true)] public int angle;
     }
 
-    [ProtoContract] public class FightViewObj { }
+    // One hit: HP change (negative for damage) and the HP left, of the body or of the part hit.
+    [ProtoContract] public class FightViewObj
+    {
+        [ProtoMember(1)] public Target attacker;
+        [ProtoMember(2)] public Target target;
+        [ProtoMember(3, IsRequired = true)] public int partId;
+        [ProtoMember(4, IsRequired = true)] public int hpValue;
+        [ProtoMember(5, IsRequired = true)] public int hp;
+        [ProtoMember(6, IsRequired = true)] public int partHp;
+        [ProtoMember(7, IsRequired = true)] public bool critical;
+    }
 
     [ProtoContract] public class S2CAnimationDamageNotify
     {
@@ -860,6 +920,27 @@ namespace Proto_JavaNet
         [ProtoMember(4, IsRequired = true)] public int duration;
         [ProtoMember(5, IsRequired = true)] public int speed;
         [ProtoMember(6, IsRequired = true)] public e_type_stiff stiffType;
+    }
+
+    [ProtoContract] public class S2CMoveNotify
+    {
+        [ProtoMember(1)] public Target target;
+        [ProtoMember(2)] public List<int> points = new List<int>();
+    }
+
+    [ProtoContract] public class S2CMoveStopNotify
+    {
+        [ProtoMember(1)] public Target target;
+        [ProtoMember(2, IsRequired = true)] public int position;
+    }
+
+    [ProtoContract] public class S2CAnimPlayNotify
+    {
+        [ProtoMember(1)] public Target target;
+        [ProtoMember(2, IsRequired = true)] public int animeId;
+        [ProtoMember(3, IsRequired = true)] public int animTime;
+        [ProtoMember(4, IsRequired = true)] public int position;
+        [ProtoMember(5, IsRequired = true)] public int angle;
     }
 
     [ProtoContract] public class S2CTurnNotify

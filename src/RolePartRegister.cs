@@ -1,4 +1,4 @@
-using System;
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -6,6 +6,10 @@ using UnityEngine;
 /// </summary>
 public class RolePartRegister : MonoBehaviour
 {
+    // 受击震动的幅度与时间
+    private const float SHOCK_RANGE = 0.05f;
+    private const float SHOCK_TIME = 0.2f;
+
     /// <summary>
     /// ID of the part.
     /// </summary>
@@ -26,12 +30,26 @@ public class RolePartRegister : MonoBehaviour
     /// </summary>
     public GameNpcPart partGameActor;
 
+    private IEnumerator mShock;
+    private Vector3 mShockFrom;
+
     /// <summary>
-    /// Controller of the role that owns the part.
+    /// Controller of the role that owns the part: the nearest one up the hierarchy.
     /// </summary>
     public RoleController roleController
     {
-        get { throw new NotImplementedException("[roles]"); }
+        get
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                RoleController role = t.GetComponent<RoleController>();
+                if (role != null)
+                {
+                    return role;
+                }
+            }
+            return null;
+        }
     }
 
     /// <summary>
@@ -39,7 +57,10 @@ public class RolePartRegister : MonoBehaviour
     /// </summary>
     public void EnableAllRigidbody()
     {
-        throw new NotImplementedException("[roles]");
+        foreach (Rigidbody body in GetComponentsInChildren<Rigidbody>())
+        {
+            body.isKinematic = false;
+        }
     }
 
     /// <summary>
@@ -47,15 +68,21 @@ public class RolePartRegister : MonoBehaviour
     /// </summary>
     public void DisableAllRigidbody()
     {
-        throw new NotImplementedException("[roles]");
+        foreach (Rigidbody body in GetComponentsInChildren<Rigidbody>())
+        {
+            body.isKinematic = true;
+        }
     }
 
     /// <summary>
-    /// Plays the part's hit reaction.
+    /// Plays the part's hit reaction: its renderers flash.
     /// </summary>
     public void Hit()
     {
-        throw new NotImplementedException("[roles]");
+        foreach (HitEffect effect in GetComponentsInChildren<HitEffect>())
+        {
+            effect.Hit();
+        }
     }
 
     /// <summary>
@@ -63,6 +90,26 @@ public class RolePartRegister : MonoBehaviour
     /// </summary>
     public void Shock()
     {
-        throw new NotImplementedException("[roles]");
+        if (mShock != null)
+        {
+            StopCoroutine(mShock);
+            transform.localPosition = mShockFrom;
+        }
+        mShock = ShockWorker();
+        StartCoroutine(mShock);
+    }
+
+    private IEnumerator ShockWorker()
+    {
+        mShockFrom = transform.localPosition;
+        float time = 0;
+        while (time < SHOCK_TIME)
+        {
+            time += Time.deltaTime;
+            transform.localPosition = mShockFrom + new Vector3(Random.Range(-SHOCK_RANGE, SHOCK_RANGE), 0, Random.Range(-SHOCK_RANGE, SHOCK_RANGE));
+            yield return null;
+        }
+        transform.localPosition = mShockFrom;
+        mShock = null;
     }
 }

@@ -16,13 +16,59 @@ public class RotateController : MonoBehaviour
     /// </summary>
     public event Action endRotate;
 
+    private Quaternion mFrom;
+    private Quaternion mTo;
+    private float mSpeed;
+    private float mProgress;
+
+    void Awake()
+    {
+        enabled = false;
+    }
+
+    /// <summary>
+    /// speed is the share of the turn done each second (ServerAngle.TransformRotateSpeed); 0 turns
+    /// at once.
+    /// </summary>
     public void Run(Quaternion iTo, float speed)
     {
-        throw new NotImplementedException("[roles]");
+        mFrom = transform.rotation;
+        mTo = iTo;
+        mSpeed = speed;
+        mProgress = 0;
+        enabled = true;
+        if (startRotate != null)
+        {
+            startRotate();
+        }
+        if (speed <= 0)
+        {
+            transform.rotation = iTo;
+            Stop();
+        }
+    }
+
+    void Update()
+    {
+        mProgress = Mathf.Min(1f, mProgress + mSpeed * Time.deltaTime);
+        float from = mFrom.eulerAngles.y;
+        transform.rotation = Quaternion.Euler(0, from + Mathf.DeltaAngle(from, mTo.eulerAngles.y) * mProgress, 0);
+        if (mProgress >= 1f)
+        {
+            Stop();
+        }
     }
 
     public void Stop()
     {
-        throw new NotImplementedException("[roles]");
+        if (!enabled)
+        {
+            return;
+        }
+        enabled = false;
+        if (endRotate != null)
+        {
+            endRotate();
+        }
     }
 }

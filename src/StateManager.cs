@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using Object = UnityEngine.Object;
 using System.Collections.Generic;
 
 /// <summary>
@@ -19,6 +20,12 @@ public class StateManager : Singleton<StateManager>
     StateDefine mState = StateDefine.STATE_GUIDE;
     bool mHasState;
     bool mFirstUpdate;
+    string mBattleScene;
+
+    public StateManager()
+    {
+        Singleton<MsgHandler>.Instance.EnterBattleResult += OnEnterBattleResult;
+    }
 
     public StateDefine GetStateType()
     {
@@ -143,23 +150,60 @@ public class StateManager : Singleton<StateManager>
     }
 
     /// <summary>
+    /// The server put the player in a battle: on to the battle state and its map's scene.
+    /// </summary>
+    void OnEnterBattleResult(int taskID)
+    {
+        GameWorld.GlobalBattleManager.LoadBattleScene(GameWorld.GlobalBattle.MapHandler.AssertID);
+    }
+
+    /// <summary>
     /// Loads the battle scene sceneName.
     /// </summary>
     void EnterBattle(string sceneName)
     {
-        throw new NotImplementedException("[battle]");
-    }
-
-    void OnBattleSceneLoaded(int level)
-    {
-        throw new NotImplementedException("[battle]");
+        Singleton<BattleResult>.Instance.InitData();
+        DataManager.IsEnterBattle = true;
+        mBattleScene = sceneName;
+        Application.LoadLevel(sceneName);
     }
 
     /// <summary>
-    /// Clears the battle when the game leaves it.
+    /// The scene is there: the battle loads its roles and assets, then starts; stand-alone, the
+    /// local server is told the loading is over.
+    /// </summary>
+    void OnBattleSceneLoaded(int level)
+    {
+        GameWorld.GlobalBattleManager.LoadBattleAsset(delegate()
+        {
+            GameWorld.GlobalBattleManager.StartBattle();
+            if (SettingManager.Local)
+            {
+                LocalServer.HandleRequest(Proto_JavaNet.CmdCode.BATTLE_LOAD_FINISH, new Proto_JavaNet.C2SBattleLoadFinish());
+            }
+        });
+    }
+
+    /// <summary>
+    /// Clears the battle and its scene when the game leaves it.
     /// </summary>
     void ExitBattle()
     {
-        throw new NotImplementedException("[battle]");
+        // The roles are destroyed at the end of the frame: they stop now, before their actors
+        // lose the battle state.
+        Battle battle = GameWorld.GlobalBattle;
+        foreach (List<GameActor> list in new List<GameActor>[] { battle.allMyPlayers, battle.allEnemyPlayers, battle.allNPCs })
+        {
+            foreach (GameActor actor in list)
+            {
+                MonoGameActor role = GameWorld.GlobalBattleManager.GetMonoAcotrGameObject(actor);
+                if (role != null)
+                {
+                    role.gameObject.SetActive(false);
+                }
+            }
+        }
+        GameWorld.DestroyBattle();
+        Object.Destroy(GameObject.Find(mBattleScene));
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -14,10 +13,17 @@ public class UIItemBagIconHandler : MonoBehaviour
         NameAndAmount,
     }
 
+    public UILabel labName;
+    public UILabel labAmount;
+
     public eState State { get; set; }
 
+    /// <summary>
+    /// Shows the item's name and, as the state asks, its amount.
+    /// </summary>
     public void Display(ActorItem item)
     {
-        throw new NotImplementedException("[battle]");
+        labName.text = item.GetName();
+        labAmount.text = State == eState.NameAndAmount ? "x" + item.Count : string.Empty;
     }
 }

@@ -1,4 +1,4 @@
-using System;
+using UnityEngine;
 
 /// <summary>
 /// Notices from the battle logic to the scene.
@@ -10,7 +10,7 @@ public class UnityHandler
     /// </summary>
     public static void DoMPNotEnoughNotify(int iGaspTime)
     {
-        throw new NotImplementedException("[roles]");
+        Debug.Log("MP not enough: the hero gasps for " + iGaspTime + " ms");
     }
 
     /// <summary>
@@ -18,6 +18,6 @@ public class UnityHandler
     /// </summary>
     public static void DoMPResumeNotify()
     {
-        throw new NotImplementedException("[roles]");
+        Debug.Log("MP resumes");
     }
 }

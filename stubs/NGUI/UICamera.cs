@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UICamera (UI library): delivers clicks to UI objects, as its raycast from the UI camera would.
+// Stand-in for NGUI's UICamera (UI library): delivers clicks, presses and drags to UI objects, as its raycast from the UI camera would.
 using UnityEngine;
 
 /// <summary>
@@ -29,6 +29,27 @@ public static class UICamera
         if (!IsClickable(go))
             return false;
         go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+        return true;
+    }
+
+    /// <summary>
+    /// A touch goes down (true) on the object or comes up (false): sends it OnPress. False, with
+    /// nothing sent, when it is not clickable.
+    /// </summary>
+    public static bool Press(GameObject go, bool isPressed)
+    {
+        if (!IsClickable(go))
+            return false;
+        go.SendMessage("OnPress", isPressed, SendMessageOptions.DontRequireReceiver);
+        return true;
+    }
+
+    /// <summary>A pressed touch moves by delta pixels over the object: sends it OnDrag.</summary>
+    public static bool Drag(GameObject go, Vector2 delta)
+    {
+        if (!IsClickable(go))
+            return false;
+        go.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
         return true;
     }
 }

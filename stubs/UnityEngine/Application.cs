@@ -69,6 +69,12 @@ namespace UnityEngine
             EngineLoop.RequestQuit();
         }
 
+        /// <summary>Loads the scene name (Resources/Scenes/name) at the end of this frame.</summary>
+        public static void LoadLevel(string name)
+        {
+            EngineLoop.RequestLevel(name);
+        }
+
         public static void OpenURL(string url)
         {
             Console.WriteLine("OpenURL: " + url);

@@ -9,12 +9,19 @@ namespace UnityEngine
     /// <summary>
     /// Runs the scene the way Unity's player loop does. Public API:
     ///   RunFrame(float deltaTime)  advances Time by deltaTime and runs one frame: Start for behaviours
-    ///                              that have not started, FixedUpdate for each whole fixed step,
-    ///                              Update, coroutines, LateUpdate, end-of-frame coroutines, then the
-    ///                              destruction that Destroy queued.
+    ///                              that have not started, FixedUpdate for each whole fixed step, the
+    ///                              trigger messages (Physics), Update, coroutines, NavMeshAgent
+    ///                              moves and Animator clips (their events), LateUpdate,
+    ///                              end-of-frame coroutines, then the destruction that Destroy queued
+    ///                              and a level that Application.LoadLevel asked for.
     ///   PressKey(KeyCode key)      Input.GetKeyDown(key) is true during the next RunFrame only.
     ///   LoadLevel(int level)       destroys the root objects not kept by DontDestroyOnLoad and sends
     ///                              OnLevelWasLoaded(level) to the live behaviours.
+    ///   LoadLevel(string name)     the same for the scene file Resources/Scenes/<name> (a prefab file
+    ///                              whose root object holds the scene's objects), which is placed in
+    ///                              the scene first; its level is 1 for the first scene so loaded, 2
+    ///                              for the next new name... Application.LoadLevel asks for it at the
+    ///                              end of the frame, as Unity does.
     ///   QuitRequested              set by Application.Quit (which also sends OnApplicationQuit).
     ///   SceneObjects()             the live scene objects in creation order (not prefab assets).
     ///   Reset()                    forgets every object, coroutine and static engine state, without
@@ -28,6 +35,8 @@ namespace UnityEngine
         private static readonly List<KeyValuePair<Object, float>> sDestroyQueue = new List<KeyValuePair<Object, float>>();
         private static readonly HashSet<Object> sDestroying = new HashSet<Object>(ReferenceEqualityComparer.Instance);
         private static readonly Dictionary<Type, Dictionary<string, MethodInfo>> sCallbacks = new Dictionary<Type, Dictionary<string, MethodInfo>>();
+        private static readonly List<string> sLevels = new List<string>();
+        private static string sPendingLevel;
         private static float sFixedTime;
 
         public static bool QuitRequested { get; private set; }
@@ -57,8 +66,11 @@ namespace UnityEngine
             }
             Time.deltaTime = Math.Max(0f, deltaTime);
 
+            Physics.Simulate();
             CallStarted("Update");
             Coroutine.RunPhase(false);
+            NavMeshAgent.StepAll(Time.deltaTime);
+            Animator.StepAll(Time.deltaTime);
             CallStarted("LateUpdate");
             Coroutine.RunPhase(true);
 
@@ -71,6 +83,30 @@ namespace UnityEngine
                 }
             }
             Input.EndFrame();
+            if (sPendingLevel != null)
+            {
+                string level = sPendingLevel;
+                sPendingLevel = null;
+                LoadLevel(level);
+            }
+        }
+
+        internal static void RequestLevel(string name)
+        {
+            sPendingLevel = name;
+        }
+
+        public static void LoadLevel(string name)
+        {
+            GameObject scene = Resources.Load("Scenes/" + name) as GameObject;
+            if (scene == null)
+            {
+                Debug.LogError("Level '" + name + "' could not be loaded");
+                return;
+            }
+            if (!sLevels.Contains(name))
+                sLevels.Add(name);
+            LoadLevel(sLevels.IndexOf(name) + 1, scene);
         }
 
         public static void PressKey(KeyCode key)
@@ -80,11 +116,18 @@ namespace UnityEngine
 
         public static void LoadLevel(int level)
         {
+            LoadLevel(level, null);
+        }
+
+        private static void LoadLevel(int level, GameObject scene)
+        {
             foreach (GameObject go in sObjects.ToArray())
             {
                 if (go.transform.parent == null && !go.mDontDestroyOnLoad)
                     DestroyNow(go);
             }
+            if (scene != null)
+                Object.Instantiate(scene).name = scene.name;
             foreach (MonoBehaviour b in sBehaviours.ToArray())
             {
                 if (b.mAwoken && !b.mDestroyed)
@@ -105,6 +148,9 @@ namespace UnityEngine
             sDestroyQueue.Clear();
             sDestroying.Clear();
             sFixedTime = 0f;
+            sPendingLevel = null;
+            sLevels.Clear();
+            Physics.ResetState();
             QuitRequested = false;
             Coroutine.ResetAll();
             Time.ResetState();
@@ -116,6 +162,8 @@ namespace UnityEngine
             QualitySettings.ResetState();
             RenderSettings.fog = false;
             LayerMask.ResetState();
+            NavMeshAgent.ResetState();
+            Animator.ResetState();
         }
 
         internal static void RequestQuit()

@@ -1,16 +1,17 @@
-// Stand-in for UnityEngine.Rigidbody (Unity engine): a physics body as plain state.
-using System;
-
+// Stand-in for UnityEngine.Rigidbody (Unity engine): a physics body; its colliders take part in trigger events.
 namespace UnityEngine
 {
-    /// <summary>A physics body; kinematic bodies are moved by scripts only.</summary>
+    /// <summary>A physics body; kinematic bodies are moved by scripts only. A body that has not moved
+    /// since the last physics step sleeps: its triggers get no OnTriggerStay until it moves or wakes.</summary>
     public class Rigidbody : Component
     {
         public bool isKinematic;
+        internal bool mSleeping;
+        internal Vector3 mLastPosition;
 
         public void WakeUp()
         {
-            throw new NotImplementedException("[battle]");
+            mSleeping = false;
         }
     }
 }

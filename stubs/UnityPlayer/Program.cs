@@ -17,11 +17,14 @@ using UnityEngine;
 ///   click &lt;x&gt;         clicks (UICamera.Click) the first active clickable object named x, or at path x
 ///                   from a root, or whose path ends with /x; prints "clicked &lt;path&gt;" or
 ///                   "click: no active clickable object &lt;x&gt;"
+///   press &lt;x&gt;         a touch goes down on x (UICamera.Press), found as click finds it
+///   drag &lt;x&gt; &lt;dx&gt; &lt;dy&gt;  the pressed touch moves dx, dy pixels (x right, y up) over x (UICamera.Drag)
+///   release &lt;x&gt;       the touch comes up from x
 ///   wait &lt;seconds&gt;    runs that much game time before the next command
-///   screen          prints "screen:", then a line for each active object with a UIWidget or an
+///   screen          prints "screen:", then a line for each active object with a UIWidget, a bar or an
 ///                   enabled collider, in hierarchy order: two spaces, its path, then two spaces and
-///                   the UILabel text in quotes (newlines as \n) if it has one, then "  [click]" when
-///                   it can be clicked
+///                   the UILabel text in quotes (newlines as \n) if it has one, "  value=<v>" for a
+///                   bar (UIProgressBar, UISlider), then "  [click]" when it can be clicked
 ///   quit            Application.Quit
 /// </summary>
 public static class Program
@@ -113,6 +116,19 @@ public static class Program
             case "screen":
                 PrintScreen();
                 break;
+            case "press":
+            case "release":
+                Touch(argument, t => UICamera.Press(t.gameObject, parts[0] == "press"), parts[0], parts[0] == "press" ? "pressed" : "released");
+                break;
+            case "drag":
+                string[] args = argument.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                float dx, dy;
+                if (args.Length == 3 && float.TryParse(args[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dx)
+                    && float.TryParse(args[2], NumberStyles.Float, CultureInfo.InvariantCulture, out dy))
+                    Touch(args[0], t => UICamera.Drag(t.gameObject, new Vector2(dx, dy)), "drag", "dragged");
+                else
+                    Console.WriteLine("Bad drag: " + command);
+                break;
             default:
                 Console.WriteLine("Unknown command: " + command);
                 break;
@@ -121,17 +137,23 @@ public static class Program
 
     private static void Click(string target)
     {
+        Touch(target, t => UICamera.Click(t.gameObject), "click", "clicked");
+    }
+
+    /// <summary>Does the touch on the first active clickable object named target, at path target or whose path ends with /target.</summary>
+    private static void Touch(string target, Action<Transform> touch, string what, string done)
+    {
         foreach (Transform t in SceneTree())
         {
             string path = PathOf(t);
             if ((t.name == target || path == target || path.EndsWith("/" + target)) && UICamera.IsClickable(t.gameObject))
             {
-                Console.WriteLine("clicked " + path);
-                UICamera.Click(t.gameObject);
+                Console.WriteLine(done + " " + path);
+                touch(t);
                 return;
             }
         }
-        Console.WriteLine("click: no active clickable object " + target);
+        Console.WriteLine(what + ": no active clickable object " + target);
     }
 
     private static void PrintScreen()
@@ -140,11 +162,13 @@ public static class Program
         foreach (Transform t in SceneTree())
         {
             bool clickable = UICamera.IsClickable(t.gameObject);
-            if (!clickable && t.GetComponent<UIWidget>() == null)
+            UIProgressBar bar = t.GetComponent<UIProgressBar>();
+            if (!clickable && t.GetComponent<UIWidget>() == null && bar == null)
                 continue;
             UILabel label = t.GetComponent<UILabel>();
             Console.WriteLine("  " + PathOf(t)
                 + (label != null ? "  \"" + label.text.Replace("\n", "\\n") + "\"" : "")
+                + (bar != null ? "  value=" + bar.value.ToString("0.00", CultureInfo.InvariantCulture) : "")
                 + (clickable ? "  [click]" : ""));
         }
     }

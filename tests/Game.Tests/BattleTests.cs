@@ -1,0 +1,245 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Proto_JavaNet;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Stand-alone battles of mission 1 from the board to their result: the requests go through
+/// CClientSendMessage to the local server, the replies through MainController.Update and
+/// CClientHandleMessage to the battle and its views. The save folder is LocalTests'.
+/// </summary>
+public class BattleTests : IDisposable
+{
+    readonly LocalTests mLocal = new LocalTests();
+
+    public void Dispose()
+    {
+        if (GameWorld.GlobalBattleManager != null)
+            GameWorld.GlobalBattleManager.CloseBattle();
+        for (int i = 0; i < 200 && (StateTransform.IsTransform || GameWorld.GlobalBattle != null); i++)
+            Frame();
+        mLocal.Dispose();
+    }
+
+    static void Frame()
+    {
+        EngineLoop.RunFrame(0.1f);
+    }
+
+    // The first scene of the player (Main drives MainController, and hands it the loaded
+    // scenes), run until the guide has moved on to the world.
+    static GameHero StartGame()
+    {
+        Program.LoadFirstScene();
+        Frame();
+        for (int i = 0; i < 50 && (Singleton<StateManager>.Instance.GetStateType() != StateManager.StateDefine.STATE_WORLD || StateTransform.IsTransform); i++)
+            Frame();
+        Assert.Equal(StateManager.StateDefine.STATE_WORLD, Singleton<StateManager>.Instance.GetStateType());
+        return GameWorld.MyGuild.CaptainHero;
+    }
+
+    // A new game, then mission 1 until its roles are in the scene and the battle runs; the
+    // monsters' AI is cleared so that only the test hits.
+    static GameHero EnterBattle(out int manual)
+    {
+        GameHero hero = StartGame();
+        manual = GameWorld.MyGuild.CurManual;
+        CClientSendMessage.SendEnterRoom(1);
+        // The scene's asset bundle is looked for on another thread (WWW): frames wait for it.
+        for (int i = 0; i < 3000 && !(GameWorld.GlobalBattle != null && GameWorld.GlobalBattle.IsBattleStart && GameWorld.GlobalBattleManager.mainPlayer != null); i++)
+        {
+            Frame();
+            System.Threading.Thread.Sleep(1);
+        }
+        Assert.True(GameWorld.GlobalBattle.IsBattleStart);
+        Assert.Equal(StateManager.StateDefine.STATE_BATTLE, Singleton<StateManager>.Instance.GetStateType());
+        foreach (GameActor npc in GameWorld.GlobalBattle.allNPCs)
+            npc.ClearDataAIState();
+        return hero;
+    }
+
+    // The hero's normal attack hitting the enemy, as LocalAttackRangeChecker reports it.
+    static void Hit(GameHero hero, GameActor enemy)
+    {
+        AttackSendData data = AttackSendData.CreateAttackSendData(ComboEventType.attackEvent, hero.GetSkillByPos(e_type_skill_usePos.pos_attack), 1, hero, Vector3.zero);
+        data.AddEventAttackData(enemy, new List<GameNpcPart>());
+        CClientSendMessage.SendBattleEvent(data);
+        Frame();
+    }
+
+    static Transform View(string name)
+    {
+        for (int i = 0; i < 400 && GameWorld.uiRoot.transform.Find(name) == null; i++)
+            Frame();
+        // Its Start fills it on the next frame.
+        Frame();
+        return GameWorld.uiRoot.transform.Find(name);
+    }
+
+    static void BackToBoard(Transform view)
+    {
+        Assert.True(UICamera.Click(view.Find("backToWorldButton").gameObject));
+        for (int i = 0; i < 50 && (StateTransform.IsTransform || GameWorld.GlobalBattle != null); i++)
+            Frame();
+        Assert.Equal(StateManager.StateDefine.STATE_WORLD, Singleton<StateManager>.Instance.GetStateType());
+        Assert.NotNull(View("Raid_StandAlone"));
+    }
+
+    [Fact]
+    public void KillingTheTargetWinsWithRatingExpDropsAndCountAllSaved()
+    {
+        int manual;
+        GameHero hero = EnterBattle(out manual);
+        GameGuild guild = GameWorld.MyGuild;
+        int ore = guild.GetItemCount(3101);
+        GameActor goblin = GameWorld.GlobalBattle.allNPCs[0];
+        GameActor ogre = GameWorld.GlobalBattle.allNPCs[1];
+        Assert.Equal(800, goblin.CurHP);
+
+        // An invincible target takes no hit; then every hit takes attack less defence.
+        GameNpc serverGoblin = Singleton<ServerBattleManager>.Instance.GetMonster(goblin.RoleID);
+        serverGoblin.FightGameObj.SetStateByComboTime(0, 60000);
+        Hit(hero, goblin);
+        Assert.Equal(800, goblin.CurHP);
+        serverGoblin.FightGameObj.SetStateByComboTime(0, 0);
+        Hit(hero, goblin);
+        Assert.True(goblin.CurHP < 800);
+        for (int i = 0; i < 100 && !goblin.IsDie; i++)
+            Hit(hero, goblin);
+
+        // The mission's target is the goblin: the ogre boss may live.
+        Transform view = View("BattleVictory");
+        Assert.False(ogre.IsDie);
+        BattleResult result = Singleton<BattleResult>.Instance;
+        Assert.True(result.IsWin());
+        Assert.Equal(e_type_RaidRating.Rating_S, result.Rating);
+        Assert.Equal("Victory", view.Find("labTitle").GetComponent<UILabel>().text);
+        Assert.Equal("x3", view.Find("scrollObejct/items/contentTemplate(Clone)/labAmount").GetComponent<UILabel>().text);
+        Assert.Equal(2, hero.Level);
+        Assert.Equal(ore + 3, guild.GetItemCount(3101));
+        Raid raid = Raid.GetRaidByID(1);
+        Assert.Equal(1, raid.CompleteCount);
+        Assert.Equal(e_type_RaidRating.Rating_S, raid.Rating);
+        BackToBoard(view);
+
+        // Continue from the save: the same progress.
+        Singleton<SaveLoad>.Instance.LoadGame();
+        Assert.Equal(2, GameWorld.MyGuild.CaptainHero.Level);
+        Assert.Equal(ore + 3, GameWorld.MyGuild.GetItemCount(3101));
+        Assert.Equal(1, Raid.GetRaidByID(1).CompleteCount);
+        Assert.Equal(e_type_RaidRating.Rating_S, Raid.GetRaidByID(1).Rating);
+    }
+
+    [Fact]
+    public void EveryHeroDeadLosesWithTheFailViewAndNoReward()
+    {
+        int manual;
+        GameHero hero = EnterBattle(out manual);
+        GameActor goblin = GameWorld.GlobalBattle.allNPCs[0];
+        for (int i = 0; i < 200 && !hero.IsDie; i++)
+        {
+            Singleton<ServerBattleManager>.Instance.DoMonsterAttack(goblin, new List<GameActor> { hero }, goblin.GetSkillById(20011), 1, null);
+            Frame();
+        }
+
+        Transform view = View("BattleFail");
+        Assert.False(Singleton<BattleResult>.Instance.IsWin());
+        Assert.Equal("Defeat", view.Find("labTitle").GetComponent<UILabel>().text);
+        Assert.Equal(0, Raid.GetRaidByID(1).CompleteCount);
+        Assert.Equal(manual - 5, GameWorld.MyGuild.CurManual);
+        Assert.Equal(1, hero.Level);
+        BackToBoard(view);
+    }
+
+    [Fact]
+    public void TimeUpLosesWithTheTimeUpView()
+    {
+        int manual;
+        EnterBattle(out manual);
+        CSVMission table = Raid.GetRaidByID(1).RaidTable;
+        int limit = table.limit;
+        try
+        {
+            // The next sync finds no time left.
+            table.limit = 0;
+            CClientSendMessage.SendBattleSync();
+            Transform view = View("BattleTimeUp");
+            Assert.NotNull(view);
+            Assert.False(Singleton<BattleResult>.Instance.IsWin());
+            Assert.True(GameWorld.GlobalBattleManager.battleLeftTime <= 0);
+        }
+        finally
+        {
+            table.limit = limit;
+        }
+    }
+
+    [Fact]
+    public void ExitButtonAsksAndItsConfirmLeavesForTheBoardWithoutCounting()
+    {
+        int manual;
+        EnterBattle(out manual);
+        Assert.True(UICamera.Click(View("Battle").Find("exitButton").gameObject));
+        Frame();
+        Frame();
+        Transform dialog = GameWorld.uiRoot.transform.Find("MessageDialog");
+        Assert.Equal("Leave the battle?", dialog.Find("lblMsg").GetComponent<UILabel>().text);
+        Assert.True(UICamera.Click(dialog.Find("btnConfirm").gameObject));
+        for (int i = 0; i < 50 && (StateTransform.IsTransform || GameWorld.GlobalBattle != null); i++)
+            Frame();
+        Assert.Equal(StateManager.StateDefine.STATE_WORLD, Singleton<StateManager>.Instance.GetStateType());
+        Assert.Equal(0, Raid.GetRaidByID(1).CompleteCount);
+        Assert.Equal(manual - 5, GameWorld.MyGuild.CurManual);
+    }
+
+    [Fact]
+    public void EnteringWithoutTheManualItCostsIsRefusedWithANotice()
+    {
+        StartGame();
+        GameWorld.MyGuild.CurManual = 4;
+        CClientSendMessage.SendEnterRoom(1);
+        Frame();
+        Assert.Null(GameWorld.GlobalBattle);
+        Assert.Equal(4, GameWorld.MyGuild.CurManual);
+        Assert.Contains("8001", GameWorld.uiRoot.transform.Find(MessageManager.MESSAGE_INFO_NAME + "/lblMsg").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void DamageIsAttackLessDefenceTimesSkillAndComboAtLeastOneDoubledWhenCritical()
+    {
+        StartGame();
+        GameHero hero = GameHero.CreateTableHero(1001, e_type_heroGrade.Grade_D);
+        GameNpc goblin = (GameNpc)GameActor.CreateGameActor(ACTOR_TYPE.TYPE_NPC);
+        goblin.TableID = 20001;
+        goblin.InitParam();
+        hero.CreateGameFight();
+        goblin.CreateGameFight();
+        int atk = hero.GetAttribute(GameActor.Attribute_Type.Atk);
+        // Goblin critical 0 less toughness: never critical.
+        bool critical;
+        Assert.Equal(Math.Max(1, 32 - hero.GetAttribute(GameActor.Attribute_Type.Def)), ServerBattleManager.GetDamage(goblin, hero, null, 100, out critical));
+        Assert.False(critical);
+        // The hero: its hit times the skill's damage (Whirlwind 150%) and the combo step's 120%.
+        hero.FightGameObj.AddBuff(new Buff(e_type_buff.buffType_add_critical_per, -100, 10000));
+        Assert.Equal((atk - 10) * 150 / 100 * 120 / 100, ServerBattleManager.GetDamage(hero, goblin, ActorSkill.CreateActorSkill(10012, 1), 120, out critical));
+        // A defence above the attack still takes 1; a sure critical doubles it.
+        goblin.FightGameObj.AddBuff(new Buff(e_type_buff.buffType_add_def, 100000, 10000));
+        hero.FightGameObj.AddBuff(new Buff(e_type_buff.buffType_add_critical_per, 300, 10000));
+        Assert.Equal(2, ServerBattleManager.GetDamage(hero, goblin, null, 100, out critical));
+        Assert.True(critical);
+    }
+
+    [Fact]
+    public void RatingFollowsTheTimeUsed()
+    {
+        StartGame();
+        Raid raid = Raid.GetRaidByID(1);
+        Assert.Equal(e_type_RaidRating.Rating_S, ServerTaskManager.GetRating(raid, 60));
+        Assert.Equal(e_type_RaidRating.Rating_A, ServerTaskManager.GetRating(raid, 61));
+        Assert.Equal(e_type_RaidRating.Rating_B, ServerTaskManager.GetRating(raid, 120));
+        Assert.Equal(e_type_RaidRating.Rating_C, ServerTaskManager.GetRating(raid, 180));
+        Assert.Equal(e_type_RaidRating.Rating_D, ServerTaskManager.GetRating(raid, 181));
+    }
+}

@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Proto_JavaNet;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Actors in a stand-alone battle entered from the board's mission 1 (a goblin and the ogre boss
+/// against the fight-slot heroes): the attack chain, the attack area, the AI's chase and a server
+/// move message, run from the player's first scene. Each test has its own save folder.
+/// </summary>
+public class RoleTests : IDisposable
+{
+    readonly string mFolder = Path.Combine(Path.GetTempPath(), "roles-" + Guid.NewGuid().ToString("N"));
+
+    public RoleTests()
+    {
+        EngineLoop.Reset();
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", mFolder);
+    }
+
+    public void Dispose()
+    {
+        // Back to the world as the exit button does, so the next test starts from there.
+        if (GameWorld.GlobalBattleManager != null)
+            GameWorld.GlobalBattleManager.CloseBattle();
+        for (int i = 0; i < 200 && (StateTransform.IsTransform || GameWorld.GlobalBattle != null); i++)
+            Frames(1);
+        UnityEngine.Object.DestroyImmediate(GameWorld.uiRoot);
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", null);
+        if (Directory.Exists(mFolder))
+            Directory.Delete(mFolder, true);
+    }
+
+    static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++)
+            EngineLoop.RunFrame(0.05f);
+    }
+
+    // A new game, a second knight in fight slot 2 when asked, then mission 1 from the board until
+    // every role is in the scene and the battle runs; every AI is cleared.
+    static MainPlayerController EnterBattle(bool iTeammate = false)
+    {
+        Program.LoadFirstScene();
+        Frames(1);
+        for (int i = 0; i < 100 && (Singleton<StateManager>.Instance.GetStateType() != StateManager.StateDefine.STATE_WORLD || StateTransform.IsTransform); i++)
+            Frames(1);
+        if (iTeammate)
+        {
+            GameHero knight = Singleton<ServerHeroManager>.Instance.CreateHero(1001);
+            Singleton<ServerGuildManager>.Instance.AddNewHeroToGuild(knight);
+            LocalServer.HandleRequest(CmdCode.PRIME_SET_FIGTH_HERO, new C2SSetFithtHero { miniId = knight.RoleID, position = 2 });
+        }
+        CClientSendMessage.SendEnterRoom(1);
+        // Files load on other threads (WWW), so the wait gives them real time too.
+        for (int i = 0; i < 1000 && !Ready(); i++)
+        {
+            Frames(1);
+            System.Threading.Thread.Sleep(2);
+        }
+        Assert.True(Ready());
+        foreach (GameActor actor in GameWorld.GlobalBattle.allNPCs)
+            actor.ClearDataAIState();
+        foreach (GameActor actor in GameWorld.GlobalBattle.allMyPlayers)
+            actor.ClearDataAIState();
+        return (MainPlayerController)GameWorld.GlobalBattleManager.mainPlayer;
+    }
+
+    static bool Ready()
+    {
+        BattleManager manager = GameWorld.GlobalBattleManager;
+        if (manager == null || !manager.isBattleStart || manager.mainPlayer == null || manager.GetEvemyTeamMembers().Count == 0)
+            return false;
+        foreach (GameActor actor in manager.GetEvemyTeamMembers())
+        {
+            RoleController role = manager.GetAcotrGameObject(actor);
+            if (role == null || !role.isInitFinish)
+                return false;
+        }
+        return manager.mainPlayer.isInitFinish && manager.mainPlayer.canAttack;
+    }
+
+    static RoleController Role(GameActor actor)
+    {
+        return GameWorld.GlobalBattleManager.GetAcotrGameObject(actor);
+    }
+
+    static GameActor Goblin()
+    {
+        return GameWorld.GlobalBattle.allNPCs.Find(a => a.TableID == 20001);
+    }
+
+    static string Anim(RoleController role)
+    {
+        return role.GetComponent<AnimationCtrl>().currentState;
+    }
+
+    static void Place(RoleController role, float x, float z)
+    {
+        role.transform.position = new Vector3(x, 0, z);
+        role.transform.rotation = Quaternion.identity;
+    }
+
+    [Fact]
+    public void AttackChainGoesOnWhenAskedInsideTheStepAndStopsAfterIt()
+    {
+        MainPlayerController player = EnterBattle();
+
+        player.PlayerAttack();
+        Assert.True(player.isAttacking);
+        Assert.Equal("101", Anim(player));
+        Frames(4);                         // 0.2 s into the 0.5 s first step
+        player.PlayerAttack();
+        Frames(6);
+        Assert.Equal("102", Anim(player));  // asked inside the step: the chain goes on
+
+        Frames(10);                        // not asked again: the chain stops after step 2
+        Assert.False(player.isAttacking);
+        Assert.Equal(RoleController.eRoleState.Standby, player.roleState);
+        Assert.Equal("Standby_1", Anim(player));
+
+        player.PlayerAttack();             // after the window a new chain starts at step 1
+        Assert.Equal("101", Anim(player));
+    }
+
+    [Fact]
+    public void AttackAreaCatchesTheTargetInFrontAndMissesTheOneBehind()
+    {
+        MainPlayerController player = EnterBattle();
+        GameActor goblin = Goblin();
+        Place(player, 10, 10);
+        Place(Role(goblin), 10, 11);       // the first step's box covers 0 to 2 m ahead
+        Frames(2);
+        int hp = goblin.CurHP;
+        player.Attack(true);
+        Frames(12);
+        Assert.True(goblin.CurHP < hp);
+
+        Place(player, 10, 10);
+        Place(Role(goblin), 10, 8.5f);     // behind
+        Frames(2);
+        hp = goblin.CurHP;
+        player.Attack(true);
+        Frames(12);
+        Assert.Equal(hp, goblin.CurHP);
+    }
+
+    [Fact]
+    public void AIPicksTheNearestTargetInSightAndChasesItOutOfReach()
+    {
+        MainPlayerController player = EnterBattle(true);
+        RoleController goblin = Role(Goblin());
+        RoleController near = Role(GameWorld.GlobalBattleManager.GetPlayerTeamMembers()[0]);
+        Place(goblin, 10, 10);
+        Place(near, 10, 15);               // 5 m away, in sight (12 m)
+        Place(player, 10, 2);              // 8 m away the other way
+        goblin.gameActor.LoadDataAIState();
+
+        Frames(10);
+        Assert.Equal(RoleController.eRoleState.Moving, goblin.roleState);
+        Frames(30);
+        Assert.True(Vector3.Distance(goblin.Position, near.Position) < 2f);
+        Assert.True(Vector3.Distance(goblin.Position, player.Position) > 9f);
+    }
+
+    [Fact]
+    public void ServerMoveMessageMovesTheActorThere()
+    {
+        EnterBattle();
+        GameActor goblin = Goblin();
+        RoleController role = Role(goblin);
+        Place(role, 10, 10);
+        Frames(1);
+        Target target = new Target { type = goblin.RoleType, id = goblin.RoleID, guildId = goblin.GuildID, groupId = goblin.FightGameObj.group_id };
+
+        S2CMoveNotify move = new S2CMoveNotify { target = target };
+        move.points.Add(1200 << 16 | 1000);  // the packed server point (12, 10)
+        LocalServer.SendResposeToClient((int)CmdCode.BATTLE_MOVE, move);
+        Frames(2);
+        Assert.Equal(RoleController.eRoleState.Moving, role.roleState);
+        Frames(30);
+
+        Assert.Equal(RoleController.eRoleState.Standby, role.roleState);
+        Assert.True(Vector3.Distance(new Vector3(12, 0, 10), role.Position) < 0.1f);
+        Assert.Equal(1200, new ServerPoint(goblin.ServerPosition).x);
+    }
+}
