@@ -58,30 +58,33 @@ public class LocalServer
             case CmdCode.PK_NOTIFY_PK_TASKS:
                 Singleton<ServerTaskManager>.Instance.ProcessGetTaskList(code, (C2STaskList)data);
                 break;
+            case CmdCode.BATTLE_ENTER_ROOM:
+                Singleton<ServerBattleManager>.Instance.ProcessEnterRoom(code, (C2SEnterRoom)data);
+                break;
+            case CmdCode.BATTLE_LOAD_FINISH:
+                Singleton<ServerBattleManager>.Instance.ProcessLoadFinish(code, (C2SBattleLoadFinish)data);
+                break;
+            case CmdCode.BATTLE_BATTLE_SYNC:
+                Singleton<ServerBattleManager>.Instance.ProcessBattleSync(code, (C2SBattleSync)data);
+                break;
+            case CmdCode.BATTLE_LEAVE:
+                Singleton<ServerBattleManager>.Instance.ProcessBattleLeave(code, (C2SBattleLeave)data);
+                break;
+            case CmdCode.BATTLE_ANIMATION_DAMAGE_NOTIFY:
+                Singleton<ServerBattleManager>.Instance.ProcessBattleEvent(code, (C2SBattleEvent)data);
+                break;
+            case CmdCode.BATTLE_TRIGGER_NOTIFY:
+                Singleton<ServerBattleManager>.Instance.ProcessAreaTrigger(code, (C2SBattleAreaTrigger)data);
+                break;
+            case CmdCode.BATTLE_ROLE_EXIT:
+                Singleton<ServerBattleManager>.Instance.ProcessBrokenDestroyed(code, (C2SBrokenDestroyed)data);
+                break;
             default:
-                string owner = OwnerOf(cmdCode);
-                if (owner != null)
-                {
-                    throw new NotImplementedException(owner);
-                }
                 // No Server*Manager serves it (mail, shop and the other item requests of the test
                 // tools): the client gets an error naming it.
                 SendCommontError(code, "stand-alone mode has no server for " + cmdCode);
                 break;
         }
-    }
-
-    /// <summary>
-    /// The issue that serves a request this server has no handler for yet: the battle's requests;
-    /// null for the others.
-    /// </summary>
-    static string OwnerOf(CmdCode cmdCode)
-    {
-        if (cmdCode >= CmdCode.BATTLE_ENTER_ROOM && cmdCode <= CmdCode.BATTLE_ROLE_EXIT)
-        {
-            return "[battle]";
-        }
-        return null;
     }
 
     /// <summary>

@@ -41,6 +41,10 @@ public static class Program
         { CmdCode.MAIL_SEND_PLAYER, typeof(C2SMailSendPlayer) }, { CmdCode.MAIL_SEND_GM, typeof(C2SMailSendGm) },
         { CmdCode.MAIL_DELETE, typeof(C2SMailDelete) }, { CmdCode.MAIL_EXTRACT_ATTACHMENT_BY_TYPE, typeof(C2SMailExtractByType) },
         { CmdCode.MAIL_GET_NUM_BY_TYPE, typeof(C2SMailNum) }, { CmdCode.CHEAT_ADD_ITEM, typeof(C2SCheatAddItem) },
+        { CmdCode.BATTLE_ENTER_ROOM, typeof(C2SEnterRoom) }, { CmdCode.BATTLE_LOAD_FINISH, typeof(C2SBattleLoadFinish) },
+        { CmdCode.BATTLE_BATTLE_SYNC, typeof(C2SBattleSync) }, { CmdCode.BATTLE_LEAVE, typeof(C2SBattleLeave) },
+        { CmdCode.BATTLE_ANIMATION_DAMAGE_NOTIFY, typeof(C2SBattleEvent) }, { CmdCode.BATTLE_TRIGGER_NOTIFY, typeof(C2SBattleAreaTrigger) },
+        { CmdCode.BATTLE_ROLE_EXIT, typeof(C2SBrokenDestroyed) },
     };
 
     static readonly JsonSerializerOptions sJson = new JsonSerializerOptions { IncludeFields = true };

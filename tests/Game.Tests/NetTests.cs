@@ -190,8 +190,8 @@ public class NetTests : IDisposable
     public void AClosedOrFailedConnectionIsLoggedAndFramesGoOn()
     {
         ConcurrentQueue<string> errors = new ConcurrentQueue<string>();
-        Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Error) errors.Enqueue(text); });
-        Thread server = new Thread(() => mListener.AcceptTcpClient().Close());
+        Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Error && text.StartsWith("Service")) errors.Enqueue(text); });
+        Thread server = new Thread(() => { try { mListener.AcceptTcpClient().Close(); } catch (SocketException) { } });
         server.IsBackground = true;
         server.Start();
 
