@@ -21,6 +21,7 @@ public class ServerBattleManager : Singleton<ServerBattleManager>
     private Dictionary<int, GameNpc> monsterHash = new Dictionary<int, GameNpc>();
     private List<int> brokenAlive = new List<int>();
     private List<int> eventDone = new List<int>();
+    private Dictionary<int, int> deadSyncs = new Dictionary<int, int>();     // 怪物死后经过的同步次数
     private Dictionary<int, long> mpPaidTime = new Dictionary<int, long>();   // 技能扣MP的时间
     private int brokenCount;
     private int partCount;
@@ -101,6 +102,7 @@ public class ServerBattleManager : Singleton<ServerBattleManager>
         monsterHash.Clear();
         brokenAlive.Clear();
         eventDone.Clear();
+        deadSyncs.Clear();
         mpPaidTime.Clear();
         partCount = partBroken = maxDamage = 0;
 
@@ -189,9 +191,22 @@ public class ServerBattleManager : Singleton<ServerBattleManager>
         {
             pro.roles.Add(CreateFightObj(heroList[i]));
         }
+        // 死去的怪物演完死亡后(死后的第二次同步)离场
+        S2CBattleRoleExit exit = new S2CBattleRoleExit();
         foreach (GameNpc npc in monsterHash.Values)
         {
-            pro.roles.Add(CreateFightObj(npc));
+            if (!npc.IsDie)
+            {
+                pro.roles.Add(CreateFightObj(npc));
+                continue;
+            }
+            int syncs;
+            deadSyncs.TryGetValue(npc.RoleID, out syncs);
+            deadSyncs[npc.RoleID] = ++syncs;
+            if (syncs == 2)
+            {
+                exit.exitTargets.Add(CreateTarget(npc));
+            }
         }
         // 位置以客户端为准
         foreach (FightObj obj in pro.roles)
@@ -199,6 +214,10 @@ public class ServerBattleManager : Singleton<ServerBattleManager>
             obj.position = -1;
         }
         LocalServer.SendResposeToClient((int)CmdCode.BATTLE_SYN_BOCAST, pro);
+        if (exit.exitTargets.Count > 0)
+        {
+            LocalServer.SendResposeToClient((int)CmdCode.BATTLE_ROLE_EXIT, exit);
+        }
         CheckEnd();
     }
 

@@ -133,6 +133,24 @@ public class BattleTests : IDisposable
     }
 
     [Fact]
+    public void ADeadMonsterLeavesTheBattleAtTheSecondSyncAfterItsDeath()
+    {
+        int manual;
+        GameHero hero = EnterBattle(out manual);
+        GameActor ogre = GameWorld.GlobalBattle.allNPCs[1];
+        Singleton<ServerBattleManager>.Instance.GetMonster(ogre.RoleID).CurHP = 1;
+        Hit(hero, ogre);
+        Assert.True(ogre.IsDie);
+        for (int sync = 0; sync < 2; sync++)
+        {
+            Assert.Contains(ogre, GameWorld.GlobalBattle.allNPCs);
+            CClientSendMessage.SendBattleSync();
+            Frame();
+        }
+        Assert.DoesNotContain(ogre, GameWorld.GlobalBattle.allNPCs);
+    }
+
+    [Fact]
     public void EveryHeroDeadLosesWithTheFailViewAndNoReward()
     {
         int manual;
