@@ -151,6 +151,22 @@ public class BattleTests : IDisposable
     }
 
     [Fact]
+    public void ASkillHitWithoutEnoughMPLeavesTheHeroGaspingWithTheMPWarning()
+    {
+        int manual;
+        GameHero hero = EnterBattle(out manual);
+        // The replies already queued (the first sync) go first.
+        Frame();
+        hero.CurMP = 10;
+        AttackSendData data = AttackSendData.CreateAttackSendData(ComboEventType.attackEvent, hero.GetSkillByPos(e_type_skill_usePos.pos_skill1), 1, hero, Vector3.zero);
+        data.AddEventAttackData(GameWorld.GlobalBattle.allNPCs[0], new List<GameNpcPart>());
+        CClientSendMessage.SendBattleEvent(data);
+        Frame();
+        Assert.True(hero.FightGameObj.IsGasp);
+        Assert.True(GameWorld.uiRoot.transform.Find("Battle/playerMPwarningText").gameObject.activeSelf);
+    }
+
+    [Fact]
     public void EveryHeroDeadLosesWithTheFailViewAndNoReward()
     {
         int manual;
