@@ -32,7 +32,8 @@ using UnityEngine;
 ///                   prefab at Resources path p, as the editor's paste of component values), else puts a
 ///                   copy of the prefab at Resources path x under o
 ///   menu &lt;o&gt; &lt;c&gt; &lt;m&gt;  runs the method of o's component c whose [ContextMenu] text or name is m (as the
-///                   inspector's context menu; a method without one by its name, when it takes no arguments)
+///                   inspector's context menu; a method without one by its name, when it takes no arguments);
+///                   prints "returned <value>" for a method that returns one
 ///   quit            Application.Quit
 /// </summary>
 public static class Program
@@ -268,7 +269,9 @@ public static class Program
         Console.WriteLine("menu " + type.Name + "." + found.Name);
         try
         {
-            found.Invoke(found.IsStatic ? null : component, null);
+            object result = found.Invoke(found.IsStatic ? null : component, null);
+            if (found.ReturnType != typeof(void))
+                Console.WriteLine("returned " + result);
         }
         catch (TargetInvocationException e)
         {

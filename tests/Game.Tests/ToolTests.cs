@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -136,6 +137,37 @@ public class ToolTests : IDisposable
         for (int i = 0; i < 11; i++)
             EngineLoop.RunFrame(0.1f);
         Assert.Equal(new[] { "FPS: 10.0" }, EngineLoop.DrawGUI());
+    }
+
+    // Key B plays the recorded lines on the object's actor in order: a negative waypoint is where
+    // the actor stands, a turn without speed turns at 90, short, unknown and hit lines do nothing;
+    // with no actor (no RoleController) key B only says so.
+    [Fact]
+    public void NetEventPlayKeyBSendsEachRecordedEventInOrder()
+    {
+        GameHero hero = LocalTests.StartGame();
+        GameObject go = new GameObject("actor");
+        go.transform.position = new Vector3(3, 0, 4);
+        TestNetEventPlay play = go.AddComponent<TestNetEventPlay>();
+        LocalTests.Frame();
+        EngineLoop.PressKey(KeyCode.B);
+        LocalTests.Frame();
+        Assert.Equal("gameActor为null，请检查后再测试！", Text("MessageBox/lblMsg"));
+
+        typeof(TestNetEventPlay).GetField("actor", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(play, hero);
+        play.eventParamList.AddRange(new[] { "mov,10,20,-1,5,7", "turn,45", "turn", "skill,10012,2", "skill,1",
+            "play,7,3", "hit,1", "jump,1", "", "Mov,1,1" });
+        string got = "";
+        MsgHandler h = Singleton<MsgHandler>.Instance;
+        Action<List<ServerPoint>, GameActor> move = (l, a) => got += (a == hero) + " mov " + string.Join("", l) + ";";
+        Action<GameActor, int, ServerPoint, int> turn = (a, angle, p, speed) => got += "turn " + angle + " " + p + " " + speed + ";";
+        Action<SingHandleData> skill = d => got += (d.SingActor == hero) + " skill " + d.skillId + " " + d.skillLevel + " " + d.point + " " + d.angle.angle + ";";
+        Action<GameActor, int, int, ServerPoint, ServerAngle> anim = (a, id, loops, p, angle) => got += "play " + id + " " + loops + " " + p + ";";
+        h.RoleMove += move; h.ActorTurnDirection += turn; h.AttackSingResult += skill; h.AnimationPlayResult += anim;
+        EngineLoop.PressKey(KeyCode.B);
+        LocalTests.Frame();
+        h.RoleMove -= move; h.ActorTurnDirection -= turn; h.AttackSingResult -= skill; h.AnimationPlayResult -= anim;
+        Assert.Equal("True mov (10,20)(300,400);turn 45 (300,400) 90;True skill 10012 2 (300,400) 0;play 7 3 (300,400);", got);
     }
 
     // The shop menu's request has no field set: its frame is the header alone.
