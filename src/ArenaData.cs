@@ -132,6 +132,8 @@ public class RankRewardData
          preTable = CSVArena_reward_rank.GetArena_reward_rank(preId);
         List<ActorItem> rankItemList = new List<ActorItem>();
         rankItemList.Add(ActorItem.CreateRewardItem(table.item1, table.amount1));
+        rankItemList.Add(ActorItem.CreateRewardItem(table.item1, table.amount1));
+        rankItemList.Add(ActorItem.CreateRewardItem(table.item1, table.amount1));
         RewardItemList = rankItemList;
     }
 

@@ -28,11 +28,6 @@ public class ServerBattleManager : Singleton<ServerBattleManager>
     private int partBroken;
     private int maxDamage;
 
-    public bool IsEnd
-    {
-        get { return isEnd; }
-    }
-
     /// <summary>
     /// Milliseconds left of the mission's limit; the whole limit before the start.
     /// </summary>

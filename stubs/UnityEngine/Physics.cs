@@ -7,7 +7,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
 
         public Transform transform
@@ -129,7 +128,6 @@ namespace UnityEngine
                         {
                             RaycastHit hit = new RaycastHit();
                             hit.collider = c;
-                            hit.point = p;
                             hit.distance = t;
                             hits.Add(hit);
                             break;

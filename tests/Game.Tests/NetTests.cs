@@ -84,7 +84,8 @@ public class NetTests : IDisposable
         notify.guild.level = 0;
         S2CCommontMsg result = new S2CCommontMsg();
         result.cmdCode = -1;
-        Trickle stream = new Trickle(Service.Frame(1007, notify).Concat(Service.Frame(1001, result)).ToArray());
+        // A message with no field set is framed as its header alone.
+        Trickle stream = new Trickle(Service.Frame(1007, notify).Concat(Service.Frame(1001, result)).Concat(Service.Frame(7001, new C2SEnterShop())).ToArray());
 
         S2CLoginNotify back = Next<S2CLoginNotify>(stream, CmdCode.GAME_PRIME_LOGIN_CONFIM);
         Assert.Equal(0, back.guild.level);
@@ -93,6 +94,7 @@ public class NetTests : IDisposable
         Assert.Empty(back.figthHeros);
         Assert.Empty(back.equipItems);
         Assert.Equal(-1, Next<S2CCommontMsg>(stream, CmdCode.COMMON_RESULT).cmdCode);
+        Assert.Empty(Service.ReadFrame(stream).m_Data);
         Assert.Null(Service.ReadFrame(stream));
     }
 

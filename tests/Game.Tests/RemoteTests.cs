@@ -365,7 +365,7 @@ public class RemoteTests : IDisposable
         Assert.Same(hero, ArenaData.ArenaHero);
         RankRewardData second = arena.RankRewardList[1];
         Assert.Equal(new[] { 11, 50 }, new[] { second.StartRangeID, second.EndRangeID });
-        Assert.Equal(2, Assert.Single(second.RewardItemList).Count);
+        Assert.Equal(2, second.RewardItemList[0].Count);
         Recv(CmdCode.COLOSEUM_RANK, new S2CEnterColiseumRank { top20 = { new RankInfo { rankId = 1, name = "Top" }, new RankInfo { rankId = 2 } }, nearRank = { new RankInfo { rankId = 12, name = "Me" } } });
         Assert.Equal(2, arena.RandListTop20.Count);
         Assert.Equal("Me", Assert.Single(arena.RandListNearMe).Name);

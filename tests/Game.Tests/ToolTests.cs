@@ -169,15 +169,4 @@ public class ToolTests : IDisposable
         h.RoleMove -= move; h.ActorTurnDirection -= turn; h.AttackSingResult -= skill; h.AnimationPlayResult -= anim;
         Assert.Equal("True mov (10,20)(300,400);turn 45 (300,400) 90;True skill 10012 2 (300,400) 0;play 7 3 (300,400);", got);
     }
-
-    // The shop menu's request has no field set: its frame is the header alone.
-    [Fact]
-    public void AnEmptyRequestIsFramedAsItsHeaderAlone()
-    {
-        byte[] frame = Service.Frame((int)Proto_JavaNet.CmdCode.ENTER_SHOP, new Proto_JavaNet.C2SEnterShop());
-        CNetRecvMsg msg = Service.ReadFrame(new MemoryStream(frame));
-        Assert.Equal(8, frame.Length);
-        Assert.Equal((int)Proto_JavaNet.CmdCode.ENTER_SHOP, msg.m_nMsgID);
-        Assert.Empty(msg.m_Data);
-    }
 }
