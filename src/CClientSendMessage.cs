@@ -100,8 +100,7 @@ public static class CClientSendMessage
         msg.skillId = attackData.UseSkill.SkillID;
         msg.skillLv = attackData.UseSkill.GetLevel();
         msg.comboIndex = attackData.ComboIndex;
-        ServerPoint point = new ServerPoint(attackData.Position);
-        msg.position = (point.x << 16) | (point.y & 0xFFFF);
+        msg.position = new ServerPoint(attackData.Position).Position;
         foreach (KeyValuePair<GameActor, List<GameNpcPart>> hit in attackData.Targets)
         {
             AttackTarget target = new AttackTarget();
@@ -120,7 +119,7 @@ public static class CClientSendMessage
         C2SBattleAreaTrigger msg = new C2SBattleAreaTrigger();
         msg.target = gameActor.GetTarget();
         msg.npcId = npcID;
-        msg.position = (point.x << 16) | (point.y & 0xFFFF);
+        msg.position = point.Position;
         Send(CmdCode.BATTLE_TRIGGER_NOTIFY, msg);
     }
 

@@ -160,7 +160,7 @@ public class GameActor
     /// </summary>
     public int ServerPosition
     {
-        get { return (gridX << 16) | (gridY & 0xFFFF); }
+        get { return new ServerPoint(gridX, gridY).Position; }
     }
 
     public void SetPosition(int gx, int gy)

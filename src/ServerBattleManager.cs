@@ -159,7 +159,7 @@ public class ServerBattleManager : Singleton<ServerBattleManager>
             FightObj obj = new FightObj();
             obj.target = target;
             obj.hp = 1;
-            obj.position = (broken.PosX << 16) | broken.PosZ;
+            obj.position = new ServerPoint(broken.PosX, broken.PosZ).Position;
             enter.fightObjs.Add(obj);
             brokenAlive.Add(broken.NpcID);
         }
@@ -573,7 +573,7 @@ public class ServerBattleManager : Singleton<ServerBattleManager>
             obj.hp = obj.maxHp = table.hpmax;
             obj.speed = table.speed;
             // 同组的怪物横向排开, 每只相隔1.5米
-            obj.position = ((x + (list.Count % 3) * 150) << 16) | y;
+            obj.position = new ServerPoint(x + (list.Count % 3) * 150, y).Position;
             foreach (CSVMonster part in CSVMonster.CSVDataBase_Monsters.Values)
             {
                 if (part.monsterid == row.monterid && part.part_id > 0)

@@ -39,6 +39,14 @@ public class ServerPoint
     }
 
     /// <summary>
+    /// The point packed as a proto position (the inverse of ServerPoint(int position)).
+    /// </summary>
+    public int Position
+    {
+        get { return (this.x << 16) | (this.y & 0xFFFF); }
+    }
+
+    /// <summary>
     /// The point in scene units at height 0. For a shift (offset) it is the local direction.
     /// </summary>
     public Vector3 UnityPosition
