@@ -30,7 +30,7 @@ public class BattleTests : IDisposable
 
     // The first scene of the player (Main drives MainController, and hands it the loaded
     // scenes), run until the guide has moved on to the world.
-    static GameHero StartGame()
+    internal static GameHero StartGame()
     {
         Program.LoadFirstScene();
         Frame();

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using Proto_JavaNet;
 using UnityEngine;
 using Xunit;
@@ -8,17 +7,11 @@ using Xunit;
 /// <summary>
 /// Actors in a stand-alone battle entered from the board's mission 1 (a goblin and the ogre boss
 /// against the fight-slot heroes): the attack chain, the attack area, the AI's chase and a server
-/// move message, run from the player's first scene. Each test has its own save folder.
+/// move message, run from the player's first scene. The save folder is LocalTests'.
 /// </summary>
 public class RoleTests : IDisposable
 {
-    readonly string mFolder = Path.Combine(Path.GetTempPath(), "roles-" + Guid.NewGuid().ToString("N"));
-
-    public RoleTests()
-    {
-        EngineLoop.Reset();
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", mFolder);
-    }
+    readonly LocalTests mLocal = new LocalTests();
 
     public void Dispose()
     {
@@ -27,10 +20,7 @@ public class RoleTests : IDisposable
             GameWorld.GlobalBattleManager.CloseBattle();
         for (int i = 0; i < 200 && (StateTransform.IsTransform || GameWorld.GlobalBattle != null); i++)
             Frames(1);
-        UnityEngine.Object.DestroyImmediate(GameWorld.uiRoot);
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", null);
-        if (Directory.Exists(mFolder))
-            Directory.Delete(mFolder, true);
+        mLocal.Dispose();
     }
 
     static void Frames(int count)
@@ -43,10 +33,7 @@ public class RoleTests : IDisposable
     // every role is in the scene and the battle runs; every AI is cleared.
     static MainPlayerController EnterBattle(bool iTeammate = false)
     {
-        Program.LoadFirstScene();
-        Frames(1);
-        for (int i = 0; i < 100 && (Singleton<StateManager>.Instance.GetStateType() != StateManager.StateDefine.STATE_WORLD || StateTransform.IsTransform); i++)
-            Frames(1);
+        BattleTests.StartGame();
         if (iTeammate)
         {
             GameHero knight = Singleton<ServerHeroManager>.Instance.CreateHero(1001);
