@@ -138,19 +138,25 @@ public static class CClientSendMessage
         Send(ITEM_STORE_LIST, msg);
     }
 
-    public static void SendItemUnEquip(ActorItem item, GameHero hero)
+    /// <summary>
+    /// An item request naming the item (and the hero it concerns; 0 for none).
+    /// </summary>
+    static void SendItemOperate(CmdCode code, ActorItem item, int heroMiniId)
     {
         C2SItemOperate msg = new C2SItemOperate();
         msg.itemId = item.IndexID;
-        msg.heroMiniId = hero.RoleID;
-        Send(CmdCode.ITEM_UNLOAD, msg);
+        msg.heroMiniId = heroMiniId;
+        Send(code, msg);
+    }
+
+    public static void SendItemUnEquip(ActorItem item, GameHero hero)
+    {
+        SendItemOperate(CmdCode.ITEM_UNLOAD, item, hero.RoleID);
     }
 
     public static void SendItemIntensify(ActorItem item)
     {
-        C2SItemOperate msg = new C2SItemOperate();
-        msg.itemId = item.IndexID;
-        Send(CmdCode.ITEM_STRONGHOLD_EQUIP, msg);
+        SendItemOperate(CmdCode.ITEM_STRONGHOLD_EQUIP, item, 0);
     }
 
     public static void SendItemInlay(ActorItem item, ActorItem gemItem)
@@ -171,31 +177,22 @@ public static class CClientSendMessage
 
     public static void SendItemDecom(ActorItem item)
     {
-        C2SItemOperate msg = new C2SItemOperate();
-        msg.itemId = item.IndexID;
-        Send(CmdCode.ITEM_RESOLVE, msg);
+        SendItemOperate(CmdCode.ITEM_RESOLVE, item, 0);
     }
 
     public static void SendItemIndentify(ActorItem item)
     {
-        C2SItemOperate msg = new C2SItemOperate();
-        msg.itemId = item.IndexID;
-        Send(CmdCode.ITEM_IDENTIFY, msg);
+        SendItemOperate(CmdCode.ITEM_IDENTIFY, item, 0);
     }
 
     public static void SendItemUse(ActorItem item)
     {
-        C2SItemOperate msg = new C2SItemOperate();
-        msg.itemId = item.IndexID;
-        Send(CmdCode.ITEM_USE, msg);
+        SendItemOperate(CmdCode.ITEM_USE, item, 0);
     }
 
     public static void SendItemUse(ActorItem item, GameHero hero)
     {
-        C2SItemOperate msg = new C2SItemOperate();
-        msg.itemId = item.IndexID;
-        msg.heroMiniId = hero.RoleID;
-        Send(CmdCode.ITEM_USE, msg);
+        SendItemOperate(CmdCode.ITEM_USE, item, hero.RoleID);
     }
 
     /// <summary>
