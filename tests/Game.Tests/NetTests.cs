@@ -13,19 +13,18 @@ using Xunit;
 /// <summary>
 /// Networked mode against a listener in the test: setup.xml beside the tests is rewritten to
 /// local="false" and the listener's port (as a networked run's copy is) and restored afterwards.
+/// The save folder is LocalTests'.
 /// </summary>
 public class NetTests : IDisposable
 {
     static readonly string sSetup = Path.Combine(AppContext.BaseDirectory, "Resources", "setup.xml");
     readonly string mShipped = File.ReadAllText(sSetup);
-    readonly string mFolder = Path.Combine(Path.GetTempPath(), "net-" + Guid.NewGuid().ToString("N"));
+    readonly LocalTests mLocal = new LocalTests();
     readonly TcpListener mListener = new TcpListener(IPAddress.Loopback, 0);
     readonly int mPort;
 
     public NetTests()
     {
-        EngineLoop.Reset();
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", mFolder);
         mListener.Start();
         mPort = ((IPEndPoint)mListener.LocalEndpoint).Port;
         File.WriteAllText(sSetup, mShipped.Replace("local=\"true\" ", "local=\"false\" ").Replace("port=\"9000\"", "port=\"" + mPort + "\""));
@@ -36,14 +35,9 @@ public class NetTests : IDisposable
         Singleton<Service>.Instance.Close();
         mListener.Stop();
         Application.RegisterLogCallback(null);
-        for (int i = 0; i < 100 && StateTransform.IsTransform; i++)
-            LocalTests.Frame();
-        UnityEngine.Object.DestroyImmediate(GameWorld.uiRoot);
         File.WriteAllText(sSetup, mShipped);
         Singleton<SettingManager>.Instance.Init();
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", null);
-        if (Directory.Exists(mFolder))
-            Directory.Delete(mFolder, true);
+        mLocal.Dispose();
     }
 
     // Hands out at most 3 bytes a read, as a frame arriving in parts.
