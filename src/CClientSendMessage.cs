@@ -78,6 +78,11 @@ public static class CClientSendMessage
         Send(CmdCode.BATTLE_ENTER_ROOM, msg);
     }
 
+    public static void SendBattleLoadFinish()
+    {
+        Send(CmdCode.BATTLE_LOAD_FINISH, new C2SBattleLoadFinish());
+    }
+
     public static void SendBattleSync()
     {
         Send(CmdCode.BATTLE_BATTLE_SYNC, new C2SBattleSync());

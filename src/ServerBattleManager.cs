@@ -368,8 +368,8 @@ public class ServerBattleManager : Singleton<ServerBattleManager>
     }
 
     /// <summary>
-    /// One hit on the target (or on a part of it, which the body's HP follows); dead, invincible
-    /// and unknown targets are not hit.
+    /// One hit on the target (or on a part of it): the body loses HP once for all the parts one
+    /// attack caught, each part its own; dead, invincible and unknown targets are not hit.
     /// </summary>
     private void AddHit(List<FightViewObj> views, GameActor attacker, GameActor target, GameNpcPart part, ActorSkill skill, int comboIndex, ComboEventAttack attackEvent)
     {
@@ -383,10 +383,13 @@ public class ServerBattleManager : Singleton<ServerBattleManager>
         }
         bool critical;
         int damage = GetDamage(attacker, target, skill, attackEvent == null ? 100 : attackEvent.atkPer, out critical);
-        target.CurHP = Math.Max(0, target.CurHP - damage);
         FightViewObj view = new FightViewObj();
         view.attacker = CreateTarget(attacker);
         view.target = CreateTarget(target);
+        if (!views.Exists(v => v.target.type == view.target.type && v.target.id == view.target.id))
+        {
+            target.CurHP = Math.Max(0, target.CurHP - damage);
+        }
         view.hpValue = -damage;
         view.hp = target.CurHP;
         view.critical = critical;

@@ -265,18 +265,15 @@ public class StateManager : Singleton<StateManager>
     }
 
     /// <summary>
-    /// The scene is there: the battle loads its roles and assets, then starts; stand-alone, the
-    /// local server is told the loading is over.
+    /// The scene is there: the battle loads its roles and assets, then starts, and the server is
+    /// told the loading is over.
     /// </summary>
     void OnBattleSceneLoaded(int level)
     {
         GameWorld.GlobalBattleManager.LoadBattleAsset(delegate()
         {
             GameWorld.GlobalBattleManager.StartBattle();
-            if (SettingManager.Local)
-            {
-                LocalServer.HandleRequest(Proto_JavaNet.CmdCode.BATTLE_LOAD_FINISH, new Proto_JavaNet.C2SBattleLoadFinish());
-            }
+            CClientSendMessage.SendBattleLoadFinish();
         });
     }
 

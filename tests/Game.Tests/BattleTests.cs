@@ -60,11 +60,11 @@ public class BattleTests : IDisposable
         return hero;
     }
 
-    // The hero's normal attack hitting the enemy, as LocalAttackRangeChecker reports it.
-    static void Hit(GameHero hero, GameActor enemy)
+    // The hero's normal attack hitting the enemy (and the parts given), as LocalAttackRangeChecker reports it.
+    static void Hit(GameHero hero, GameActor enemy, params GameNpcPart[] parts)
     {
         AttackSendData data = AttackSendData.CreateAttackSendData(ComboEventType.attackEvent, hero.GetSkillByPos(e_type_skill_usePos.pos_attack), 1, hero, Vector3.zero);
-        data.AddEventAttackData(enemy, new List<GameNpcPart>());
+        data.AddEventAttackData(enemy, new List<GameNpcPart>(parts));
         CClientSendMessage.SendBattleEvent(data);
         Frame();
     }
@@ -241,9 +241,18 @@ public class BattleTests : IDisposable
     }
 
     [Fact]
-    public void DamageIsAttackLessDefenceTimesSkillAndComboAtLeastOneDoubledWhenCritical()
+    public void DamageIsAttackLessDefenceTimesSkillAndComboAtLeastOneDoubledWhenCriticalAndTheBodyLosesItOnce()
     {
-        StartGame();
+        // One attack catching both of the ogre's parts: the body loses its damage once, each part too.
+        int manual;
+        GameHero captain = EnterBattle(out manual);
+        GameNpc boss = (GameNpc)GameWorld.GlobalBattle.allNPCs[1];
+        Hit(captain, boss, boss.GetBodyPartById(1), boss.GetBodyPartById(2));
+        int lost = 5000 - boss.CurHP;
+        Assert.True(lost > 0);
+        Assert.Equal(150 - lost, boss.GetBodyPartById(1).CurrentHP);
+        Assert.Equal(150 - lost, boss.GetBodyPartById(2).CurrentHP);
+
         GameHero hero = GameHero.CreateTableHero(1001, e_type_heroGrade.Grade_D);
         GameNpc goblin = (GameNpc)GameActor.CreateGameActor(ACTOR_TYPE.TYPE_NPC);
         goblin.TableID = 20001;
