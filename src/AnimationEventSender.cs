@@ -38,6 +38,15 @@ public class AnimationEventSender : MonoBehaviour
         mAOC.runtimeAnimatorController = animator.runtimeAnimatorController;
     }
 
+    void OnDisable()
+    {
+        // Deactivating the object stops its coroutines: cleared so the next FireCombo starts one.
+        if (!gameObject.activeInHierarchy)
+        {
+            mFireComboUpdate = null;
+        }
+    }
+
     public void AddAnimationEvent(string iMotionName, AnimationEventData iEvent, int iComboIndex = -1)
     {
         // The combo index travels with the event and comes back as the int argument of

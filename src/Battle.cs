@@ -185,8 +185,8 @@ public class Battle
 
     /// <summary>
     /// Does nothing before start, after end or while locked. The delta is wall-clock milliseconds
-    /// since the last update, so time spent locked is not counted because the clock is reset at
-    /// every update.
+    /// since the last update; the clock is also reset while locked, so time spent locked is not
+    /// counted.
     /// </summary>
     public void DoUpdate()
     {
@@ -197,6 +197,7 @@ public class Battle
 
         if (IsBattleLock)
         {
+            ResetLastUpdateTime();
             return;
         }
         MapObjectsHandler.doEventCheck();

@@ -221,12 +221,12 @@ public class BattleManager
 
     public void WaitForFinishedLoading(MonoBehaviour iMonoBehaviour)
     {
-        Debug.LogWarning("WaitForFinishedLoading:" + iMonoBehaviour.name);
-
         if (iMonoBehaviour == null)
         {
             return;
         }
+        Debug.LogWarning("WaitForFinishedLoading:" + iMonoBehaviour.name);
+
         // Objects are tracked by GetHashCode, so one object counts once no matter how often it
         // registers.
         int _GameObjectID = iMonoBehaviour.GetHashCode();
@@ -238,12 +238,12 @@ public class BattleManager
 
     public void FinishedLoading(MonoBehaviour iMonoBehaviour)
     {
-        Debug.LogWarning("FinishedLoading:" + iMonoBehaviour.name);
-
         if (iMonoBehaviour == null)
         {
             return;
         }
+        Debug.LogWarning("FinishedLoading:" + iMonoBehaviour.name);
+
         int _GameObjectID = iMonoBehaviour.GetHashCode();
         if (mWaitForInitFinish.ContainsKey(_GameObjectID))
         {
@@ -499,7 +499,7 @@ public class BattleManager
 
         foreach (RoleController _Role in mJoinToSceneRoles)
         {
-            Debug.LogWarning("RoleDebut >> " + _Role.name);
+            Debug.LogWarning("RoleDebut >> " + (_Role != null ? _Role.name : null));
             RoleDebut(_Role);
         }
         // Clearing the task lets LoadBattleAsset run again. It is cleared only after the debuts.
@@ -705,7 +705,7 @@ public class BattleManager
                     RoleController _RoleController = InitActor(serverPlayer);
                     JoinToSceneWhitInitFinish(_RoleController);
 
-                    UnityEngine.Debug.LogWarning("JoinToSceneWhitInitFinish >> " + _RoleController.name);
+                    UnityEngine.Debug.LogWarning("JoinToSceneWhitInitFinish >> " + (_RoleController != null ? _RoleController.name : null));
                 }
                 else
                 {
@@ -758,7 +758,7 @@ public class BattleManager
             yield return null;
         }
 
-        UnityEngine.Debug.LogWarning("WaitRoleInitFinish >>>" + iRoleController.isInitFinish);
+        UnityEngine.Debug.LogWarning("WaitRoleInitFinish >>>" + (iRoleController != null && iRoleController.isInitFinish));
 
         RoleDebut(iRoleController);
     }

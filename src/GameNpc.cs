@@ -259,13 +259,12 @@ public class GameNpc : GameActor
                 {
                     continue;
                 }
+                int oldHP = npcPart.CurrentHP;
                 npcPart.Update(partObj);
                 // 只有客户端战斗才检测痛觉
                 if (!SettingManager.Local)
                 {
-                    // Receives the new hp as the old value, because Update above has already set
-                    // CurrentHP to the same value.
-                    npcPart.CheckInjuryAnimPlay(hp);
+                    npcPart.CheckInjuryAnimPlay(oldHP);
                 }
             }
         }

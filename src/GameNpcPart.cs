@@ -54,7 +54,7 @@ public class GameNpcPart
     /// <summary>
     /// Sends the part destroy animation once when the part dies or when hp drops from at or above
     /// half max to below it; with max 100, going from 60 to 40 triggers it. While the part stays
-    /// dead, every call triggers again.
+    /// dead, later calls do not trigger again.
     /// </summary>
     public bool CheckInjuryAnimPlay(int oldHP)
     {
@@ -65,7 +65,7 @@ public class GameNpcPart
         int maxHPHalf = MaxHP / 2;
 
         // 死亡表现优先级最高
-        if (IsDie() || (oldHP >= maxHPHalf && CurrentHP < maxHPHalf))
+        if ((IsDie() && oldHP > 0) || (oldHP >= maxHPHalf && CurrentHP < maxHPHalf))
         {
             Debug.LogWarning("=========== 检查到部位痛感动画 PartID=" + PartID + ", hp = " + CurrentHP + "/" + MaxHP);
             MsgHandler.NotifyMonsterPartDestroy(monster, (int)GetDestroyAnimID());

@@ -52,7 +52,7 @@ public class MapObjectControl : MonoGameActor
 				if(go is GameObject)
 				{
 					// Loaded asynchronously, so mDeathEffect stays null until the callback runs;
-					// breaking before that would fail.
+					// breaking before that shows no death effect.
 					mDeathEffect = go as GameObject;
 					mDeathEffect.SetActive(false);
 				}
@@ -150,13 +150,17 @@ public class MapObjectControl : MonoGameActor
 		mIsDeath = 1;
 
 		Vector3 findPos = iCollider == null ? transform.position : iCollider.ClosestPointOnBounds(transform.position);
-		mDeathEffect.transform.position = findPos;
-		VFXData vData = mDeathEffect.GetComponent<VFXData>();
-		if(vData != null)
+		// The effect is missing when its load has not finished or returned nothing.
+		if(mDeathEffect != null)
 		{
-			vData.AutoDestroy();
+			mDeathEffect.transform.position = findPos;
+			VFXData vData = mDeathEffect.GetComponent<VFXData>();
+			if(vData != null)
+			{
+				vData.AutoDestroy();
+			}
+			mDeathEffect.SetActive(true);
 		}
-		mDeathEffect.SetActive(true);
 		mapSign.EffectGO.SetActive(true);
 		if(mapSign.EffectGO.particleSystem != null)
 		{

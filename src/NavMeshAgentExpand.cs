@@ -51,9 +51,9 @@ public static class NavMeshAgentExpand
         MoveStateData _StateData = mCallbacks[iNavMeshAgent];
         if (!_StateData.isMoving)
             return;
-        // remainingDistance can read zero while a path is still pending, which can fire the
-        // callback early.
-        if (iNavMeshAgent.remainingDistance < iNavMeshAgent.stoppingDistance)
+        // remainingDistance can read zero while a path is still pending, so a pending path is not
+        // taken as arrived.
+        if (!iNavMeshAgent.pathPending && iNavMeshAgent.remainingDistance < iNavMeshAgent.stoppingDistance)
         {
             _StateData.stopCallback?.Invoke();
             _StateData.isMoving = false;

@@ -258,6 +258,7 @@ public class SkillController : MonoBehaviour
         {
             StopCoroutine(mPauseComboTimerWorker);
             mPauseComboTimerWorker = null;
+            isPauseTimer = false;
         }
         Reset();
     }

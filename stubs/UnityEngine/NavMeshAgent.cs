@@ -33,6 +33,12 @@ namespace UnityEngine
             mStopped = true;
         }
 
+        /// <summary>Whether a path is still being computed: never here, the straight path is known at once.</summary>
+        public bool pathPending
+        {
+            get { return false; }
+        }
+
         /// <summary>Straight-line distance to the destination; infinite before one is set.</summary>
         public float remainingDistance
         {

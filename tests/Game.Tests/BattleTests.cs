@@ -211,6 +211,25 @@ public class BattleTests : IDisposable
     }
 
     [Fact]
+    public void TimeSpentLockedIsNotTakenFromTheBattleTimeAfterTheUnlock()
+    {
+        int manual;
+        EnterBattle(out manual);
+        Battle battle = GameWorld.GlobalBattle;
+        battle.IsBattleLock = true;
+        // A second of frames while locked (the queued sync reply sets the time in the first).
+        for (int i = 0; i < 10; i++)
+        {
+            Frame();
+            System.Threading.Thread.Sleep(100);
+        }
+        int left = battle.RemainTime;
+        battle.IsBattleLock = false;
+        Frame();
+        Assert.True(left - battle.RemainTime < 500);
+    }
+
+    [Fact]
     public void ExitButtonAsksAndItsConfirmLeavesForTheBoardWithoutCounting()
     {
         int manual;
@@ -272,6 +291,32 @@ public class BattleTests : IDisposable
         hero.FightGameObj.AddBuff(new Buff(e_type_buff.buffType_add_critical_per, 300, 10000));
         Assert.Equal(2, ServerBattleManager.GetDamage(hero, goblin, null, 100, out critical));
         Assert.True(critical);
+    }
+
+    [Fact]
+    public void NetworkedAPartUpdateFromAboveToBelowHalfPlaysThePartBreak()
+    {
+        int manual;
+        EnterBattle(out manual);
+        GameNpc boss = (GameNpc)GameWorld.GlobalBattle.allNPCs[1];
+        FightObj fight = new FightObj { target = boss.GetTarget() };
+        fight.parts.Add(new PartObj { partId = 1, hp = 60 });   // of 150
+        S2CAttritubeNotify notify = new S2CAttritubeNotify();
+        notify.fightObjs.Add(fight);
+        // The client checks the parts itself only when networked (setup.xml's local="false").
+        System.Reflection.FieldInfo local = typeof(SettingManager).GetField("isLocal", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        local.SetValue(Singleton<SettingManager>.Instance, false);
+        try
+        {
+            LocalServer.SendResposeToClient((int)CmdCode.BATTLE_ATTRITUBE, notify);
+            MainController.Update();
+        }
+        finally
+        {
+            local.SetValue(Singleton<SettingManager>.Instance, true);
+        }
+        Assert.Equal(60, boss.GetBodyPartById(1).CurrentHP);
+        Assert.Equal(RoleController.eRoleState.PartDestory, GameWorld.GlobalBattleManager.GetAcotrGameObject(boss).roleState);
     }
 
     [Fact]

@@ -6,8 +6,8 @@ using Xunit;
 
 /// <summary>
 /// Actors in a stand-alone battle entered from the board's mission 1 (a goblin and the ogre boss
-/// against the fight-slot heroes): the attack chain, the attack area, the AI's chase and a server
-/// move message, run from the player's first scene. The save folder is LocalTests'.
+/// against the fight-slot heroes): the attack chain, the attack area, a breakable, a skill after a
+/// broken-off blink, the AI's chase and a server move message, run from the player's first scene. The save folder is LocalTests'.
 /// </summary>
 public class RoleTests : IDisposable
 {
@@ -29,16 +29,16 @@ public class RoleTests : IDisposable
             EngineLoop.RunFrame(0.05f);
     }
 
-    // A new game, a second knight in fight slot 2 when asked, then mission 1 from the board until
-    // every role is in the scene and the battle runs; every AI is cleared.
-    static MainPlayerController EnterBattle(bool iTeammate = false)
+    // A new game, a second hero (a knight unless another is given) in fight slot 2 when asked, then
+    // mission 1 from the board until every role is in the scene and the battle runs; every AI is cleared.
+    static MainPlayerController EnterBattle(bool iTeammate = false, int iTeammateHero = 1001)
     {
         BattleTests.StartGame();
         if (iTeammate)
         {
-            GameHero knight = Singleton<ServerHeroManager>.Instance.CreateHero(1001);
-            Singleton<ServerGuildManager>.Instance.AddNewHeroToGuild(knight);
-            LocalServer.HandleRequest(CmdCode.PRIME_SET_FIGTH_HERO, new C2SSetFithtHero { miniId = knight.RoleID, position = 2 });
+            GameHero teammate = Singleton<ServerHeroManager>.Instance.CreateHero(iTeammateHero);
+            Singleton<ServerGuildManager>.Instance.AddNewHeroToGuild(teammate);
+            LocalServer.HandleRequest(CmdCode.PRIME_SET_FIGTH_HERO, new C2SSetFithtHero { miniId = teammate.RoleID, position = 2 });
         }
         CClientSendMessage.SendEnterRoom(1);
         // Files load on other threads (WWW), so the wait gives them real time too.
@@ -132,6 +132,52 @@ public class RoleTests : IDisposable
         player.Attack(true);
         Frames(12);
         Assert.Equal(hp, goblin.CurHP);
+    }
+
+    [Fact]
+    public void AnAttackBreaksACrateWhoseBreakEffectLoadedNothing()
+    {
+        MainPlayerController player = EnterBattle();
+        // A second crate whose break effect names no asset: its load returns nothing.
+        GameObject crate = UnityEngine.Object.Instantiate(GameObject.Find("Map1/Crate")) as GameObject;
+        MapSign sign = crate.GetComponentInChildren<MapSign>();
+        sign.ID = 102;
+        sign.EffectID = 0;
+        Place(player, 10, 10);
+        crate.transform.position = new Vector3(10, 0, 11);
+        Frames(2);
+        player.Attack(true);
+        Frames(12);
+        Assert.True(crate == null);
+    }
+
+    [Fact]
+    public void AHitWhileVanishedInABlinkLeavesTheNextSkillsEventsFiring()
+    {
+        EnterBattle(true, 1002);
+        GameActor mage = Array.Find(GameWorld.GlobalBattleManager.GetPlayerTeamMembers(), a => a.TableID == 1002);
+        RoleController role = Role(mage);
+        GameActor goblin = Goblin();
+        Place(role, 10, 10);
+        Place(Role(goblin), 30, 30);
+        Frames(2);
+
+        // Blink vanishes at 0.1 s and holds its clock for 0.3 s; the goblin's club stiffens the mage then.
+        Assert.True(role.UseSkill(e_type_skill_usePos.pos_roll));
+        Frames(4);
+        Singleton<ServerBattleManager>.Instance.DoMonsterAttack(goblin, new List<GameActor> { mage }, goblin.GetSkillById(20011), 1, null);
+        Frames(1);
+        Assert.Equal(RoleController.eRoleState.Stiff, role.roleState);
+        Frames(40);
+
+        // Fire Bolt's bolt leaves at 0.4 s and hits the goblin ahead.
+        Place(role, 10, 10);
+        Place(Role(goblin), 10, 13);
+        Frames(2);
+        int hp = goblin.CurHP;
+        Assert.True(role.UseSkill(e_type_skill_usePos.pos_attack));
+        Frames(30);
+        Assert.True(goblin.CurHP < hp);
     }
 
     [Fact]
