@@ -74,9 +74,9 @@ public class FXPlayer : MonoBehaviour
 		bool local = true;
 		// With fewer than seven fields the effect stays local, and a value that fails to parse
 		// also leaves local true.
-		if(datas.Length >= 7)
+		if(datas.Length >= 7 && !bool.TryParse(datas[6], out local))
 		{
-			bool.TryParse(datas[6], out local);
+			local = true;
 		}
 
 		List<string> nodes = new List<string>();
@@ -117,9 +117,8 @@ public class FXPlayer : MonoBehaviour
 						{
 							strPath += s + "/";
 						}
-						// A missing node sets trans to null, so the effect ends up unparented and
-						// the world-space branch below would fail on trans.
-						trans = null;
+						// A missing node falls back to this transform, as an empty node path does.
+						trans = transform;
 						Debug.LogWarning("找不到指定的transform:" + strPath);
 						break;
 					}
@@ -179,9 +178,9 @@ public class FXPlayer : MonoBehaviour
 			else
 			{
 				// Example: facing +X with offset (0,0,1), the effect lands one unit along +X from
-				// trans, and rotation copies trans instead of using the parsed rot.
+				// trans, and the parsed rot turns it from trans's rotation.
 				ins.transform.position = trans.position + trans.rotation * pos;
-				ins.transform.rotation = trans.rotation;
+				ins.transform.rotation = trans.rotation * Quaternion.Euler(rot);
 			}
 		}
 		else
@@ -284,7 +283,10 @@ public class FXPlayer : MonoBehaviour
 			}
 			bool iLocal = true;
 			// An unparsable local field counts as local, matching PlayFX.
-			bool.TryParse(iArgs[6], out iLocal);
+			if(!bool.TryParse(iArgs[6], out iLocal))
+			{
+				iLocal = true;
+			}
 			if(iLocal)
 			{
 				if(iArgs.Length < 9)

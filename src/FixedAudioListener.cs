@@ -42,11 +42,17 @@ public class FixedAudioListener : MonoBehaviour
 	
 	void Start ()
 	{
-		mCameraTransform = Camera.main.transform;
+		if(Camera.main != null)
+			mCameraTransform = Camera.main.transform;
 	}
 	
 	void Update ()
 	{
+		// Follows the main camera there is now, once the one it followed is gone or there was none.
+		if(mCameraTransform == null && Camera.main != null)
+			mCameraTransform = Camera.main.transform;
+		if(mCameraTransform == null)
+			return;
 		Vector3 forword = mCameraTransform.forward;
 		// Dropping y keeps the listener level when the camera pitches.
 		forword.y = 0.0f;

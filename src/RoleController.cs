@@ -531,9 +531,9 @@ public abstract class RoleController : MonoGameActor
 
         OnRoleStart();
 
-        // The role reports loading finished only after scriptableObjectCollect finishes its own
-        // init. The Init steps above run before that, on whatever data is already present.
-        while (!scriptableObjectCollect.isInitFinish)
+        // The role reports loading finished only after its scriptableObjectCollect, if any, finishes
+        // its own init. The Init steps above run before that, on whatever data is already present.
+        while (scriptableObjectCollect != null && !scriptableObjectCollect.isInitFinish)
         {
             yield return null;
         }
@@ -1030,7 +1030,7 @@ public abstract class RoleController : MonoGameActor
     /// </summary>
     private void CheckMPNotEnough()
     {
-        if(gameActor == null)
+        if(gameActor == null || gameActor.FightGameObj == null)
         {
 			return;
         }
@@ -2029,7 +2029,10 @@ public abstract class RoleController : MonoGameActor
     {
         base.OnReleaseGameObject();
 
-        mRagdollController.enableRagdoll = false;
+        if (mRagdollController != null)
+        {
+            mRagdollController.enableRagdoll = false;
+        }
         mMoveCtrl.enabled = false;
         mRotateController.Stop();
         mRotateController.enabled = false;
@@ -2056,17 +2059,16 @@ public abstract class RoleController : MonoGameActor
     }
 
     /// <summary>
-    /// These set only the field, bypassing the property, so the Shadow object's active state does
-    /// not change until fakemShadowEnable is next set.
+    /// These go through the property, so the Shadow object is shown while real shadows are off.
     /// </summary>
     protected virtual void OnShadowDisable()
     {
-        mFkemShadowEnable = true;
+        fakemShadowEnable = true;
     }
 
     protected virtual void OnShadowEnable()
     {
-        mFkemShadowEnable = false;
+        fakemShadowEnable = false;
     }
 
     #region 操作方式

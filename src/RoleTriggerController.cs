@@ -242,9 +242,9 @@ public class RoleTriggerController : MonoBehaviour {
         foreach(ModelCollider modelCollider in _AttackFirstColliders)
         {
             GameObject emitter = new GameObject(modelCollider.colliderType.ToString());
-            emitter.transform.rotation = Quaternion.AngleAxis(modelCollider.startAngle, Vector3.up);
-            // The rotation is set before parenting, so it stays a world rotation, while the offset
-            // below is applied as a local position.
+            emitter.transform.rotation = transform.rotation * Quaternion.AngleAxis(modelCollider.startAngle, Vector3.up);
+            // The rotation is set before parenting from the role's own, so it ends up startAngle
+            // relative to the role, as the offset below is applied as a local position.
             emitter.transform.parent = transform;
             Vector3 emitPos = Vector3.zero;
             // Any colliderType other than Box is cast as SectorModelCollider.

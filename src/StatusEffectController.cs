@@ -47,16 +47,17 @@ public class StatusEffectController : MonoBehaviour
         // Requires a SkinnedMeshRenderer in the children; extents are half sizes of the world
         // bounds.
         mBodySize = _BodyRenderer.bounds.extents;
-        // Uses y twice and z not at all; with extents 1, 2, 3 the volume is 1 × 2 × 2 = 4.
-        volume = mBodySize.x * mBodySize.y * mBodySize.y;
+        // With extents 1, 2, 3 the volume is 1 × 2 × 3 = 6.
+        volume = mBodySize.x * mBodySize.y * mBodySize.z;
         mEffectRange = mBodySize * 0.5f;
     }
 
     /// <summary>
-    /// Does not stop a running task, so calling it twice leaves two coroutines spawning effects.
+    /// Stops a running task first, so only one coroutine spawns effects.
     /// </summary>
     public void EnableStuts(int iEffectID)
     {
+        StopStatus();
         effectID = iEffectID;
         mUpdateTask = UpdateTask();
         StartCoroutine(mUpdateTask);
@@ -87,11 +88,11 @@ public class StatusEffectController : MonoBehaviour
 
     void FireEffect()
     {
-        // Offsets run only in the positive direction from the pivot, then are lifted by half the
-        // height extent.
-        float _DeltaX = UnityEngine.Random.Range(0, mBodySize.x);
+        // Across, offsets run either way from the pivot within mEffectRange; up, they run over the
+        // height extent and are lifted by half of it, so effects land around the body's middle.
+        float _DeltaX = UnityEngine.Random.Range(-mEffectRange.x, mEffectRange.x);
         float _DeltaY = UnityEngine.Random.Range(0, mBodySize.y);
-        float _DeltaZ = UnityEngine.Random.Range(0, mBodySize.z);
+        float _DeltaZ = UnityEngine.Random.Range(-mEffectRange.z, mEffectRange.z);
         Vector3 _Pos = transform.position + new Vector3(_DeltaX, _DeltaY, _DeltaZ);
         _Pos.y += mBodySize.y * 0.5f;
         Singleton<EffectManager>.Instance.CreateEffect(effectID, _Pos, transform);

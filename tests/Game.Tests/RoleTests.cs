@@ -135,6 +135,29 @@ public class RoleTests : IDisposable
     }
 
     [Fact]
+    public void FirstAttackAreaAddedWhileTurnedTurnsWithTheRole()
+    {
+        MainPlayerController player = EnterBattle();
+        player.transform.rotation = Quaternion.Euler(0, 90, 0);
+        List<ModelCollider> colliders = player.gameActor.GetNormalAttackFirstCollider();
+        player.GetComponent<RoleTriggerController>().AddAttackFirstColliders(colliders);
+
+        Transform area = player.transform.GetChild(player.transform.childCount - 1);
+        Vector3 forward = player.transform.rotation * Quaternion.AngleAxis(colliders[0].startAngle, Vector3.up) * Vector3.forward;
+        Assert.True(Vector3.Distance(forward, area.forward) < 0.01f);
+    }
+
+    // A model without motion data (no ScriptableObjectCollect) still finishes loading.
+    [Fact]
+    public void RoleModelWithoutMotionDataFinishesLoading()
+    {
+        EnterBattle();
+        RoleController role = new GameObject("Bare").AddComponent<NPCController>();
+        Frames(3);
+        Assert.True(role.isInitFinish);
+    }
+
+    [Fact]
     public void AIPicksTheNearestTargetInSightAndChasesItOutOfReach()
     {
         MainPlayerController player = EnterBattle(true);
@@ -172,5 +195,53 @@ public class RoleTests : IDisposable
         Assert.Equal(RoleController.eRoleState.Standby, role.roleState);
         Assert.True(Vector3.Distance(new Vector3(12, 0, 10), role.Position) < 0.1f);
         Assert.Equal(1200, new ServerPoint(goblin.ServerPosition).x);
+    }
+
+    // A hero whose actor has no fight state still runs its own update: it follows the stick.
+    [Fact]
+    public void HeroWithoutFightStateStillFollowsTheStick()
+    {
+        MainPlayerController player = EnterBattle();
+        Place(player, 10, 10);
+        player.gameActor.ClearGameFight();
+        GameObject stick = GameWorld.uiRoot.transform.Find("Battle/analogStick").gameObject;
+        UICamera.Press(stick, true);
+        UICamera.Drag(stick, new Vector2(0, 100));
+        Frames(10);
+        UICamera.Press(stick, false);
+        Assert.True(Vector3.Distance(new Vector3(10, 0, 10), player.Position) > 0.5f);
+    }
+
+    // An animation event's effect (FXPlayer) goes where its parameters say on the role.
+    static Transform PlayFX(RoleController role, string iParameter)
+    {
+        TweenEventData data = role.gameObject.AddComponent<TweenEventData>();
+        data.eventNames.Add("fx");
+        data.parameters.Add(iParameter);
+        role.gameObject.AddComponent<FXPlayer>();
+        role.gameObject.SendMessage("PlayFX", "fx");
+        return GameObject.Find("BrokenEffect(Clone)").transform;
+    }
+
+    [Fact]
+    public void EffectOnAMissingNodeGoesOnTheRoleItself()
+    {
+        EnterBattle();
+        RoleController goblin = Role(Goblin());
+        Place(goblin, 10, 10);
+        Transform fx = PlayFX(goblin, "2,3130001,1,0,0,1,true,Goblin/NoSuchNode,false");
+        Assert.Equal(goblin.transform, fx.parent);
+        Assert.True(Vector3.Distance(new Vector3(10, 0, 11), fx.position) < 0.01f);
+    }
+
+    [Fact]
+    public void WorldEffectTurnsByItsRotationFromTheRole()
+    {
+        EnterBattle();
+        RoleController goblin = Role(Goblin());
+        Place(goblin, 10, 10);
+        Transform fx = PlayFX(goblin, "3,3130001,1,0,0,1,false,false,0,90,0");
+        Assert.True(Vector3.Distance(new Vector3(10, 0, 11), fx.position) < 0.01f);
+        Assert.True(Vector3.Distance(Vector3.right, fx.forward) < 0.01f);
     }
 }
