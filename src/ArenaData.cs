@@ -132,8 +132,8 @@ public class RankRewardData
          preTable = CSVArena_reward_rank.GetArena_reward_rank(preId);
         List<ActorItem> rankItemList = new List<ActorItem>();
         rankItemList.Add(ActorItem.CreateRewardItem(table.item1, table.amount1));
-        rankItemList.Add(ActorItem.CreateRewardItem(table.item1, table.amount1));
-        rankItemList.Add(ActorItem.CreateRewardItem(table.item1, table.amount1));
+        rankItemList.Add(ActorItem.CreateRewardItem(table.item2, table.amount2));
+        rankItemList.Add(ActorItem.CreateRewardItem(table.item3, table.amount3));
         RewardItemList = rankItemList;
     }
 

@@ -14,6 +14,10 @@ public class CSVArena_reward_rank
 	public	int ranking;
 	public	int item1;
 	public	int amount1;
+	public	int item2;
+	public	int amount2;
+	public	int item3;
+	public	int amount3;
 	public	int money2;
 	public	int money3;
 	public	int money4;
@@ -59,6 +63,10 @@ public class CSVArena_reward_rank
 					a.ranking = Convert.ToInt32(strs[i++]);
 					a.item1 = Convert.ToInt32(strs[i++]);
 					a.amount1 = Convert.ToInt32(strs[i++]);
+					a.item2 = Convert.ToInt32(strs[i++]);
+					a.amount2 = Convert.ToInt32(strs[i++]);
+					a.item3 = Convert.ToInt32(strs[i++]);
+					a.amount3 = Convert.ToInt32(strs[i++]);
 					a.money2 = Convert.ToInt32(strs[i++]);
 					a.money3 = Convert.ToInt32(strs[i++]);
 					a.money4 = Convert.ToInt32(strs[i++]);

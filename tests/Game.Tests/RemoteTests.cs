@@ -353,7 +353,7 @@ public class RemoteTests : IDisposable
     {
         GameHero hero = LocalTests.StartGame();
         // The reward table comes as the server's test data before the arena is first entered.
-        byte[] table = System.Text.Encoding.UTF8.GetBytes("id|ranking|item1|amount1|money2|money3|money4|money5\n1|10|3001|5|100|0|0|0\n2|50|3101|2|50|0|0|0\n");
+        byte[] table = System.Text.Encoding.UTF8.GetBytes("id|ranking|item1|amount1|item2|amount2|item3|amount3|money2|money3|money4|money5\n1|10|3001|5|0|0|0|0|100|0|0|0\n2|50|3101|2|4001|3|2001|1|50|0|0|0\n");
         Recv(CmdCode.T_TABLE_UPDATE, new S2CUpdateDefine { datas = { new DefineMeg { fileName = "arena_reward_rank.xls", data = table } } });
         ArenaData arena = null;
         h.EnterArenaResult += d => arena = d;
@@ -366,6 +366,9 @@ public class RemoteTests : IDisposable
         RankRewardData second = arena.RankRewardList[1];
         Assert.Equal(new[] { 11, 50 }, new[] { second.StartRangeID, second.EndRangeID });
         Assert.Equal(2, second.RewardItemList[0].Count);
+        // Each of the row's three item rewards, then its money.
+        Assert.Equal(new[] { 3101, 4001, 2001 }, second.RewardItemList.ConvertAll(i => i.ItemID).ToArray());
+        Assert.Equal(new[] { 3, 1, 50 }, new[] { second.RewardItemList[1].Count, second.RewardItemList[2].Count, second.RewardMoney2 });
         Recv(CmdCode.COLOSEUM_RANK, new S2CEnterColiseumRank { top20 = { new RankInfo { rankId = 1, name = "Top" }, new RankInfo { rankId = 2 } }, nearRank = { new RankInfo { rankId = 12, name = "Me" } } });
         Assert.Equal(2, arena.RandListTop20.Count);
         Assert.Equal("Me", Assert.Single(arena.RandListNearMe).Name);
