@@ -1538,11 +1538,11 @@ public class GameHero : GameActor
 
     public bool IsCanGodhoodUp()
     {
-        if (godId <= 0)
+        // No row is loaded while the artifact level is 0.
+        if (godId <= 0 || tableGodhood == null)
         {
             return false;
         }
-        // tableGodhood must be loaded, meaning godId and godLevel are both positive.
         return tableGodhood.unlocklv <= this.Level;
     }
 

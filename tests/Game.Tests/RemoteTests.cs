@@ -97,6 +97,21 @@ public class RemoteTests : IDisposable
     }
 
     [Fact]
+    public void ArtifactOfLevelZeroCannotGoUpUntilItHasARow()
+    {
+        GameHero hero = LocalTests.StartGame();
+        Hero data = NetHero(hero.RoleID, -1, 1);
+        data.godId = 1;
+        data.godLevel = 0;
+
+        Recv(CmdCode.HERO_INFO, new S2CHeroInfo { hero = data });
+        Assert.False(hero.IsCanGodhoodUp());
+        data.godLevel = 1;                                  // hero_godhood.txt: level 1 unlocks at hero level 1
+        Recv(CmdCode.HERO_INFO, new S2CHeroInfo { hero = data });
+        Assert.True(hero.IsCanGodhoodUp());
+    }
+
+    [Fact]
     public void SoulExchangeAndHeroSearchKeepTheirScreenData()
     {
         LocalTests.StartGame();
