@@ -49,7 +49,8 @@ public class ServerGuildManager : Singleton<ServerGuildManager>
 				break;
 			}
 			int expMax = expTable.exp;
-			if (new_exp >= expMax)
+			// The table's last row is the top level: exp past its need stays in CurExp.
+			if (new_exp >= expMax && GetGuildExpMax(guild.Level + 1) != null)
 			{
 				guild.Level ++;
 				guild.CurManual += expTable.rewarmual;

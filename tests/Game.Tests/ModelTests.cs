@@ -87,6 +87,21 @@ public class ModelTests
     }
 
     [Fact]
+    public void GuildExpPastTheLastRowKeepsTheTopLevel()
+    {
+        LoadTables();
+        GameGuild guild = GameWorld.MyGuild;
+        guild.Level = 4;
+
+        // guild_exp.txt: 1000 to level 5, the last row; its need of 99999999 raises nothing.
+        Singleton<ServerGuildManager>.Instance.GainExp(1000 + 99999999);
+
+        Assert.Equal(5, guild.Level);
+        Assert.Equal(99999999, guild.CurExp);
+        Assert.Equal(99999999, guild.MaxExp);
+    }
+
+    [Fact]
     public void ItemPowerFightValueAndIntensifyPriceFollowTables()
     {
         LoadTables();
