@@ -58,8 +58,8 @@ public class ServerHeroManager : Singleton<ServerHeroManager>
 			idArray[preSelPos] = tempID;
 		}
 
-		// Packs the non-empty ids to the front. Example: [0,5,7] becomes slots 1=5, 2=7. The old
-		// slot 3 is not cleared, so 7 stays in it as well.
+		// Packs the non-empty ids to the front. Example: [0,5,7] becomes slots 1=5, 2=7, 3=0.
+		myGuild.FightHeroID1 = myGuild.FightHeroID2 = myGuild.FightHeroID3 = 0;
 		int curNum = 0;
 		for (int i = 0; i < idArray.Length; i++)
 		{

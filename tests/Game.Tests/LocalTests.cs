@@ -145,6 +145,23 @@ public class LocalTests : IDisposable
     }
 
     [Fact]
+    public void SetFightHeroPacksTheTeamAndLeavesNoCopyBehind()
+    {
+        StartGame();
+        GameGuild guild = GameWorld.MyGuild;
+        GameHero mage = Singleton<ServerHeroManager>.Instance.CreateHero(1002);
+        GameHero second = Singleton<ServerHeroManager>.Instance.CreateHero(1001);
+        Singleton<ServerGuildManager>.Instance.AddNewHeroToGuild(mage);
+        Singleton<ServerGuildManager>.Instance.AddNewHeroToGuild(second);
+
+        // No hero (0) into slot 1 of the full team: the other two move up and slot 3 empties.
+        LocalServer.HandleRequest(CmdCode.PRIME_SET_FIGTH_HERO, new C2SSetFithtHero { miniId = 0, position = 1 });
+        Frame();
+
+        Assert.Equal(new[] { mage.RoleID, second.RoleID, 0 }, new[] { guild.FightHeroID1, guild.FightHeroID2, guild.FightHeroID3 });
+    }
+
+    [Fact]
     public void ErrorResultShowsTheServerMessageAndRaisesNoEvent()
     {
         GameHero knight = StartGame();
