@@ -265,20 +265,20 @@ public class ActorSkill
         }
         detail.AppendLine();
 
-        // The cost and weapon lines below come from the current level's row, not the next level's.
-        if (tableSkill.usehp > 0)
+        // The cost and weapon lines come from the next level's row too.
+        if (tmpSkill.usehp > 0)
         {
-            detail.Append(tableSkill.usehp + "生命 ");
+            detail.Append(tmpSkill.usehp + "生命 ");
         }
-        if (tableSkill.usemp > 0)
+        if (tmpSkill.usemp > 0)
         {
-            detail.Append(tableSkill.usemp + "耐力");
+            detail.Append(tmpSkill.usemp + "耐力");
         }
         detail.AppendLine();
 
-        if (tableSkill.skillweapon != (int)e_item_type.eNone)
+        if (tmpSkill.skillweapon != (int)e_item_type.eNone)
         {
-            detail.AppendLine(Singleton<GameText>.Instance.GetText(Singleton<GameText>.Instance.Text_ItemType, tableSkill.skillweapon));
+            detail.AppendLine(Singleton<GameText>.Instance.GetText(Singleton<GameText>.Instance.Text_ItemType, tmpSkill.skillweapon));
         }
         return detail.ToString();
     }

@@ -448,7 +448,7 @@ public class ServerItemManager : Singleton<ServerItemManager>
 		
 		if (min_base != max_upper)
 		{
-			random_value  = UnityEngine.Random.Range(min_base,max_upper);  
+			random_value  = UnityEngine.Random.Range(min_base,max_upper + 1);  
 		}else
 		{
 			random_value  = max_upper;  
