@@ -16,8 +16,8 @@ public class UIBattleNewHero3DHandler : UIHandler {
 		Dictionary<int, GameObject> dicGO = new Dictionary<int, GameObject>();
 
 		for (int tI = 0; tI < iHeros.Count && tI < goHero.Count; ++tI) {
-			// Keyed by asset id, so two heroes with the same model asset throw on Add.
-			dicGO.Add(Singleton<RoleVisualManager>.Instance.Get(iHeros[tI].GetModelID()).highAssetID, goHero[tI]);
+			// Keyed by asset id: of two heroes with one model asset, only the later one's stage object loads it.
+			dicGO[Singleton<RoleVisualManager>.Instance.Get(iHeros[tI].GetModelID()).highAssetID] = goHero[tI];
 		}
 
 		System.Action<Dictionary<int, GameObject>> tAct = (_iDict) => 
@@ -30,10 +30,10 @@ public class UIBattleNewHero3DHandler : UIHandler {
 					HeroDisplayAnimationCtrl tCtrl = tPair.Value.AddComponent<HeroDisplayAnimationCtrl>();
 					tCtrl.RandomPlayAnimation();
 					tCtrl.enabled = false;
-
-					// Called once per displayed hero, not once per animation.
-					if(onAnimFinish != null) onAnimFinish();
 				}
+
+				// Called once the animation has finished, also when there is no hero to display.
+				if(onAnimFinish != null) onAnimFinish();
 			};
 
 			anim.PlayForward();

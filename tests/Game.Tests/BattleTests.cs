@@ -132,6 +132,30 @@ public class BattleTests : IDisposable
         Assert.Equal(e_type_RaidRating.Rating_S, Raid.GetRaidByID(1).Rating);
     }
 
+    // The new-hero reveal's stage (UIBattleNewHeroHandler passes the guild's non-captain battle
+    // heroes): with none, or two of one model, its animation still ends once and frees the buttons.
+    [Fact]
+    public void NewHeroRevealEndsWithNoHeroAndWithTwoHeroesOfOneModel()
+    {
+        StartGame();
+        GameHero knight1 = GameHero.CreateTableHero(1001, e_type_heroGrade.Grade_D);
+        GameHero knight2 = GameHero.CreateTableHero(1001, e_type_heroGrade.Grade_D);
+        foreach (List<GameHero> heroes in new[] { new List<GameHero>(), new List<GameHero> { knight1, knight2 } })
+        {
+            GameObject stage = new GameObject("stage");
+            UIBattleNewHero3DHandler reveal = stage.AddComponent<UIBattleNewHero3DHandler>();
+            reveal.anim = stage.AddComponent<UIAnimationGroup>();
+            reveal.goHero = new List<GameObject> { new GameObject("hero1"), new GameObject("hero2") };
+            reveal.goHero.ForEach(go => go.transform.parent = stage.transform);
+            int finished = 0;
+            reveal.onAnimFinish = () => finished++;
+            reveal.DisplayHero(heroes, null);
+            for (int i = 0; i < 20; i++)
+                Frame();
+            Assert.Equal(1, finished);
+        }
+    }
+
     [Fact]
     public void ADeadMonsterLeavesTheBattleAtTheSecondSyncAfterItsDeath()
     {
