@@ -35,9 +35,10 @@ public class TestItemShopCellUI : MonoBehaviour
     }
     public void SetData(CSVItem _item)
     {
+        if (item != _item) buyNum = 0;
         item = _item;
 
-        // buyNum is not reset, so a reused cell keeps the count from the item it showed before.
+        // buyNum starts again at 0 when a reused cell shows another item.
         Utility.setUILabelText(label_itemName, item.strname + "(" + item.sort_type + ")");
         Utility.setUILabelText(label_itemDesc, item.strinfo);
         Utility.setUILabelText(label_buyNum, "" + buyNum);

@@ -38,9 +38,15 @@ public class TestItemShopUIController : MonoBehaviour {
             UIEventListener.Get(btn_nextPage.gameObject).onClick = OnNextPage;
         }
 
+        // Only the items the list shows count: not null entries nor ids of zero or below.
+        int itemNum = 0;
+        foreach (CSVItem item in CSVItem.CSVDataBase_Items.Values)
+        {
+            if (item != null && item.id > 0) itemNum++;
+        }
         // Ceiling division: 61 items gives 61/30 = 2 plus 1 for the remainder, so 3 pages.
-        maxPage = CSVItem.CSVDataBase_Items.Count/PAGE_NUM;
-        if (CSVItem.CSVDataBase_Items.Count % PAGE_NUM != 0)
+        maxPage = itemNum/PAGE_NUM;
+        if (itemNum % PAGE_NUM != 0)
         {
             maxPage++;
         }

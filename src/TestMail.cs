@@ -10,8 +10,7 @@ public class TestMail : MonoBehaviour {
     private List<MailBase> mailBaseList;
 	void Start () 
     {
-        // Handlers are added here and never removed, so they stay attached to the singleton after
-        // this object is destroyed.
+        // Handlers are added here and removed in OnDestroy.
         Singleton<MsgHandler>.Instance.GetMailDetailResult += OnGetMailResult;
         Singleton<MsgHandler>.Instance.FindMailListResult += OnFindMailListResult;
         Singleton<MsgHandler>.Instance.GetAttachmentResult += OnGetAttachmentResult;
@@ -111,6 +110,18 @@ public class TestMail : MonoBehaviour {
     private void OnGetMailNumResult(Dictionary<e_type_MAIL, MailStatusNum> mailNums)
     {
         Debug.Log("分类获取邮件状态(未读数量，总数)成功。");
+    }
+    void OnDestroy()
+    {
+        Singleton<MsgHandler>.Instance.GetMailDetailResult -= OnGetMailResult;
+        Singleton<MsgHandler>.Instance.FindMailListResult -= OnFindMailListResult;
+        Singleton<MsgHandler>.Instance.GetAttachmentResult -= OnGetAttachmentResult;
+        Singleton<MsgHandler>.Instance.SendPlayerMailResult -= OnSendPlayerMailResult;
+        Singleton<MsgHandler>.Instance.SendGmMailResult -= OnSendGmMailResult;
+        Singleton<MsgHandler>.Instance.DeleteMailResult -= OnDeleteMailResult;
+        Singleton<MsgHandler>.Instance.NewMailNoticeResult -= OnNewMailNotify;
+        Singleton<MsgHandler>.Instance.ExtractAttachmentByTypeResult -= OnExtractAttachmentByType;
+        Singleton<MsgHandler>.Instance.GetMailNumResult -= OnGetMailNumResult;
     }
     void Update () {
 	}

@@ -135,7 +135,7 @@ public class TestNetEventPlay : MonoBehaviour {
         int speed = 90;
         if (paramList.Length > 2)
         {
-            int.TryParse(paramList[2], out speed);
+            if (!int.TryParse(paramList[2], out speed)) speed = 90;
         }
 
         Debug.Log("====> 测试事件 - 转向新的角度: " + doType + ", 速度 = " + speed);

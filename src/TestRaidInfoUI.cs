@@ -23,7 +23,8 @@ public class TestRaidInfoUI : MonoBehaviour {
     }
     public void OnClickStartBattle(GameObject go)
     {
-        // raidData is null until SetData runs, so clicking start before that throws.
+        // raidData is null until SetData runs, so a click before that does nothing.
+        if (raidData == null) return;
         CClientSendMessage.SendEnterRoom(raidData.RaidID);
     }
 	public void SetData(Raid raid)

@@ -398,9 +398,9 @@ public class UIBattleMainHandler : UIHandler {
 	}
 
 	private void OnEnemyHPChanged(int iNewValue) {
-		// Whole bars beyond the one currently shown. The counter is hidden when fewer than one
+		// Whole bars beyond the one currently shown. The counter is hidden when at most one
 		// full bar's worth remains.
-		int hpBarCount = iNewValue / ONE_BAR_HP_COUNT;
+		int hpBarCount = (iNewValue - 1) / ONE_BAR_HP_COUNT;
 
 		if ( hpBarCount > 0 ) {
 			if ( ! bossHPCount.gameObject.activeSelf ) {
@@ -415,7 +415,7 @@ public class UIBattleMainHandler : UIHandler {
 		float hpBarIndicator = iNewValue % ONE_BAR_HP_COUNT / 10000.0f;
 		// An exact multiple, e.g. 20000, would give an empty bar, so the bar is shown full
 		// instead.
-		if ( hpBarIndicator == 0 && hpBarCount > 0 ) {
+		if ( hpBarIndicator == 0 && iNewValue > 0 ) {
 			hpBarIndicator = 1;
 		}
 
