@@ -19,10 +19,11 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Fetches a URL in the background: a file path or file:// URL is read from disk, http(s) is
-    /// requested (POST when a form is given). A coroutine yielding it resumes once it is done.
+    /// Fetches a URL in the background: a file:// URL is read from disk, http(s) is requested (POST
+    /// when a form is given); as in Unity, a URL without a scheme fails. A coroutine yielding it
+    /// resumes once it is done.
     /// </summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         private static readonly HttpClient sClient = new HttpClient();
 
@@ -73,6 +74,12 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Frees the downloaded data; a bundle already read from it stays.</summary>
+        public void Dispose()
+        {
+            mBytes = null;
+        }
+
         private async Task Fetch(string url, WWWForm form)
         {
             try
@@ -86,9 +93,13 @@ namespace UnityEngine
                     if (!response.IsSuccessStatusCode)
                         mError = (int)response.StatusCode + " " + response.ReasonPhrase;
                 }
+                else if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+                {
+                    mBytes = await File.ReadAllBytesAsync(new Uri(url).LocalPath);
+                }
                 else
                 {
-                    mBytes = await File.ReadAllBytesAsync(url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? new Uri(url).LocalPath : url);
+                    mError = "<" + url + "> malformed";
                 }
             }
             catch (Exception e)
