@@ -313,10 +313,9 @@ public class AssetManager : Singleton<AssetManager> {
 
             if (_Members.Length != 3) {
                 Debug.LogWarning("資源表參數發生異常:" + line);
-                // One bad line nulls the table, and the next valid line then throws on the null
-                // dictionary.
+                // One bad line nulls the table and ends the parse, so every lookup fails.
                 mAssetTable = null;
-                continue;
+                return;
             }
 
 
@@ -324,7 +323,7 @@ public class AssetManager : Singleton<AssetManager> {
             if (!int.TryParse(_Members[0], out _AssetInfo.id)) {
                 Debug.LogWarning("資源表參數發生異常:" + line);
                 mAssetTable = null;
-                continue;
+                return;
             }
 
             _AssetInfo.assetBundleName = _Members[2].Replace('_', '/');

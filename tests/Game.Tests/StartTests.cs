@@ -63,6 +63,25 @@ public class StartTests : System.IDisposable
     }
 
     [Fact]
+    public void AnAssetTableWithAMalformedLineFailsTheStart()
+    {
+        EngineLoop.Reset();
+        // Read before the shipped AssetTable.txt: a line without its path, then a good line.
+        string table = System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources", "Assets", "AssetTable.bytes");
+        System.IO.File.WriteAllText(table, "3110310,MessageDialog\n3110480,Raid_StandAlone,UI\n");
+        try
+        {
+            Assert.False(MainController.Start());
+            Assert.Null(Singleton<AssetManager>.Instance.GetAssetInfo(3110480));
+        }
+        finally
+        {
+            System.IO.File.Delete(table);
+            Singleton<AssetManager>.Instance.Init();
+        }
+    }
+
+    [Fact]
     public void QuitDialogConfirmEndsTheFrameLoop()
     {
         StartGame();
