@@ -182,14 +182,15 @@ public class AssetLoader
 
         // Version 0 is passed to the cache. A new download is done only if the cache lacks this
         // path.
-        WWW www = WWW.LoadFromCacheOrDownload(assetInfo.assetBundleFullPath, 0);
+        WWW www = WWW.LoadFromCacheOrDownload("file://" + assetInfo.assetBundleFullPath, 0);
         while (!www.isDone)
         {
             progress = www.progress;
             yield return null;
         }
 
-        if (string.IsNullOrEmpty(www.error))
+        // A file that is no bundle gives no error but no bundle either.
+        if (string.IsNullOrEmpty(www.error) && www.assetBundle != null)
         {
             AssetBundle assetBundle = www.assetBundle;
             // The bundle is cached even when the asset is missing, so later requests skip the
@@ -210,6 +211,7 @@ public class AssetLoader
         {
             Done(null, string.Format("載入 {0} AssetBundle失敗。錯誤內容如下 \n {1}", assetInfo.assetBundleFullPath, www.error));
         }
+        www.Dispose();
 
         isLoading = false;
     }

@@ -129,14 +129,13 @@ public class AssetManager : Singleton<AssetManager> {
             //解壓縮檔案
             //使用ScriptThread做為執行緒
             Action<bool> _CallBack = delegate(bool successful) {
-                // Both branches retry; after a failed download the bundle is not cached, so the
-                // retry goes back to the file-exists branch and can download again for as long as
-                // the file exists and the download keeps failing.
+                // A success has cached the bundle, so the retry reads it from the cache; a failure
+                // reports no object rather than loading the file again.
                 if (successful) {
                     this.LoadGameObject(iAssetInfo, iCallBack, callbackData);
                 }
                 else {
-                    this.LoadGameObject(iAssetInfo, iCallBack, callbackData);
+                    InvokeCallback(iAssetInfo.id, iCallBack, null, callbackData);
                 }
             };
             // Runs as a coroutine, so the object callback fires later, not before this method
@@ -251,22 +250,23 @@ public class AssetManager : Singleton<AssetManager> {
         // A single flag, so overlapping bundle loads clear it when the first of them finishes.
         isWorking = true;
         // Version 0 is passed to the cache lookup for every bundle.
-        WWW www = WWW.LoadFromCacheOrDownload(iAssetInfo.assetBundleFullPath, 0);
+        WWW www = WWW.LoadFromCacheOrDownload("file://" + iAssetInfo.assetBundleFullPath, 0);
 
         while(!www.isDone) {
             yield return null;
         }
 
-        // An empty or null error string counts as success.
+        // An empty or null error string and a bundle that could be cached count as success.
         bool _Successful = String.IsNullOrEmpty(www.error);
 
         if (_Successful) {
             AssetBundle _Bundle = www.assetBundle;
-            AssetBundleCacheManager.instance.Cache(iAssetInfo, www.assetBundle);
+            _Successful = AssetBundleCacheManager.instance.Cache(iAssetInfo, www.assetBundle);
         }
         else {
             Debug.LogWarning(string.Format("LoadAsset error:{0}\n{1}", www.error, iAssetInfo.ToString()));
         }
+        www.Dispose();
           
         if (iFinishCallback != null) {
             iFinishCallback(_Successful);

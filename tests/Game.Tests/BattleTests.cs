@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using Proto_JavaNet;
 using UnityEngine;
 using Xunit;
@@ -85,6 +86,31 @@ public class BattleTests : IDisposable
             Frame();
         Assert.Equal(StateManager.StateDefine.STATE_WORLD, Singleton<StateManager>.Instance.GetStateType());
         Assert.NotNull(View("Raid_StandAlone"));
+    }
+
+    // A bundle file in the save folder as a download leaves it: a zip holding one file in a
+    // Resources format, or (no entry) bytes that are no bundle.
+    static void WriteBundle(string bundle, string entry, string text)
+    {
+        string path = Path.Combine(Application.persistentDataPath, bundle + ".boundle");
+        if (entry == null)
+        {
+            File.WriteAllText(path, text);
+            return;
+        }
+        using (ZipArchive zip = ZipFile.Open(path, ZipArchiveMode.Create))
+        using (StreamWriter writer = new StreamWriter(zip.CreateEntry(entry).Open()))
+            writer.Write(text);
+    }
+
+    // Bundle files are read on another thread (WWW): frames wait for them.
+    static void FramesUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 3000 && !done(); i++)
+        {
+            Frame();
+            System.Threading.Thread.Sleep(1);
+        }
     }
 
     [Fact]
@@ -238,6 +264,27 @@ public class BattleTests : IDisposable
         Assert.Null(GameWorld.GlobalBattle);
         Assert.Equal(4, GameWorld.MyGuild.CurManual);
         Assert.Contains("8001", GameWorld.uiRoot.transform.Find(MessageManager.MESSAGE_INFO_NAME + "/lblMsg").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void LoadObjectReadsABundleFileAndADamagedOneEndsEachLoadWithNothing()
+    {
+        Singleton<AssetManager>.Instance.Init();
+        WriteBundle("Sound", "BGM_Battle.txt", "from the bundle");
+        WriteBundle("Effect", null, "no bundle");
+        UnityEngine.Object music = null;
+        List<UnityEngine.Object> effects = new List<UnityEngine.Object>();
+        // The battle music as StartBattle loads it; effects as LoadObject and the first loader do.
+        Singleton<AssetManager>.Instance.LoadObject(7100001, (id, asset, data) => music = asset);
+        Singleton<AssetManager>.Instance.LoadObject(3130001, (id, asset, data) => effects.Add(asset));
+        AssetLoader hit = AssetLoader.CreateAssetLoader(3110090);
+        hit.StartLoadAsset();
+        FramesUntil(() => music != null && effects.Count != 0 && hit.isDone);
+        Assert.Equal("from the bundle", ((TextAsset)music).text);
+        Assert.Equal(new UnityEngine.Object[] { null }, effects);
+        Assert.True(hit.isDone);
+        Assert.Null(hit.asset);
+        Assert.NotEmpty(hit.error);
     }
 
     [Fact]
