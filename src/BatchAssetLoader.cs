@@ -126,10 +126,14 @@ public class BatchAssetLoader  {
     }
 
     /// <summary>
-    /// A finished load resets the task to null, so StartLoad can run the same batch again.
+    /// A finished load resets the task to null, so StartLoad can run the same batch again; each
+    /// start resets isDone, progress and error.
     /// </summary>
     public void StartLoad() {
         if (asycLoadingTask == null) {
+            isDone = false;
+            progress = 0f;
+            error = string.Empty;
             asycLoadingTask = Loading();
             ScriptThread.Start(asycLoadingTask);
         }
@@ -160,13 +164,14 @@ public class BatchAssetLoader  {
             this.progress = (float)i / _Count;
         }
 
+        // Cleared before Done, so a load that its handler restarts reads as loading.
+        isLoading = false;
         if (_ErrorAssetID.Count != 0) {
             Done(string.Format("載入這些AssetID的時候發生異常，詳細請閱讀該AssetInfo的Error。{0}", string.Join(",", _ErrorAssetID.ToArray())));
         }
         else {
             Done();
         }
-        isLoading = false;
     }
 
     /// <summary>

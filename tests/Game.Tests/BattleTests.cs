@@ -267,6 +267,24 @@ public class BattleTests : IDisposable
     }
 
     [Fact]
+    public void ABatchLoadsFromABundleFileAndStartedAgainWaitsForItsNewLoads()
+    {
+        // As the battle's other loader: run once, then given one more asset and run again, each
+        // time waited for as BattleManager.StartLoader does.
+        Singleton<AssetManager>.Instance.Init();
+        BatchAssetLoader batch = new BatchAssetLoader(new int[] { 3110310 });
+        batch.StartLoad();
+        FramesUntil(() => batch.isDone);
+        WriteBundle("Sound", "UI_Confirm.txt", "from the bundle");
+        AssetLoader sound = batch.AddAssetID(7200026);
+        batch.Clear();
+        batch.StartLoad();
+        FramesUntil(() => batch.isDone);
+        Assert.Equal("", batch.error);
+        Assert.Equal("from the bundle", ((TextAsset)sound.asset).text);
+    }
+
+    [Fact]
     public void LoadObjectReadsABundleFileAndADamagedOneEndsEachLoadWithNothing()
     {
         Singleton<AssetManager>.Instance.Init();
