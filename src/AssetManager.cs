@@ -211,6 +211,11 @@ public class AssetManager : Singleton<AssetManager> {
             InvokeCallback(iData as Action<bool>, false);
             return;
         }
+        // A preload of the same id that finished first keeps its pool.
+        if (mPreloadPool.ContainsKey(iID)) {
+            InvokeCallback(iData as Action<bool>, true);
+            return;
+        }
 
         // The pool is built with default sizes, unlike the AssetLoader preload path, which takes
         // explicit counts.
@@ -239,8 +244,7 @@ public class AssetManager : Singleton<AssetManager> {
 
         //預載一個物件，避免產生在pool裡面沒辦法重新用的screept
         _Pool.AddFreeItems(1, true);
-        // Assigns by index, so a second preload of the same id replaces the earlier pool without
-        // clearing it.
+        // The id has no pool yet (checked above).
         mPreloadPool[iID] = _Pool;
 
         InvokeCallback(iData as Action<bool>, true);
@@ -369,12 +373,12 @@ public class AssetManager : Singleton<AssetManager> {
                 ObjectPool<RecycleController> _Pool;
                 mPreloadPool.TryGetValue(_PreloadController.iAssetID, out _Pool);
                 // The controller is reset even when its pool is gone; in that case the object is
-                // left alive and not destroyed.
+                // destroyed below.
                 _PreloadController.Destroy();
                 if (_Pool != null) {
                     _Pool.Release(_PreloadController);
+                    return;
                 }
-                return;
             }
         }
         //不是使用pool管理的物件直接刪除掉
@@ -633,10 +637,12 @@ public class AssetManager : Singleton<AssetManager> {
         else {
             //直接載入素材
             Debug.Log("無法取得預載素材，因為它沒有被預載過:" + iAssetID);
-            // An unknown id makes the resource load return null, and Instantiate is then given a
-            // null object.
+            // An unknown id makes the resource load return null, and then null is returned.
             AssetInfo _AssetInfo = this.GetAssetInfo(iAssetID);
             Object _Object = this.LoadAssetFormResourceWithAssetID(_AssetInfo);
+            if (_Object == null) {
+                return null;
+            }
             return GameObject.Instantiate(_Object) as GameObject;
         }
     }
