@@ -129,14 +129,13 @@ public class AssetManager : Singleton<AssetManager> {
             //解壓縮檔案
             //使用ScriptThread做為執行緒
             Action<bool> _CallBack = delegate(bool successful) {
-                // Both branches retry; after a failed download the bundle is not cached, so the
-                // retry goes back to the file-exists branch and can download again for as long as
-                // the file exists and the download keeps failing.
+                // A success has cached the bundle, so the retry reads it from the cache; a failure
+                // reports no object rather than loading the file again.
                 if (successful) {
                     this.LoadGameObject(iAssetInfo, iCallBack, callbackData);
                 }
                 else {
-                    this.LoadGameObject(iAssetInfo, iCallBack, callbackData);
+                    InvokeCallback(iAssetInfo.id, iCallBack, null, callbackData);
                 }
             };
             // Runs as a coroutine, so the object callback fires later, not before this method
@@ -212,6 +211,11 @@ public class AssetManager : Singleton<AssetManager> {
             InvokeCallback(iData as Action<bool>, false);
             return;
         }
+        // A preload of the same id that finished first keeps its pool.
+        if (mPreloadPool.ContainsKey(iID)) {
+            InvokeCallback(iData as Action<bool>, true);
+            return;
+        }
 
         // The pool is built with default sizes, unlike the AssetLoader preload path, which takes
         // explicit counts.
@@ -240,8 +244,7 @@ public class AssetManager : Singleton<AssetManager> {
 
         //預載一個物件，避免產生在pool裡面沒辦法重新用的screept
         _Pool.AddFreeItems(1, true);
-        // Assigns by index, so a second preload of the same id replaces the earlier pool without
-        // clearing it.
+        // The id has no pool yet (checked above).
         mPreloadPool[iID] = _Pool;
 
         InvokeCallback(iData as Action<bool>, true);
@@ -251,22 +254,23 @@ public class AssetManager : Singleton<AssetManager> {
         // A single flag, so overlapping bundle loads clear it when the first of them finishes.
         isWorking = true;
         // Version 0 is passed to the cache lookup for every bundle.
-        WWW www = WWW.LoadFromCacheOrDownload(iAssetInfo.assetBundleFullPath, 0);
+        WWW www = WWW.LoadFromCacheOrDownload("file://" + iAssetInfo.assetBundleFullPath, 0);
 
         while(!www.isDone) {
             yield return null;
         }
 
-        // An empty or null error string counts as success.
+        // An empty or null error string and a bundle that could be cached count as success.
         bool _Successful = String.IsNullOrEmpty(www.error);
 
         if (_Successful) {
             AssetBundle _Bundle = www.assetBundle;
-            AssetBundleCacheManager.instance.Cache(iAssetInfo, www.assetBundle);
+            _Successful = AssetBundleCacheManager.instance.Cache(iAssetInfo, www.assetBundle);
         }
         else {
             Debug.LogWarning(string.Format("LoadAsset error:{0}\n{1}", www.error, iAssetInfo.ToString()));
         }
+        www.Dispose();
           
         if (iFinishCallback != null) {
             iFinishCallback(_Successful);
@@ -313,10 +317,9 @@ public class AssetManager : Singleton<AssetManager> {
 
             if (_Members.Length != 3) {
                 Debug.LogWarning("資源表參數發生異常:" + line);
-                // One bad line nulls the table, and the next valid line then throws on the null
-                // dictionary.
+                // One bad line nulls the table and ends the parse, so every lookup fails.
                 mAssetTable = null;
-                continue;
+                return;
             }
 
 
@@ -324,7 +327,7 @@ public class AssetManager : Singleton<AssetManager> {
             if (!int.TryParse(_Members[0], out _AssetInfo.id)) {
                 Debug.LogWarning("資源表參數發生異常:" + line);
                 mAssetTable = null;
-                continue;
+                return;
             }
 
             _AssetInfo.assetBundleName = _Members[2].Replace('_', '/');
@@ -370,12 +373,12 @@ public class AssetManager : Singleton<AssetManager> {
                 ObjectPool<RecycleController> _Pool;
                 mPreloadPool.TryGetValue(_PreloadController.iAssetID, out _Pool);
                 // The controller is reset even when its pool is gone; in that case the object is
-                // left alive and not destroyed.
+                // destroyed below.
                 _PreloadController.Destroy();
                 if (_Pool != null) {
                     _Pool.Release(_PreloadController);
+                    return;
                 }
-                return;
             }
         }
         //不是使用pool管理的物件直接刪除掉
@@ -634,10 +637,12 @@ public class AssetManager : Singleton<AssetManager> {
         else {
             //直接載入素材
             Debug.Log("無法取得預載素材，因為它沒有被預載過:" + iAssetID);
-            // An unknown id makes the resource load return null, and Instantiate is then given a
-            // null object.
+            // An unknown id makes the resource load return null, and then null is returned.
             AssetInfo _AssetInfo = this.GetAssetInfo(iAssetID);
             Object _Object = this.LoadAssetFormResourceWithAssetID(_AssetInfo);
+            if (_Object == null) {
+                return null;
+            }
             return GameObject.Instantiate(_Object) as GameObject;
         }
     }
