@@ -27,10 +27,10 @@ public class CSVCountry_title
 	
 	public static CSVCountry_title GetCountry_title(int id)
 	{
-		CSVCountry_title tmpList= null;
-		if (CSVDataBase_Country_titles.TryGetValue(id, out tmpList))
+		CSVCountry_title row= null;
+		if (CSVDataBase_Country_titles.TryGetValue(id, out row))
 		{
-			return tmpList;
+			return row;
 		}
 		
 		return null;

@@ -26,10 +26,10 @@ public class CSVCountry_war_battle_reward
 	/// </summary>
 	public static CSVCountry_war_battle_reward GetCountry_war_battle_reward(int id)
 	{
-		CSVCountry_war_battle_reward tmpList= null;
-		if (CSVDataBase_Country_war_battle_rewards.TryGetValue(id, out tmpList))
+		CSVCountry_war_battle_reward row= null;
+		if (CSVDataBase_Country_war_battle_rewards.TryGetValue(id, out row))
 		{
-			return tmpList;
+			return row;
 		}
 		
 		return null;

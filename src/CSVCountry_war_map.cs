@@ -34,10 +34,10 @@ public class CSVCountry_war_map
 	/// </summary>
 	public static CSVCountry_war_map GetCountry_war_map(int id)
 	{
-		CSVCountry_war_map tmpList= null;
-		if (CSVDataBase_Country_war_maps.TryGetValue(id, out tmpList))
+		CSVCountry_war_map row= null;
+		if (CSVDataBase_Country_war_maps.TryGetValue(id, out row))
 		{
-			return tmpList;
+			return row;
 		}
 		
 		return null;

@@ -30,10 +30,10 @@ public class CSVCountry_war_match
 	/// </summary>
 	public static CSVCountry_war_match GetCountry_war_match(int id)
 	{
-		CSVCountry_war_match tmpList= null;
-		if (CSVDataBase_Country_war_matchs.TryGetValue(id, out tmpList))
+		CSVCountry_war_match row= null;
+		if (CSVDataBase_Country_war_matchs.TryGetValue(id, out row))
 		{
-			return tmpList;
+			return row;
 		}
 		
 		return null;

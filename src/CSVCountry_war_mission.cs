@@ -44,10 +44,10 @@ public class CSVCountry_war_mission
 	/// </summary>
 	public static CSVCountry_war_mission GetCountry_war_mission(int id)
 	{
-		CSVCountry_war_mission tmpList= null;
-		if (CSVDataBase_Country_war_missions.TryGetValue(id, out tmpList))
+		CSVCountry_war_mission row= null;
+		if (CSVDataBase_Country_war_missions.TryGetValue(id, out row))
 		{
-			return tmpList;
+			return row;
 		}
 		
 		return null;

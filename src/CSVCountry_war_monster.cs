@@ -23,10 +23,10 @@ public class CSVCountry_war_monster
 	/// </summary>
 	public static CSVCountry_war_monster GetCountry_war_monster(int id)
 	{
-		CSVCountry_war_monster tmpList= null;
-		if (CSVDataBase_Country_war_monsters.TryGetValue(id, out tmpList))
+		CSVCountry_war_monster row= null;
+		if (CSVDataBase_Country_war_monsters.TryGetValue(id, out row))
 		{
-			return tmpList;
+			return row;
 		}
 		
 		return null;

@@ -32,10 +32,10 @@ public class CSVCountry_war_npcteam
 	/// </summary>
 	public static CSVCountry_war_npcteam GetCountry_war_npcteam(int id)
 	{
-		CSVCountry_war_npcteam tmpList= null;
-		if (CSVDataBase_Country_war_npcteams.TryGetValue(id, out tmpList))
+		CSVCountry_war_npcteam row= null;
+		if (CSVDataBase_Country_war_npcteams.TryGetValue(id, out row))
 		{
-			return tmpList;
+			return row;
 		}
 		
 		return null;

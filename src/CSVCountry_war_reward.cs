@@ -26,10 +26,10 @@ public class CSVCountry_war_reward
 	/// </summary>
 	public static CSVCountry_war_reward GetCountry_war_reward(int id)
 	{
-		CSVCountry_war_reward tmpList= null;
-		if (CSVDataBase_Country_war_rewards.TryGetValue(id, out tmpList))
+		CSVCountry_war_reward row= null;
+		if (CSVDataBase_Country_war_rewards.TryGetValue(id, out row))
 		{
-			return tmpList;
+			return row;
 		}
 		
 		return null;

@@ -22,10 +22,10 @@ public class CSVCountry_war_subdue
 	/// </summary>
 	public static CSVCountry_war_subdue GetCountry_war_subdue(int id)
 	{
-		CSVCountry_war_subdue tmpList= null;
-		if (CSVDataBase_Country_war_subdues.TryGetValue(id, out tmpList))
+		CSVCountry_war_subdue row= null;
+		if (CSVDataBase_Country_war_subdues.TryGetValue(id, out row))
 		{
-			return tmpList;
+			return row;
 		}
 		
 		return null;

@@ -23,10 +23,10 @@ public class CSVCountry_war_teamtype
 	/// </summary>
 	public static CSVCountry_war_teamtype GetCountry_war_teamtype(int id)
 	{
-		CSVCountry_war_teamtype tmpList= null;
-		if (CSVDataBase_Country_war_teamtypes.TryGetValue(id, out tmpList))
+		CSVCountry_war_teamtype row= null;
+		if (CSVDataBase_Country_war_teamtypes.TryGetValue(id, out row))
 		{
-			return tmpList;
+			return row;
 		}
 		
 		return null;

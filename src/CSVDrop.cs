@@ -27,10 +27,10 @@ public class CSVDrop
 	/// </summary>
 	public static CSVDrop GetDrop(int id)
 	{
-		CSVDrop tmpList= null;
-		if (CSVDataBase_Drops.TryGetValue(id, out tmpList))
+		CSVDrop row= null;
+		if (CSVDataBase_Drops.TryGetValue(id, out row))
 		{
-			return tmpList;
+			return row;
 		}
 		
 		return null;
