@@ -30,10 +30,10 @@ public class CSVBorn_skill
     /// The arguments are passed straight to GetTwoKey, so to find a stored row they must be a
     /// heroid and a position. Returns null when nothing matches.
     /// </summary>
-    public static CSVBorn_skill GetBorn_skill(int id, int level)
+    public static CSVBorn_skill GetBorn_skill(int heroId, int position)
     {
 
-        long mykey = CSVLoader.GetTwoKey(id, level);
+        long mykey = CSVLoader.GetTwoKey(heroId, position);
         CSVBorn_skill data;
         if (CSVDataBase_Born_skills.TryGetValue(mykey, out data))
         {

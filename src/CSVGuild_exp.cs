@@ -18,10 +18,10 @@ public class CSVGuild_exp
 	public	string strdesc;
 
 	public static Dictionary<long, CSVGuild_exp> CSVDataBase_Guild_exps = new Dictionary<long, CSVGuild_exp>();
-	public static CSVGuild_exp GetGuild_exp(int id )
+	public static CSVGuild_exp GetGuild_exp(int level )
 	{
 		CSVGuild_exp temp;
-		if (CSVDataBase_Guild_exps.TryGetValue(id, out temp))
+		if (CSVDataBase_Guild_exps.TryGetValue(level, out temp))
 			return temp;
 		return null;
 	}

@@ -60,12 +60,12 @@ public class CSVHero
 
 	public static Dictionary<long, CSVHero> CSVDataBase_Heros = new Dictionary<long, CSVHero>();
 	/// <summary>
-	/// The level argument has to be the grade value used as the key when loading; passing any other
+	/// The grade argument has to be the grade value used as the key when loading; passing any other
 	/// number finds nothing and returns null.
 	/// </summary>
-	public static CSVHero GetHero(int id, int level )
+	public static CSVHero GetHero(int heroId, int grade )
 	{
-		long key = CSVLoader.GetTwoKey(id, level);
+		long key = CSVLoader.GetTwoKey(heroId, grade);
 		CSVHero temp;
 		if (CSVDataBase_Heros.TryGetValue(key, out temp))
 			return temp;

@@ -19,10 +19,10 @@ public class CSVHero_employ
 	public	int money;
 
 	public static Dictionary<long, CSVHero_employ> CSVDataBase_Hero_employs = new Dictionary<long, CSVHero_employ>();
-	public static CSVHero_employ GetHero_employ(int id )
+	public static CSVHero_employ GetHero_employ(int heroId )
 	{
 		CSVHero_employ temp;
-		if (CSVDataBase_Hero_employs.TryGetValue(id, out temp))
+		if (CSVDataBase_Hero_employs.TryGetValue(heroId, out temp))
 			return temp;
 		return null;
 	}

@@ -16,10 +16,10 @@ public class CSVHero_exp
 	public	int skillpoint;
 
 	public static Dictionary<long, CSVHero_exp> CSVDataBase_Hero_exps = new Dictionary<long, CSVHero_exp>();
-	public static CSVHero_exp GetHero_exp(int id )
+	public static CSVHero_exp GetHero_exp(int level )
 	{
 		CSVHero_exp temp;
-		if (CSVDataBase_Hero_exps.TryGetValue(id, out temp))
+		if (CSVDataBase_Hero_exps.TryGetValue(level, out temp))
 			return temp;
 		return null;
 	}

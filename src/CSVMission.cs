@@ -72,10 +72,10 @@ public class CSVMission
 	/// The argument is matched against the dictionary key, which is each row's pointsid column
 	/// rather than its id column.
 	/// </summary>
-	public static CSVMission GetMission( int id )
+	public static CSVMission GetMission( int pointsId )
 	{
 		CSVMission	obj;
-		if ( CSVDataBase_Missions.TryGetValue(  id, out obj ) )
+		if ( CSVDataBase_Missions.TryGetValue(  pointsId, out obj ) )
 		{
 			return obj;
 		}

@@ -51,10 +51,10 @@ public class CSVMonster
 	/// The first argument is compared with monsterid and the second with part_id, because the key
 	/// is built the same way as in the loader.
 	/// </summary>
-	public static CSVMonster GetMonster( int id, int level )
+	public static CSVMonster GetMonster( int monsterId, int partId )
 	{
         // Must combine values in the same argument order as the Add call, or lookups miss.
-        long key = CSVLoader.GetTwoKey(id, level);
+        long key = CSVLoader.GetTwoKey(monsterId, partId);
 		CSVMonster	obj;
 		if ( CSVDataBase_Monsters.TryGetValue( key, out obj ) )
 		{
