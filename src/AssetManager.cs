@@ -265,7 +265,7 @@ public class AssetManager : Singleton<AssetManager> {
 
         if (_Successful) {
             AssetBundle _Bundle = www.assetBundle;
-            _Successful = AssetBundleCacheManager.instance.Cache(iAssetInfo, www.assetBundle);
+            _Successful = AssetBundleCacheManager.Instance.Cache(iAssetInfo, www.assetBundle);
         }
         else {
             Debug.LogWarning(string.Format("LoadAsset error:{0}\n{1}", www.error, iAssetInfo.ToString()));

@@ -1,6 +1,6 @@
 /// <summary>
 /// Lazily created single instance of T, reached as Singleton&lt;T&gt;.Instance or through a
-/// subclass (X.Instance, X.instance).
+/// subclass (X.Instance).
 /// </summary>
 public class Singleton<T> where T : class, new()
 {
@@ -23,13 +23,5 @@ public class Singleton<T> where T : class, new()
             }
             return sInstance;
         }
-    }
-
-    /// <summary>
-    /// Same object as Instance (AssetManager uses this spelling).
-    /// </summary>
-    public static T instance
-    {
-        get { return Instance; }
     }
 }
