@@ -87,13 +87,12 @@ public class AssetLoader
 
     public static AssetLoader CreateAssetLoader(int iAssetID, int iPreloadCount = 0, object iUserData = null)
     {
-        AssetLoader tAssetLoader = new AssetLoader()
+        return new AssetLoader()
         {
             assetID = iAssetID,
             preloadCount = iPreloadCount,
             userData = iUserData
         };
-        return tAssetLoader;
     }
 
     /// <summary>
@@ -199,8 +198,7 @@ public class AssetLoader
 
             if (assetBundle.Contains(assetInfo.assetName))
             {
-                UnityEngine.Object tempAsset = assetBundle.Load(assetInfo.assetName);
-                Done(tempAsset);
+                Done(assetBundle.Load(assetInfo.assetName));
             }
             else
             {

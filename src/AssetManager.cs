@@ -264,7 +264,6 @@ public class AssetManager : Singleton<AssetManager> {
         bool _Successful = String.IsNullOrEmpty(www.error);
 
         if (_Successful) {
-            AssetBundle _Bundle = www.assetBundle;
             _Successful = AssetBundleCacheManager.Instance.Cache(iAssetInfo, www.assetBundle);
         }
         else {
