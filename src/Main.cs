@@ -24,7 +24,7 @@ public class Main : MonoBehaviour
     private void Awake()
     {
         GameWorld.main = this;
-        Singleton<SettingManager>.Instance.SetTargetFrameRate(60);
+        Singleton<SettingManager>.Instance.SetTargetFrameRate(SettingManager.FPS);
 
         defaultScreenWidth = Screen.width;
         defaultScreenHeight = Screen.height;
