@@ -387,7 +387,7 @@ public class AssetManager : Singleton<AssetManager> {
     /// <summary>
     /// 清理使用混合模式預載的物件
     /// </summary>
-    public void CleraPreload() {
+    public void ClearPreload() {
         // Each pool destroys its items before the map is emptied.
         foreach (KeyValuePair<int, ObjectPool<RecycleController>> _IDPoolPair in mPreloadPool) {
             _IDPoolPair.Value.Clear();

@@ -384,8 +384,8 @@ public class BattleManager
 
     public void ClearData()
     {
-        Singleton<EffectManager>.Instance.Clera();
-        Singleton<AssetManager>.Instance.CleraPreload();
+        Singleton<EffectManager>.Instance.Clear();
+        Singleton<AssetManager>.Instance.ClearPreload();
         SoundManager.Instance.StopBGM(2);
 
         mMapObjects.Clear();

@@ -59,7 +59,7 @@ public class EffectManager : Singleton<EffectManager>
     /// <summary>
     /// Removes every effect.
     /// </summary>
-    public void Clera()
+    public void Clear()
     {
         foreach (GameObject effect in mEffects)
         {
