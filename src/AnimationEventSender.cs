@@ -150,7 +150,7 @@ public class AnimationEventSender : MonoBehaviour
         GameObject eventObject = Singleton<AssetManager>.Instance.Acquire(iEventData.vfxAssetID);
         if (eventObject == null)
         {
-            Object resource = Singleton<AssetManager>.Instance.LoadAssetFormResourceWithAssetID(iEventData.vfxAssetID);
+            Object resource = Singleton<AssetManager>.Instance.LoadAssetFromResourceWithAssetID(iEventData.vfxAssetID);
             if (resource == null)
             {
                 Debug.LogWarning("找不到指定的音效素材:" + iEventData.vfxAssetID);

@@ -169,7 +169,7 @@ public class AssetLoader
             else
             {
                 //B.直接從Asset的Resource方式尋找素材
-                asycLoadingTask = LoadAssetFormResource();
+                asycLoadingTask = LoadAssetFromResource();
             }
 
             ScriptThread.Start(asycLoadingTask);
@@ -213,7 +213,7 @@ public class AssetLoader
 
         isLoading = false;
     }
-    private IEnumerator LoadAssetFormResource()
+    private IEnumerator LoadAssetFromResource()
     {
         isLoading = true;
 

@@ -47,7 +47,7 @@ public class AssetManager : Singleton<AssetManager> {
     /// </summary>
     /// <param name="iID"></param>
     /// <returns></returns>
-    public Object LoadAssetFormResourceWithAssetID(int iID) {
+    public Object LoadAssetFromResourceWithAssetID(int iID) {
         // Init must have run and parsed every line; any malformed table line leaves this null, so
         // all lookups fail until Init succeeds.
         if (mAssetTable == null) {
@@ -60,7 +60,7 @@ public class AssetManager : Singleton<AssetManager> {
                 Debug.LogWarning("AssetInfo is null.  ID is:" + iID);
                 return null;
             }
-            return LoadAssetFormResourceWithAssetID(_AssetInfo);
+            return LoadAssetFromResourceWithAssetID(_AssetInfo);
         }
         else {
             Debug.LogWarning("找不到指定的素材ID:" + iID);
@@ -72,7 +72,7 @@ public class AssetManager : Singleton<AssetManager> {
     /// Loads by resourcePath only; returns null for a null info or a missing resource, after
     /// logging the missing path.
     /// </summary>
-    Object LoadAssetFormResourceWithAssetID(AssetInfo iAssetInfo) {
+    Object LoadAssetFromResourceWithAssetID(AssetInfo iAssetInfo) {
         if (iAssetInfo == null) {
             return null;
         }
@@ -144,7 +144,7 @@ public class AssetManager : Singleton<AssetManager> {
         }
         else {
             //從Resource中讀取
-            Object _LoadObject = this.LoadAssetFormResourceWithAssetID(iAssetInfo);
+            Object _LoadObject = this.LoadAssetFromResourceWithAssetID(iAssetInfo);
             if (_LoadObject == null) {
                 Debug.LogWarning("ASSET MANAGER 偵測到Resource載入異常。 assetName = " + iAssetInfo.assetName);
             }
@@ -638,7 +638,7 @@ public class AssetManager : Singleton<AssetManager> {
             Debug.Log("無法取得預載素材，因為它沒有被預載過:" + iAssetID);
             // An unknown id makes the resource load return null, and then null is returned.
             AssetInfo _AssetInfo = this.GetAssetInfo(iAssetID);
-            Object _Object = this.LoadAssetFormResourceWithAssetID(_AssetInfo);
+            Object _Object = this.LoadAssetFromResourceWithAssetID(_AssetInfo);
             if (_Object == null) {
                 return null;
             }

@@ -55,7 +55,7 @@ public class FXPlayer : MonoBehaviour
 			return;
 		}
 		
-		UnityEngine.Object res = Singleton<AssetManager>.Instance.LoadAssetFormResourceWithAssetID(frxID);
+		UnityEngine.Object res = Singleton<AssetManager>.Instance.LoadAssetFromResourceWithAssetID(frxID);
 		if(res == null)
 		{
 			Debug.LogWarning(name + " ==> PlayFX 素材載入錯誤:" + frxID);
