@@ -87,13 +87,12 @@ public class AssetLoader
 
     public static AssetLoader CreateAssetLoader(int iAssetID, int iPreloadCount = 0, object iUserData = null)
     {
-        AssetLoader tAssetLoader = new AssetLoader()
+        return new AssetLoader()
         {
             assetID = iAssetID,
             preloadCount = iPreloadCount,
             userData = iUserData
         };
-        return tAssetLoader;
     }
 
     /// <summary>
@@ -170,7 +169,7 @@ public class AssetLoader
             else
             {
                 //B.直接從Asset的Resource方式尋找素材
-                asycLoadingTask = LoadAssetFormResource();
+                asycLoadingTask = LoadAssetFromResource();
             }
 
             ScriptThread.Start(asycLoadingTask);
@@ -199,8 +198,7 @@ public class AssetLoader
 
             if (assetBundle.Contains(assetInfo.assetName))
             {
-                UnityEngine.Object tempAsset = assetBundle.Load(assetInfo.assetName);
-                Done(tempAsset);
+                Done(assetBundle.Load(assetInfo.assetName));
             }
             else
             {
@@ -215,7 +213,7 @@ public class AssetLoader
 
         isLoading = false;
     }
-    private IEnumerator LoadAssetFormResource()
+    private IEnumerator LoadAssetFromResource()
     {
         isLoading = true;
 
