@@ -1574,12 +1574,10 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 	private void HandleStallEnd(CNetRecvMsg msg)
 	{
 		Proto_JavaNet.S2CStallEnd resMsg = msg.DeSerializeProtocol<Proto_JavaNet.S2CStallEnd>();
-		// The field names are crossed: sumSell is the money total and MoneyAdd is the count sold,
-		// which matches the log text and the call order.
-		int sumSell = resMsg.allMoney1;
-		int MoneyAdd = resMsg.allSellCount;
-		Debug.Log ("###收到消息 -  结束摆摊。卖出商品总数: " + MoneyAdd + ", 卖出商品总金额: " + sumSell);
-		MsgHandler.DoStallEndResult(MoneyAdd, sumSell);
+		int sellMoney = resMsg.allMoney1;
+		int sellCount = resMsg.allSellCount;
+		Debug.Log ("###收到消息 -  结束摆摊。卖出商品总数: " + sellCount + ", 卖出商品总金额: " + sellMoney);
+		MsgHandler.DoStallEndResult(sellCount, sellMoney);
 	}
 	
 	/// <summary>

@@ -279,7 +279,7 @@ public class MsgHandler : Singleton<MsgHandler>
 
     #region 摆摊
     public static void DoStallStartResult() { var h = Instance.StallStartResult; if (h != null) h(); }
-    public static void DoStallEndResult(int moneyAdd, int sumSell) { var h = Instance.StallEndResult; if (h != null) h(moneyAdd, sumSell); }
+    public static void DoStallEndResult(int sellCount, int sellMoney) { var h = Instance.StallEndResult; if (h != null) h(sellCount, sellMoney); }
     public static void DoFindStallGoodsListResult(List<StallGoods> goodsList) { var h = Instance.FindStallGoodsListResult; if (h != null) h(goodsList); }
     public static void DoStallGoodsBuyResult() { var h = Instance.StallGoodsBuyResult; if (h != null) h(); }
     public static void DoStallGoodsBoughtNotify(SellLog log, bool isOver, int allCount, int allPrice) { var h = Instance.StallGoodsBoughtNotify; if (h != null) h(log, isOver, allCount, allPrice); }
