@@ -1279,9 +1279,9 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		for(int i = 0; i < objList.Count; i++)
 		{
 			Proto_JavaNet.ActivityObj obj = objList[i];			
-			Activity temAchi = Activity.CreateActivity(obj.id);
-			temAchi.updateData(obj);
-			resList.Add(temAchi);
+			Activity temActivity = Activity.CreateActivity(obj.id);
+			temActivity.updateData(obj);
+			resList.Add(temActivity);
 		}
 		Debug.Log ("###收到消息 - 活动列表 count =" + objList.Count);
 		MsgHandler.doActivityListResult(resList);
@@ -1323,8 +1323,8 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 	private void HandleChatStatusUpdate(CNetRecvMsg msg)
 	{
 		Proto_JavaNet.S2CChatResultMsg resMsg = msg.DeSerializeProtocol<Proto_JavaNet.S2CChatResultMsg>();
-		int previousInSec = resMsg.chatCount;
-		Debug.Log ("###收到消息 -  聊天状态信息更新, leaveCount = " + previousInSec);
+		int leaveCount = resMsg.chatCount;
+		Debug.Log ("###收到消息 -  聊天状态信息更新, leaveCount = " + leaveCount);
 	}
 	
 	/// <summary>
@@ -1962,13 +1962,13 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		// needs the battle.
 		int taskID = data.taskId;
 		int battleType = data.battleType;
-		List<Proto_JavaNet.FightObj> data_list1 = data.fightObjs;
-		Debug.LogWarning("战斗开始数据: 关卡ID=" + taskID + " 参战人数=" + data_list1.Count);
+		List<Proto_JavaNet.FightObj> fightObjList = data.fightObjs;
+		Debug.LogWarning("战斗开始数据: 关卡ID=" + taskID + " 参战人数=" + fightObjList.Count);
 		GameWorld.CreateBattle((BattleType)battleType, taskID);
 		GameWorld.GlobalBattle.InitParam(data.publicDataSender, data.battleLeftTime);
 		// The local group is set from the fighter list before actors are built from it.
-		GameWorld.GlobalBattle.SetMyBattleGroupID (data_list1);
-		AddFightObjToBattle(cmd, data_list1);	
+		GameWorld.GlobalBattle.SetMyBattleGroupID (fightObjList);
+		AddFightObjToBattle(cmd, fightObjList);	
 		MsgHandler.EnterBattleScene(taskID);
 	}
 		
