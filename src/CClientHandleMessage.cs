@@ -105,7 +105,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		m_HandleMap[(int)Proto_JavaNet.CmdCode.SCENE_TEAM_CHANGE_LEADER] = new OnHandleOneMessage(HandleTeamLeaderChange);
 		
 		//物品仓库物品列表
-		m_HandleMap[5001] = new OnHandleOneMessage(HandleItemStroeList);
+		m_HandleMap[(int)CClientSendMessage.ITEM_STORE_LIST] = new OnHandleOneMessage(HandleItemStroeList);
 		//物品更新
 		m_HandleMap[(int)Proto_JavaNet.CmdCode.ITEM_UPDATE] = new OnHandleOneMessage(HandleItemUpdate);
 		//删除物品

@@ -9,7 +9,8 @@ namespace Proto_JavaNet
 {
     /// <summary>
     /// Message ids, grouped by area in blocks of 1000. The 5000 block is left out: CClientHandleMessage
-    /// registers raw ids there (5001, 5004, 5206), and 3311 lies past the hero codes.
+    /// registers raw ids there (5004, 5206; 5001 is CClientSendMessage.ITEM_STORE_LIST), and 3311
+    /// lies past the hero codes.
     /// </summary>
     public enum CmdCode
     {
