@@ -105,7 +105,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		m_HandleMap[(int)Proto_JavaNet.CmdCode.SCENE_TEAM_CHANGE_LEADER] = new OnHandleOneMessage(HandleTeamLeaderChange);
 		
 		//物品仓库物品列表
-		m_HandleMap[(int)CClientSendMessage.ITEM_STORE_LIST] = new OnHandleOneMessage(HandleItemStroeList);
+		m_HandleMap[(int)CClientSendMessage.ITEM_STORE_LIST] = new OnHandleOneMessage(HandleItemStoreList);
 		//物品更新
 		m_HandleMap[(int)Proto_JavaNet.CmdCode.ITEM_UPDATE] = new OnHandleOneMessage(HandleItemUpdate);
 		//删除物品
@@ -471,16 +471,16 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		Proto_JavaNet.S2CLoginServerCheck resMsg = msg.DeSerializeProtocol<Proto_JavaNet.S2CLoginServerCheck>();
 		//载入游戏信息
 		Singleton<UserInfo>.Instance.MaxServerNum = resMsg.maxServerId;
-		ServerInfo temSreverInfo = new ServerInfo();
-		temSreverInfo.updateData(resMsg.area);		
+		ServerInfo temServerInfo = new ServerInfo();
+		temServerInfo.updateData(resMsg.area);		
 		// The server's default area replaces the saved choice only when there is none yet or its
 		// ID is zero or below.
 		if(Singleton<UserInfo>.Instance.LastSelectServerInfo == null || Singleton<UserInfo>.Instance.LastSelectServerInfo.ServerID <= 0)
 		{
 			//第一次选择跳转
-			Singleton<UserInfo>.Instance.LastSelectServerInfo = temSreverInfo;
+			Singleton<UserInfo>.Instance.LastSelectServerInfo = temServerInfo;
 		}
-		Debug.Log ("###收到消息 - 启动游戏服务器校验信息，maxServerId = " + Singleton<UserInfo>.Instance.MaxServerNum + "," + "defaultServer=" + temSreverInfo.ToString());
+		Debug.Log ("###收到消息 - 启动游戏服务器校验信息，maxServerId = " + Singleton<UserInfo>.Instance.MaxServerNum + "," + "defaultServer=" + temServerInfo.ToString());
 	}
 	
 	/// <summary>
@@ -495,9 +495,9 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		for (int i = 0; i < infolist.Count; i++)
 		{
 			Proto_JavaNet.AreaInfo temAreaInfo = infolist[i];
-			ServerInfo temSreverInfo = new ServerInfo();
-			temSreverInfo.updateData(temAreaInfo);				
-			serverList.Add(temSreverInfo);
+			ServerInfo temServerInfo = new ServerInfo();
+			temServerInfo.updateData(temAreaInfo);				
+			serverList.Add(temServerInfo);
 		}		
 		MsgHandler.doServerListResult(serverList);		
 	}
@@ -597,7 +597,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		}		
 		int bagItemCount = resMsg.allItemCount;
 		// Only the total bag item count comes with login; the bag items are requested afterwards
-		// in pages, and those pages are handled by HandleItemStroeList.
+		// in pages, and those pages are handled by HandleItemStoreList.
 		Singleton<AsynManager>.Instance.QuestStoreItemList(resMsg.allItemCount);
 		// The scene type from login is kept globally, so later code can choose the first scene
 		// from it.
@@ -1763,7 +1763,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 	/// <summary>
 	/// 物品仓库分页物品数据
 	/// </summary>
-	private void HandleItemStroeList(CNetRecvMsg msg)
+	private void HandleItemStoreList(CNetRecvMsg msg)
 	{
 		Proto_JavaNet.S2CItemList resMsg = msg.DeSerializeProtocol<Proto_JavaNet.S2CItemList>();
 		List<Proto_JavaNet.Item> itemList = resMsg.items;
