@@ -47,11 +47,11 @@ public class DeviceInfoCatch : MonoBehaviour
 
             // Subtracts 3 and wraps into 0 to 6, so on Monday (1) this deletes the Friday (5)
             // file.
-            int YesterDay = (int)Mathf.Repeat((int)DateTime.Now.DayOfWeek - 3, 7);
-            FileInfo YesterDayLogFile = new FileInfo(logPath + "/" + (DayOfWeek)YesterDay + ".txt");
-            if (YesterDayLogFile.Exists)
+            int ThreeDaysAgo = (int)Mathf.Repeat((int)DateTime.Now.DayOfWeek - 3, 7);
+            FileInfo ThreeDaysAgoLogFile = new FileInfo(logPath + "/" + (DayOfWeek)ThreeDaysAgo + ".txt");
+            if (ThreeDaysAgoLogFile.Exists)
             {
-                YesterDayLogFile.Delete();
+                ThreeDaysAgoLogFile.Delete();
             }
         }
     }
@@ -91,12 +91,12 @@ public class DeviceInfoCatch : MonoBehaviour
          
         if (IsSaveLocal)
         {
-            string file = condition + ": " + stackTrace; 
+            string entry = condition + ": " + stackTrace; 
 
             if (LogFileWriter != null)
             {
                 // No newline is written between entries, so entries run together in the file.
-                LogFileWriter.Write(file);
+                LogFileWriter.Write(entry);
                 LogFileWriter.Flush();
             }
 
