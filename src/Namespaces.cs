@@ -1,4 +1,4 @@
-// Namespaces that first-commit files import with `using` (BattleManager, RoleController,
+// Namespaces that some files import with `using` (BattleManager, RoleController,
 // SceneCity, SceneCityManager). No type is needed from them, but a using of an unknown namespace
 // does not compile, so each is declared here empty.
 namespace Maths {}
