@@ -105,7 +105,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		m_HandleMap[(int)Proto_JavaNet.CmdCode.SCENE_TEAM_CHANGE_LEADER] = new OnHandleOneMessage(HandleTeamLeaderChange);
 		
 		//物品仓库物品列表
-		m_HandleMap[5001] = new OnHandleOneMessage(HandleItemStroeList);
+		m_HandleMap[(int)CClientSendMessage.ITEM_STORE_LIST] = new OnHandleOneMessage(HandleItemStoreList);
 		//物品更新
 		m_HandleMap[(int)Proto_JavaNet.CmdCode.ITEM_UPDATE] = new OnHandleOneMessage(HandleItemUpdate);
 		//删除物品
@@ -471,16 +471,16 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		Proto_JavaNet.S2CLoginServerCheck resMsg = msg.DeSerializeProtocol<Proto_JavaNet.S2CLoginServerCheck>();
 		//载入游戏信息
 		Singleton<UserInfo>.Instance.MaxServerNum = resMsg.maxServerId;
-		ServerInfo temSreverInfo = new ServerInfo();
-		temSreverInfo.updateData(resMsg.area);		
+		ServerInfo temServerInfo = new ServerInfo();
+		temServerInfo.updateData(resMsg.area);		
 		// The server's default area replaces the saved choice only when there is none yet or its
 		// ID is zero or below.
 		if(Singleton<UserInfo>.Instance.LastSelectServerInfo == null || Singleton<UserInfo>.Instance.LastSelectServerInfo.ServerID <= 0)
 		{
 			//第一次选择跳转
-			Singleton<UserInfo>.Instance.LastSelectServerInfo = temSreverInfo;
+			Singleton<UserInfo>.Instance.LastSelectServerInfo = temServerInfo;
 		}
-		Debug.Log ("###收到消息 - 启动游戏服务器校验信息，maxServerId = " + Singleton<UserInfo>.Instance.MaxServerNum + "," + "defaultServer=" + temSreverInfo.ToString());
+		Debug.Log ("###收到消息 - 启动游戏服务器校验信息，maxServerId = " + Singleton<UserInfo>.Instance.MaxServerNum + "," + "defaultServer=" + temServerInfo.ToString());
 	}
 	
 	/// <summary>
@@ -495,9 +495,9 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		for (int i = 0; i < infolist.Count; i++)
 		{
 			Proto_JavaNet.AreaInfo temAreaInfo = infolist[i];
-			ServerInfo temSreverInfo = new ServerInfo();
-			temSreverInfo.updateData(temAreaInfo);				
-			serverList.Add(temSreverInfo);
+			ServerInfo temServerInfo = new ServerInfo();
+			temServerInfo.updateData(temAreaInfo);				
+			serverList.Add(temServerInfo);
 		}		
 		MsgHandler.doServerListResult(serverList);		
 	}
@@ -597,7 +597,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		}		
 		int bagItemCount = resMsg.allItemCount;
 		// Only the total bag item count comes with login; the bag items are requested afterwards
-		// in pages, and those pages are handled by HandleItemStroeList.
+		// in pages, and those pages are handled by HandleItemStoreList.
 		Singleton<AsynManager>.Instance.QuestStoreItemList(resMsg.allItemCount);
 		// The scene type from login is kept globally, so later code can choose the first scene
 		// from it.
@@ -1279,9 +1279,9 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		for(int i = 0; i < objList.Count; i++)
 		{
 			Proto_JavaNet.ActivityObj obj = objList[i];			
-			Activity temAchi = Activity.CreateActivity(obj.id);
-			temAchi.updateData(obj);
-			resList.Add(temAchi);
+			Activity temActivity = Activity.CreateActivity(obj.id);
+			temActivity.updateData(obj);
+			resList.Add(temActivity);
 		}
 		Debug.Log ("###收到消息 - 活动列表 count =" + objList.Count);
 		MsgHandler.doActivityListResult(resList);
@@ -1323,8 +1323,8 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 	private void HandleChatStatusUpdate(CNetRecvMsg msg)
 	{
 		Proto_JavaNet.S2CChatResultMsg resMsg = msg.DeSerializeProtocol<Proto_JavaNet.S2CChatResultMsg>();
-		int previousInSec = resMsg.chatCount;
-		Debug.Log ("###收到消息 -  聊天状态信息更新, leaveCount = " + previousInSec);
+		int leaveCount = resMsg.chatCount;
+		Debug.Log ("###收到消息 -  聊天状态信息更新, leaveCount = " + leaveCount);
 	}
 	
 	/// <summary>
@@ -1574,12 +1574,10 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 	private void HandleStallEnd(CNetRecvMsg msg)
 	{
 		Proto_JavaNet.S2CStallEnd resMsg = msg.DeSerializeProtocol<Proto_JavaNet.S2CStallEnd>();
-		// The field names are crossed: sumSell is the money total and MoneyAdd is the count sold,
-		// which matches the log text and the call order.
-		int sumSell = resMsg.allMoney1;
-		int MoneyAdd = resMsg.allSellCount;
-		Debug.Log ("###收到消息 -  结束摆摊。卖出商品总数: " + MoneyAdd + ", 卖出商品总金额: " + sumSell);
-		MsgHandler.DoStallEndResult(MoneyAdd, sumSell);
+		int sellMoney = resMsg.allMoney1;
+		int sellCount = resMsg.allSellCount;
+		Debug.Log ("###收到消息 -  结束摆摊。卖出商品总数: " + sellCount + ", 卖出商品总金额: " + sellMoney);
+		MsgHandler.DoStallEndResult(sellCount, sellMoney);
 	}
 	
 	/// <summary>
@@ -1765,7 +1763,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 	/// <summary>
 	/// 物品仓库分页物品数据
 	/// </summary>
-	private void HandleItemStroeList(CNetRecvMsg msg)
+	private void HandleItemStoreList(CNetRecvMsg msg)
 	{
 		Proto_JavaNet.S2CItemList resMsg = msg.DeSerializeProtocol<Proto_JavaNet.S2CItemList>();
 		List<Proto_JavaNet.Item> itemList = resMsg.items;
@@ -1964,13 +1962,13 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		// needs the battle.
 		int taskID = data.taskId;
 		int battleType = data.battleType;
-		List<Proto_JavaNet.FightObj> data_list1 = data.fightObjs;
-		Debug.LogWarning("战斗开始数据: 关卡ID=" + taskID + " 参战人数=" + data_list1.Count);
+		List<Proto_JavaNet.FightObj> fightObjList = data.fightObjs;
+		Debug.LogWarning("战斗开始数据: 关卡ID=" + taskID + " 参战人数=" + fightObjList.Count);
 		GameWorld.CreateBattle((BattleType)battleType, taskID);
 		GameWorld.GlobalBattle.InitParam(data.publicDataSender, data.battleLeftTime);
 		// The local group is set from the fighter list before actors are built from it.
-		GameWorld.GlobalBattle.SetMyBattleGroupID (data_list1);
-		AddFightObjToBattle(cmd, data_list1);	
+		GameWorld.GlobalBattle.SetMyBattleGroupID (fightObjList);
+		AddFightObjToBattle(cmd, fightObjList);	
 		MsgHandler.EnterBattleScene(taskID);
 	}
 		
