@@ -17,8 +17,7 @@ public class ServerSkillManager : Singleton<ServerSkillManager>
         int skillID = data.skillId;
         Debug.Log("#####Server消息处理: 学习技能,  roleID = " + heroRoleID + ", skillID = " + skillID);
 
-        GameGuild conGuild = GameWorld.MyGuild;
-        GameHero hero = conGuild.GetHeroByRoleId(heroRoleID);
+        GameHero hero = GameWorld.MyGuild.GetHeroByRoleId(heroRoleID);
         if (hero == null)
         {
             LocalServer.SendCommontError(cmdCode, "找不到该英雄");
@@ -73,9 +72,9 @@ public class ServerSkillManager : Singleton<ServerSkillManager>
     public void ProcessSkillSetPos(int cmdCode, C2SSetHeroSkillPos data)
     {
         int heroRoleID = data.heroMiniId;
-        e_type_skill_usePos birthplace = (e_type_skill_usePos)data.pos;
+        e_type_skill_usePos usePos = (e_type_skill_usePos)data.pos;
         int skillID = data.skillId;
-        Debug.Log("#####Server消息处理: 设置技能栏,  roleID = " + heroRoleID + ", pos = " + birthplace + ", skillID = " + skillID);
+        Debug.Log("#####Server消息处理: 设置技能栏,  roleID = " + heroRoleID + ", pos = " + usePos + ", skillID = " + skillID);
 
         GameHero hero = GameWorld.MyGuild.GetHeroByRoleId(heroRoleID);
         if (hero == null)
@@ -86,7 +85,7 @@ public class ServerSkillManager : Singleton<ServerSkillManager>
 
         // The slot positions are taken to start at enum value 3, so value 3 maps to Skill1ID, 4 to
         // Skill2ID and 5 to Skill3ID; anything else is rejected.
-        int index = (int)birthplace - 3;
+        int index = (int)usePos - (int)e_type_skill_usePos.pos_skill1;
         int[] skillIDArray = { hero.Skill1ID, hero.Skill2ID, hero.Skill3ID };
         if (index < 0 || index >= skillIDArray.Length)
         {
@@ -180,17 +179,17 @@ public class ServerSkillManager : Singleton<ServerSkillManager>
 
             // Born skills whose position is not one of the three skill slots are learned but left
             // off the skill bar.
-            e_type_skill_usePos birthplace = (e_type_skill_usePos)data.position;
+            e_type_skill_usePos usePos = (e_type_skill_usePos)data.position;
 
-            if (birthplace == e_type_skill_usePos.pos_skill1)
+            if (usePos == e_type_skill_usePos.pos_skill1)
             {
                 hero.Skill1ID = data.skillid;
             }
-            else if (birthplace == e_type_skill_usePos.pos_skill2)
+            else if (usePos == e_type_skill_usePos.pos_skill2)
             {
                 hero.Skill2ID = data.skillid;
             }
-            else if (birthplace == e_type_skill_usePos.pos_skill3)
+            else if (usePos == e_type_skill_usePos.pos_skill3)
             {
                 hero.Skill3ID = data.skillid;
             }
