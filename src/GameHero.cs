@@ -476,14 +476,14 @@ public class GameHero : GameActor
         // Several training entries with the same power id accumulate.
         for (int i = 0; i < trainingPowerList.Count; i++)
         {
-            Power tmpPower = trainingPowerList[i];
-            if (null == tmpPower)
+            Power trainingPower = trainingPowerList[i];
+            if (null == trainingPower)
             {
                 continue;
             }
-            if (tmpPower.power_id == power)
+            if (trainingPower.power_id == power)
             {
-                value += tmpPower.power_value;
+                value += trainingPower.power_value;
             }
         }
 
@@ -824,22 +824,22 @@ public class GameHero : GameActor
         }
         IsInitTalent = true;
 
-        foreach (CSVHero_talents cSVHero_talent in CSVHero_talents.CSVDataBase_Hero_talentss.Values )
+        foreach (CSVHero_talents talentRow in CSVHero_talents.CSVDataBase_Hero_talentss.Values )
         {
-            if (cSVHero_talent == null)
+            if (talentRow == null)
                 continue;
             // 需要遍历hero_talent表，找到对应这个hero的天赋
-            if (cSVHero_talent.heroid != this.TableID)
+            if (talentRow.heroid != this.TableID)
             {
                 continue;
             }
             // 跳过position为0的项
-            if ( cSVHero_talent.position == 0)
+            if ( talentRow.position == 0)
             {
                 continue;
             }
             // 加入天赋技能表
-            talentSkillList.Add(TalentSkill.CreateTalentSkill(cSVHero_talent, this));
+            talentSkillList.Add(TalentSkill.CreateTalentSkill(talentRow, this));
         }
     }
     #endregion
@@ -922,10 +922,10 @@ public class GameHero : GameActor
         List<HeroSkill> skills = data.skills;
         for (int i = 0; i < skills.Count; i++)
         {
-            HeroSkill temp = skills[i];
-            int skillId = temp.modelId;
-            int skillLevel = temp.level;    
-            int skillCombLevel = temp.level2;
+            HeroSkill heroSkill = skills[i];
+            int skillId = heroSkill.modelId;
+            int skillLevel = heroSkill.level;    
+            int skillCombLevel = heroSkill.level2;
             Debug.Log(" ------> [更新英雄属性Detail-创建英雄技能]: skillId=" 
                 + skillId 
                 + " level=" 
@@ -1121,10 +1121,10 @@ public class GameHero : GameActor
     {
         for (int i = 0; i < talentSkillList.Count; i++)
         {
-            TalentSkill tmpTSkill = talentSkillList[i];
-            if (tmpTSkill != null && tmpTSkill.SkillID == skillID)
+            TalentSkill talent = talentSkillList[i];
+            if (talent != null && talent.SkillID == skillID)
             {
-                return tmpTSkill;
+                return talent;
             }
         }
         return null;
@@ -1154,12 +1154,12 @@ public class GameHero : GameActor
             return null;
         }
 
-        List<ActorItem> value = guildBelong.GetItemListByRoleId(RoleID);
+        List<ActorItem> equipList = guildBelong.GetItemListByRoleId(RoleID);
 
         // Entries are not null-checked here, unlike GetEquipItemPowerValue.
-        for (int idx = 0; idx < value.Count; idx++)
+        for (int idx = 0; idx < equipList.Count; idx++)
         {
-            ActorItem equip = value[idx];
+            ActorItem equip = equipList[idx];
             if (equip.SortType == type)
             {
                 return equip;
@@ -1339,8 +1339,8 @@ public class GameHero : GameActor
                 return null;
         }
         // 查找技能
-        ActorSkill skillTmp = GetSkillById(skillID);
-        if (skillTmp == null)
+        ActorSkill skill = GetSkillById(skillID);
+        if (skill == null)
         {
             if (skillPos == e_type_skill_usePos.pos_attack
                 || skillPos == e_type_skill_usePos.pos_roll)
@@ -1350,7 +1350,7 @@ public class GameHero : GameActor
             }
             return null;
         }
-        return skillTmp;
+        return skill;
     }
 
     // 取出英雄出厂必带技能
@@ -1517,14 +1517,14 @@ public class GameHero : GameActor
             return -1;
         }
       
-        CSVHero_godhood cSVHero_godhood = CSVHero_godhood.GetHero_godhood(godId, level);
+        CSVHero_godhood godhoodRow = CSVHero_godhood.GetHero_godhood(godId, level);
         // A missing row means the level is past the top, which is reported as 0 and not -1.
-        if (cSVHero_godhood == null)
+        if (godhoodRow == null)
         {
             // 到顶了，不具备升级的资格
             return 0;
         }
-        return cSVHero_godhood.elite;
+        return godhoodRow.elite;
     }
 
     public bool IsGodhoodMaxLevel()
@@ -1582,36 +1582,36 @@ public class GameHero : GameActor
 
     public string GetGodhoodPowerTextByLevel(int level)
     {
-        CSVHero_godhood cSVHero_hero_godhood = CSVHero_godhood.GetHero_godhood(godId, level);
-        if (cSVHero_hero_godhood == null)
+        CSVHero_godhood godhoodRow = CSVHero_godhood.GetHero_godhood(godId, level);
+        if (godhoodRow == null)
         {
             return string.Empty;
         }
 
         StringBuilder value = new StringBuilder();
-        if (cSVHero_hero_godhood.power1 > 0)
+        if (godhoodRow.power1 > 0)
         {
-            value.AppendLine(Power.GetPowerMsg(cSVHero_hero_godhood.power1, cSVHero_hero_godhood.power_value1, false));
+            value.AppendLine(Power.GetPowerMsg(godhoodRow.power1, godhoodRow.power_value1, false));
         }
-        if (cSVHero_hero_godhood.power2 > 0)
+        if (godhoodRow.power2 > 0)
         {
-            value.AppendLine(Power.GetPowerMsg(cSVHero_hero_godhood.power2, cSVHero_hero_godhood.power_value2, false));
+            value.AppendLine(Power.GetPowerMsg(godhoodRow.power2, godhoodRow.power_value2, false));
         }
-        if (cSVHero_hero_godhood.power3 > 0)
+        if (godhoodRow.power3 > 0)
         {
-            value.AppendLine(Power.GetPowerMsg(cSVHero_hero_godhood.power3, cSVHero_hero_godhood.power_value3, false));
+            value.AppendLine(Power.GetPowerMsg(godhoodRow.power3, godhoodRow.power_value3, false));
         }
-        if (cSVHero_hero_godhood.power4 > 0)
+        if (godhoodRow.power4 > 0)
         {
-            value.AppendLine(Power.GetPowerMsg(cSVHero_hero_godhood.power4, cSVHero_hero_godhood.power_value4, false));
+            value.AppendLine(Power.GetPowerMsg(godhoodRow.power4, godhoodRow.power_value4, false));
         }
-        if (cSVHero_hero_godhood.power5 > 0)
+        if (godhoodRow.power5 > 0)
         {
-            value.AppendLine(Power.GetPowerMsg(cSVHero_hero_godhood.power5, cSVHero_hero_godhood.power_value5, false));
+            value.AppendLine(Power.GetPowerMsg(godhoodRow.power5, godhoodRow.power_value5, false));
         }
-        if (cSVHero_hero_godhood.power6 > 0)
+        if (godhoodRow.power6 > 0)
         {
-            value.AppendLine(Power.GetPowerMsg(cSVHero_hero_godhood.power6, cSVHero_hero_godhood.power_value6, false));
+            value.AppendLine(Power.GetPowerMsg(godhoodRow.power6, godhoodRow.power_value6, false));
         }
         return value.ToString();
     }
@@ -1714,12 +1714,12 @@ public class GameHero : GameActor
 
     public int GetFixRecruitMoney()
     {
-        CSVHero_employ cSVHero_employ = CSVHero_employ.GetHero_employ(TableID);
-        if (cSVHero_employ == null)
+        CSVHero_employ employRow = CSVHero_employ.GetHero_employ(TableID);
+        if (employRow == null)
         {
             return -1;
         }
-        return cSVHero_employ.money;
+        return employRow.money;
     }
     #endregion
 }
