@@ -94,8 +94,7 @@ public class ArenaData
             List<RankInfoData> top = new List<RankInfoData>();
             for (int i = 0; i < data.top20.Count; i++)
             {
-                Proto_JavaNet.RankInfo d = data.top20[i];                
-                top.Add(new RankInfoData(d));               
+                top.Add(new RankInfoData(data.top20[i]));               
             }
             curArenaData.RandListTop20 = top;
         }
@@ -104,8 +103,7 @@ public class ArenaData
             List<RankInfoData> near = new List<RankInfoData>();
             for (int i = 0; i < data.nearRank.Count; i++)
             {
-                Proto_JavaNet.RankInfo d = data.nearRank[i];
-                near.Add(new RankInfoData(d));
+                near.Add(new RankInfoData(data.nearRank[i]));
             }
             curArenaData.RandListNearMe = near;
         }

@@ -261,9 +261,7 @@ public class BattleResult : Singleton<BattleResult>
         for (int i = 0; i < itemList.Count; i++)
         {
             ItemCount itemCount = itemList[i];
-            int itemID = itemCount.itemID;
-            int count = itemCount.count;
-            m_item_list.Add(ActorItem.CreateRewardItem(itemID, count));
+            m_item_list.Add(ActorItem.CreateRewardItem(itemCount.itemID, itemCount.count));
         }
         List<HeroInfo> heroList = data.HeroList;
         for (int i = 0; i < heroList.Count; i++)

@@ -398,16 +398,14 @@ public class GameHero : GameActor
         float fValue = value / 100.0f;
         float fGrow = grow / 100.0f;
 
-        float attrValue = fValue + fGrow *( Level - 1);
-        return attrValue;
+        return fValue + fGrow *( Level - 1);
     }
 
     // 英雄成长基础属性计算
     private int GetGrowAttr(int value, int grow)
     {
         // Level 1 yields the raw table value. Example: 10 + 3*(5-1) = 22.
-        int attrValue = value + grow * (Level - 1);
-        return attrValue;
+        return value + grow * (Level - 1);
     }
 
     // Power数值计算
@@ -493,8 +491,7 @@ public class GameHero : GameActor
     // BUFF加成
     private int getBuffPower(int powerId)
     {
-        int value = 0;
-        return value;
+        return 0;
     }
 
     // 神器

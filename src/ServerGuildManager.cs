@@ -264,8 +264,7 @@ public class ServerGuildManager : Singleton<ServerGuildManager>
     //----------------------
     private CSVGuild_exp GetGuildExpMax(int level)
     {
-		CSVGuild_exp expTable = CSVGuild_exp.GetGuild_exp(level);
-		return expTable;
+		return CSVGuild_exp.GetGuild_exp(level);
 	}
 	
     //---------------------------------------
