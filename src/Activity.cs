@@ -79,15 +79,15 @@ public class Activity
 
         for (int i = 0; i < curShowActivityList.Count; ++i)
         {
-            var achiItem = curShowActivityList[i];
-            if (achiItem == null)
+            var activity = curShowActivityList[i];
+            if (activity == null)
             {
                 continue;
             }
 
-            if (achiItem.ActivityID == id)
+            if (activity.ActivityID == id)
             {
-                return achiItem;
+                return activity;
             }
         }
 

@@ -163,13 +163,13 @@ public class BattleResult : Singleton<BattleResult>
     public int GetGuildManualMax()
     {
         int level = GetGuildLevel();
-        CSVGuild_exp PreInfo = CSVGuild_exp.GetGuild_exp(level);
-        if (PreInfo == null)
+        CSVGuild_exp expTable = CSVGuild_exp.GetGuild_exp(level);
+        if (expTable == null)
         {
             Debug.LogError("CSVGuildexp not find level = " + level);
             return -1;
         }
-        return PreInfo.manual;
+        return expTable.manual;
     }
     /// <summary>
     /// Looks up the guild's current level, not m_guild_level. An empty text or "0" in the table
@@ -177,13 +177,13 @@ public class BattleResult : Singleton<BattleResult>
     /// </summary>
     public string GetGuildUpLevelInfo()
     {
-        CSVGuild_exp PreInfo = CSVGuild_exp.GetGuild_exp(GameWorld.MyGuild.Level);
-        if (PreInfo == null)
+        CSVGuild_exp expTable = CSVGuild_exp.GetGuild_exp(GameWorld.MyGuild.Level);
+        if (expTable == null)
         {
             Debug.LogError(string.Empty);
             return null;
         }
-        string info = PreInfo.strdesc;
+        string info = expTable.strdesc;
         if (Utility.isNullText(info) || info.Equals("0"))
         {
             return null;

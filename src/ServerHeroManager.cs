@@ -125,9 +125,9 @@ public class ServerHeroManager : Singleton<ServerHeroManager>
 		hero.CurExp = new_exp;
 
 		//add talent for hero
-        int addPoints = hero.AllTalent;
+        int oldAllTalent = hero.AllTalent;
 		hero.AllTalent = GetHeroSkillPoint(hero.Level);
-        hero.RemainTalentPoint += hero.AllTalent - addPoints;
+        hero.RemainTalentPoint += hero.AllTalent - oldAllTalent;
 	}
 
     /// <summary>

@@ -17,9 +17,9 @@ public class ServerItemManager : Singleton<ServerItemManager>
     public void UpdateCreateID(long itemIndexId)
     {
         // The index is truncated to int, and the id counter is int.
-        int itemID = (int)itemIndexId;
-        if (itemID >= item_create_id)
-            item_create_id = itemID + 1;
+        int indexID = (int)itemIndexId;
+        if (indexID >= item_create_id)
+            item_create_id = indexID + 1;
     }
 
     public ActorItem CreateItem(int itemID, int num)
@@ -159,8 +159,8 @@ public class ServerItemManager : Singleton<ServerItemManager>
 		GameGuild guild = GameWorld.MyGuild;
         for (int i = 0; i < data.deleteIds.Count; i++)
         {
-            long itemID = data.deleteIds[i];
-			ActorItem item = guild.GetItem(itemID);
+            long indexID = data.deleteIds[i];
+			ActorItem item = guild.GetItem(indexID);
 			if (item == null)
 			{
 				continue;
