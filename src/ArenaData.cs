@@ -41,8 +41,8 @@ public class ArenaData
     public int CostForPKBoss { get { return SettingManager.COLISEUN_BOSS_MONEY; } }
     public int PKFindTime { get { return SettingManager.COLISEUM_PK_FIND_TIME; } }
 
-    public List<RankInfoData> RandListTop20 { get; set; }
-    public List<RankInfoData> RandListNearMe { get; set; }
+    public List<RankInfoData> RankListTop20 { get; set; }
+    public List<RankInfoData> RankListNearMe { get; set; }
     public List<RankRewardData> RankRewardList { get; private set; }
 
     public static GameHero ArenaHero { get; set; }
@@ -96,7 +96,7 @@ public class ArenaData
             {
                 top.Add(new RankInfoData(data.top20[i]));               
             }
-            curArenaData.RandListTop20 = top;
+            curArenaData.RankListTop20 = top;
         }
         if (data.nearRank != null)
         {
@@ -105,7 +105,7 @@ public class ArenaData
             {
                 near.Add(new RankInfoData(data.nearRank[i]));
             }
-            curArenaData.RandListNearMe = near;
+            curArenaData.RankListNearMe = near;
         }
         return curArenaData;
     }
@@ -163,14 +163,14 @@ public struct RankInfoData
     public RankInfoData(Proto_JavaNet.RankInfo data)
     {
         RankId = data.rankId;
-        Scroes = data.scores;
+        Scores = data.scores;
         Name = data.name;
         Level = data.level;
         PlayerId = data.playerId;
-        Debug.Log("Rank: id = " + RankId + ",score = " + Scroes + ",Name=" + Name + ",Level=" + Level + ", playerId=" + PlayerId);
+        Debug.Log("Rank: id = " + RankId + ",score = " + Scores + ",Name=" + Name + ",Level=" + Level + ", playerId=" + PlayerId);
     }
     public int RankId;
-    public int Scroes;
+    public int Scores;
     public string Name;
     public int Level;
     public long PlayerId;

@@ -385,8 +385,8 @@ public class RemoteTests : IDisposable
         Assert.Equal(new[] { 3101, 4001, 2001 }, second.RewardItemList.ConvertAll(i => i.ItemID).ToArray());
         Assert.Equal(new[] { 3, 1, 50 }, new[] { second.RewardItemList[1].Count, second.RewardItemList[2].Count, second.RewardMoney2 });
         Recv(CmdCode.COLOSEUM_RANK, new S2CEnterColiseumRank { top20 = { new RankInfo { rankId = 1, name = "Top" }, new RankInfo { rankId = 2 } }, nearRank = { new RankInfo { rankId = 12, name = "Me" } } });
-        Assert.Equal(2, arena.RandListTop20.Count);
-        Assert.Equal("Me", Assert.Single(arena.RandListNearMe).Name);
+        Assert.Equal(2, arena.RankListTop20.Count);
+        Assert.Equal("Me", Assert.Single(arena.RankListNearMe).Name);
         Result(CmdCode.APPLY_COLISEUM);
         Result(CmdCode.QUIT_APPLY_COLISEUM);
         Assert.Equal(2, n);
