@@ -62,7 +62,7 @@ public static class MainController
         }
         else
         {
-            Debug.Log("MainController: networked, server " + SettingManager.PlatormIp + ":" + SettingManager.PlatormPort);
+            Debug.Log("MainController: networked, server " + SettingManager.PlatformIp + ":" + SettingManager.PlatformPort);
         }
 
         Singleton<StateManager>.Instance.ChangeState(StateManager.StateDefine.STATE_GUIDE, null);

@@ -19,9 +19,9 @@ public class SettingManager : Singleton<SettingManager>
     // 是否是本地版本
     private bool isLocal = false;
     // 服务器(平台)ip
-    private string serverPlatormIp;
+    private string serverPlatformIp;
     // 服务器(平台)端口
-    private int serverPlatormPort;
+    private int serverPlatformPort;
     // 设备信息收集链接
     private string deviceInfoCatchUrl;
     // 是否是调试模式
@@ -60,11 +60,11 @@ public class SettingManager : Singleton<SettingManager>
     /// <summary>
     /// 平台的ip
     /// </summary>
-    public static string PlatormIp { get { return Singleton<SettingManager>.Instance.serverPlatormIp; } }
+    public static string PlatformIp { get { return Singleton<SettingManager>.Instance.serverPlatformIp; } }
     /// <summary>
     /// 平台的端口
     /// </summary>
-    public static int PlatormPort { get { return Singleton<SettingManager>.Instance.serverPlatormPort; } }
+    public static int PlatformPort { get { return Singleton<SettingManager>.Instance.serverPlatformPort; } }
     /// <summary>
     /// 设备信息收集链接
     /// </summary>
@@ -195,8 +195,8 @@ public class SettingManager : Singleton<SettingManager>
         // The port must be an integer string. The ip and deviceInfoCatchUrl values are stored
         // exactly as written in the file.
         node = Utility.SelectSingleNode(root, "Setup/Network");
-        this.serverPlatormIp = Utility.Attribute(node, "ip");
-        this.serverPlatormPort = int.Parse(Utility.Attribute(node, "port"));
+        this.serverPlatformIp = Utility.Attribute(node, "ip");
+        this.serverPlatformPort = int.Parse(Utility.Attribute(node, "port"));
         this.deviceInfoCatchUrl = Utility.Attribute(node, "deviceInfoCatchUrl");
 
         // The Debug node is read only in non-public builds. In a public build isDebug, isShowFPS,
@@ -220,8 +220,8 @@ public class SettingManager : Singleton<SettingManager>
         Debug.Log("SettingManager::LoadSetup public=" + this.isPublic
             + ", language=" + Language
             + ", local=" + this.isLocal
-            + ", ip=" + this.serverPlatormIp
-            + ", port=" + this.serverPlatormPort
+            + ", ip=" + this.serverPlatformIp
+            + ", port=" + this.serverPlatformPort
             + ", isDebug=" + this.isDebug
             + ", isAutoAttack=" + this.isAutoAttack
             + ", addAIMissionID = "+addAIMissionID

@@ -182,7 +182,7 @@ public class StateManager : Singleton<StateManager>
         handler.CreateRoleResult += OnRoleCreated;
         handler.CreateSocietyResult += SendGameLogin;
         handler.GameLoginResult += OnGuideDone;
-        if (!Singleton<Service>.Instance.Connect(SettingManager.PlatormIp, SettingManager.PlatormPort))
+        if (!Singleton<Service>.Instance.Connect(SettingManager.PlatformIp, SettingManager.PlatformPort))
         {
             return;
         }

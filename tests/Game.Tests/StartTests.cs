@@ -53,7 +53,7 @@ public class StartTests : System.IDisposable
         Assert.True(MainController.Start());
 
         Assert.True(SettingManager.Local);
-        Assert.Equal("127.0.0.1", SettingManager.PlatormIp);
+        Assert.Equal("127.0.0.1", SettingManager.PlatformIp);
         Assert.Equal("MessageDialog", Singleton<AssetManager>.Instance.GetAssetInfo((int)eUIView.MessageDialog).assetName);
         Assert.NotEmpty(CSVHero.CSVDataBase_Heros);
         Assert.Equal(10, SettingManager.TRAININT_TIME_MAX);
