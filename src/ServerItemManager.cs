@@ -37,8 +37,8 @@ public class ServerItemManager : Singleton<ServerItemManager>
         item.Degree = (e_type_itemDegree)csvItem.degree;
         item.isNew = true;
 		
-        item.IntensAttrBaseRandomValue = getDrgeeRandomValue(csvItem.degree); 
-        item.IntensUpRandomValue = getDrgeeRandomValue(csvItem.degree); 
+        item.IntensAttrBaseRandomValue = getDegreeRandomValue(csvItem.degree); 
+        item.IntensUpRandomValue = getDegreeRandomValue(csvItem.degree); 
 		
         return item;
     }
@@ -414,7 +414,7 @@ public class ServerItemManager : Singleton<ServerItemManager>
 
 	//----------------------
 
-	int getDrgeeRandomValue(int degree)
+	int getDegreeRandomValue(int degree)
 	{
 		int random_value = 0;
 		int min_base    = 0;
@@ -442,7 +442,7 @@ public class ServerItemManager : Singleton<ServerItemManager>
 			max_upper = 100;    
 			break;
 		default:
-			Debug.LogWarning("getDrgeeRandomValue() 错误的品质="+degree);    
+			Debug.LogWarning("getDegreeRandomValue() 错误的品质="+degree);    
 			break;
 		}
 		
