@@ -842,7 +842,7 @@ public class GameHero : GameActor
     #endregion
 
     #region 内存处理
-    public void Destory()
+    public void Destroy()
     {
 
     }

@@ -137,12 +137,12 @@ public class GameWorld : Singleton<GameWorld>
     public static UISubType gUISubType = UISubType.None;
 
     /// <summary>
-    /// Call this only while a hero is cached. With gUICacheHero null, the Destory call throws
+    /// Call this only while a hero is cached. With gUICacheHero null, the Destroy call throws
     /// before the field is cleared.
     /// </summary>
     static public void DestroyUICacheHero()
     {
-        gUICacheHero.Destory();
+        gUICacheHero.Destroy();
         gUICacheHero = null;
     }
     #endregion
