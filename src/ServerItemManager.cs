@@ -17,9 +17,9 @@ public class ServerItemManager : Singleton<ServerItemManager>
     public void UpdateCreateID(long itemIndexId)
     {
         // The index is truncated to int, and the id counter is int.
-        int itemID = (int)itemIndexId;
-        if (itemID >= item_create_id)
-            item_create_id = itemID + 1;
+        int indexID = (int)itemIndexId;
+        if (indexID >= item_create_id)
+            item_create_id = indexID + 1;
     }
 
     public ActorItem CreateItem(int itemID, int num)
@@ -37,8 +37,8 @@ public class ServerItemManager : Singleton<ServerItemManager>
         item.Degree = (e_type_itemDegree)csvItem.degree;
         item.isNew = true;
 		
-        item.IntensAttrBaseRandomValue = getDrgeeRandomValue(csvItem.degree); 
-        item.IntensUpRandomValue = getDrgeeRandomValue(csvItem.degree); 
+        item.IntensAttrBaseRandomValue = getDegreeRandomValue(csvItem.degree); 
+        item.IntensUpRandomValue = getDegreeRandomValue(csvItem.degree); 
 		
         return item;
     }
@@ -159,8 +159,8 @@ public class ServerItemManager : Singleton<ServerItemManager>
 		GameGuild guild = GameWorld.MyGuild;
         for (int i = 0; i < data.deleteIds.Count; i++)
         {
-            long itemID = data.deleteIds[i];
-			ActorItem item = guild.GetItem(itemID);
+            long indexID = data.deleteIds[i];
+			ActorItem item = guild.GetItem(indexID);
 			if (item == null)
 			{
 				continue;
@@ -414,7 +414,7 @@ public class ServerItemManager : Singleton<ServerItemManager>
 
 	//----------------------
 
-	int getDrgeeRandomValue(int degree)
+	int getDegreeRandomValue(int degree)
 	{
 		int random_value = 0;
 		int min_base    = 0;
@@ -442,7 +442,7 @@ public class ServerItemManager : Singleton<ServerItemManager>
 			max_upper = 100;    
 			break;
 		default:
-			Debug.LogWarning("getDrgeeRandomValue() 错误的品质="+degree);    
+			Debug.LogWarning("getDegreeRandomValue() 错误的品质="+degree);    
 			break;
 		}
 		
