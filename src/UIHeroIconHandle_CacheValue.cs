@@ -1,5 +1,5 @@
 /// <summary>
-/// The values a hero icon is showing. (Placeholder name: src never names this type.)
+/// The values a hero icon is showing.
 /// </summary>
 public class UIHeroIconHandle_CacheValue
 {

@@ -3,7 +3,7 @@ using System;
 
 /// <summary>
 /// One mission cell of a difficulty grid: the mission's name and best rating. A click on it (its
-/// collider) activates it. (Placeholder name: src never names this type.)
+/// collider) activates it.
 /// </summary>
 public class UIRaidScrollCellHandler : MonoBehaviour
 {
