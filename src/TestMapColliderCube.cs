@@ -60,8 +60,8 @@ public class TestMapColliderCube : MonoBehaviour {
         int wCount = mapHandler.GridWidthCount;
 
         // Grid sizes are divided by 100 to get scene units.
-        float cellW = mapHandler.GridWidth() / 100f;
-        float cellH = mapHandler.GridHeight() / 100f;
+        float cellW = mapHandler.GridWidth() / ServerPoint.UNIT_SCALE;
+        float cellH = mapHandler.GridHeight() / ServerPoint.UNIT_SCALE;
         // Row-major layout: with wCount 10, index 23 is column 3, row 2, centred at 3.5 and 2.5
         // cells.
         int wIndex = iIndex % wCount;

@@ -412,7 +412,7 @@ public class UIBattleMainHandler : UIHandler {
 		}
 
 		// 血條的表示模式: 10經血條+最後一條未滿的血條
-		float hpBarIndicator = iNewValue % ONE_BAR_HP_COUNT / 10000.0f;
+		float hpBarIndicator = iNewValue % ONE_BAR_HP_COUNT / (float)ONE_BAR_HP_COUNT;
 		// An exact multiple, e.g. 20000, would give an empty bar, so the bar is shown full
 		// instead.
 		if ( hpBarIndicator == 0 && iNewValue > 0 ) {
