@@ -40,13 +40,13 @@ public class UIBattleNewHeroHandler : UIHandler {
 	//--------------------------------------------------
 	private void Load3DAsset() {
 		// The asset ids here must match the case labels in the callback below.
-		int[] tID = new int[2] { 2300040, 7100186 };
+		int[] tID = new int[2] { (int)eSceneObj.CreateHero_StandAlone, (int)eSound_BGM.GetNewHero };
 
 		AssetManager.BatchObjectCallback tAct = (_iAssetID, _iNewGO, _iCallbackData, _iIsFinish) =>
 		{
 			if (_iNewGO != null) {
 				switch (_iAssetID) {
-					case 2300040: {
+					case (int)eSceneObj.CreateHero_StandAlone: {
 							GameObject tInstance = Instantiate(_iNewGO) as GameObject;
 							UIBattleNewHero3DHandler t3DHandler = tInstance.GetComponent<UIBattleNewHero3DHandler>();
 
@@ -62,7 +62,7 @@ public class UIBattleNewHeroHandler : UIHandler {
 							DisplayHeroInfo(tHandHeros);
 						}
 						break;
-					case 7100186: {
+					case (int)eSound_BGM.GetNewHero: {
 							AudioClip tAC = _iNewGO as AudioClip; 
 							if(tAC != null) SoundManager.Instance.PlayBGM(tAC, 2.0f, null, true);
 						}

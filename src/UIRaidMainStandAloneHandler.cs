@@ -87,8 +87,8 @@ public class UIRaidMainStandAloneHandler : UIHandler
         this.DisplayHeroIcon();
         
         // 音效
-        Utility.LoadAudioClip(7200026, (AudioClip _iClip) => { this.mConfirmClip = _iClip; });
-        Utility.LoadAudioClip(7200036, (AudioClip _iClip) => { this.mCancelClip = _iClip; });
+        Utility.LoadAudioClip((int)eSound_Effect.BtnYes, (AudioClip _iClip) => { this.mConfirmClip = _iClip; });
+        Utility.LoadAudioClip((int)eSound_Effect.BtnNo, (AudioClip _iClip) => { this.mCancelClip = _iClip; });
 
         // The table stays hidden until RaidListResult arrives and DisplayRaidList shows it.
         this.handleRaidTable.Disable();
