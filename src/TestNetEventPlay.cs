@@ -128,8 +128,8 @@ public class TestNetEventPlay : MonoBehaviour {
             return;
         }
         //获取目标方向
-        int doType = 0;
-        int.TryParse(paramList[1], out doType);
+        int angle = 0;
+        int.TryParse(paramList[1], out angle);
 
         //获取速度
         int speed = 90;
@@ -138,10 +138,10 @@ public class TestNetEventPlay : MonoBehaviour {
             if (!int.TryParse(paramList[2], out speed)) speed = 90;
         }
 
-        Debug.Log("====> 测试事件 - 转向新的角度: " + doType + ", 速度 = " + speed);
+        Debug.Log("====> 测试事件 - 转向新的角度: " + angle + ", 速度 = " + speed);
 
         MsgHandler.doActorTurnDirection(actor, 
-            doType,
+            angle,
             new ServerPoint(gameObject.transform.position), speed);
     }
     

@@ -146,7 +146,7 @@ public class UIBattleMainHandler : UIHandler {
 		};
 		enemyHP.valueChanged = OnEnemyHPChanged;
 
-		InitTeamMetaUI();
+		InitTeamMateUI();
 	}
 
 	void ChangeCameraSetting ()
@@ -194,7 +194,7 @@ public class UIBattleMainHandler : UIHandler {
 	/// Fills the teammate slots in team order, skipping the main player. Extra members are dropped
 	/// with a warning once the slots run out.
 	/// </summary>
-	private void InitTeamMetaUI()
+	private void InitTeamMateUI()
 	{
 		int index = 0;
 

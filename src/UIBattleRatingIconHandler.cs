@@ -14,7 +14,7 @@ public class UIBattleRatingIconHandler : UIHandler {
 	public GameObject       Rating2S;
     public GameObject       Rating3S;
 
-	List<GameObject> mRangingIcons = new List<GameObject>();
+	List<GameObject> mRatingIcons = new List<GameObject>();
 	//---------------------------------------------
 	public override void CheckUIObject()
 	{
@@ -25,24 +25,24 @@ public class UIBattleRatingIconHandler : UIHandler {
 	{
 		// The order sets the index: D=0, C=1, B=2, A=3, S=4. Ratings above 4 are logged and
 		// nothing is shown.
-		mRangingIcons.Add( RatingD );
-		mRangingIcons.Add( RatingC );
-		mRangingIcons.Add( RatingB );
-		mRangingIcons.Add( RatingA );
-		mRangingIcons.Add( RatingS );
+		mRatingIcons.Add( RatingD );
+		mRatingIcons.Add( RatingC );
+		mRatingIcons.Add( RatingB );
+		mRatingIcons.Add( RatingA );
+		mRatingIcons.Add( RatingS );
 		DisableAll();
 	}
 	//--------------------------------------------------
 	public void SetRating( e_type_RaidRating iRating ) {
 		int _Rating = (int)iRating;
 
-		if( mRangingIcons.Count <= _Rating ) {
+		if( mRatingIcons.Count <= _Rating ) {
 			Debug.LogError("不支援這個等級的顯示 _Rating = "+_Rating);
 			return;
 		}
 
 		// Earlier icons are not hidden here; call DisableAll first when changing the rating.
-		mRangingIcons[_Rating].SetActive(true);
+		mRatingIcons[_Rating].SetActive(true);
     }
 
 	public void DisableAll(){
