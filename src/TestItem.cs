@@ -280,9 +280,8 @@ public class TestItem : MonoBehaviour {
         List<ComposeData> composeList = ComposeData.GetGuildComposeItemList();
         if (composeList.Count > 0)
         {
-            int index = 0;
             // 请求合成.
-            CClientSendMessage.SendGuildItemCompose(composeList[index]);
+            CClientSendMessage.SendGuildItemCompose(composeList[0]);
         }
     }
     [ContextMenu("请求商店1")]

@@ -181,8 +181,6 @@ public class UIRaidInfoHandle
 
     void DisplayReward()
     {
-        List<ActorItem> cacheList =  this.mCacheRaid.RewardItemList_Show;
-
         this.handleRewardGrid.Display(null, this.mCacheRaid.RewardItemList_Show);
     }
     //-------------------------------------------------
