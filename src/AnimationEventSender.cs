@@ -299,15 +299,15 @@ public class AnimationEventSender : MonoBehaviour
         mNowPlayAnimation = iFirstAnima;
         mTimer = 0;
         mComboEvents.Clear();
-        Combo comb = nowPlayCombo;
-        if (comb == null)
+        Combo combo = nowPlayCombo;
+        if (combo == null)
         {
             Debug.LogWarning("無法播放指定的Combo。 FirstAnima = " + iFirstAnima);
             return;
         }
-        foreach (ComboEventBase COMB in comb.ComboEventList)
+        foreach (ComboEventBase comboEvent in combo.ComboEventList)
         {
-            mComboEvents.Enqueue(COMB);
+            mComboEvents.Enqueue(comboEvent);
         }
         if (mFireComboUpdate == null)
         {

@@ -594,36 +594,36 @@ public class Battle
     /// <param name="list">指定选择范围</param>
     public RoleController GetAITarget(GameActor self, AITargetType target_type, List<GameActor> list = null)
     {
-        List<GameActor> list2 = null;
+        List<GameActor> target_list = null;
         ACTOR_TYPE type = self.RoleType;
         if (list == null || list.Count <= 0)
         {
-            list2 = GetAllTargetList(self);
+            target_list = GetAllTargetList(self);
         }
         else
         {
-            list2 = list;
+            target_list = list;
         }
-        list2 = FilterTargetList(list2);
-        if (list2 == null || list2.Count <= 0)
+        target_list = FilterTargetList(target_list);
+        if (target_list == null || target_list.Count <= 0)
         {
             return null;
         }
         switch (target_type)
         {
             case AITargetType.Attacker:
-                return GetTargetByRandom(list2);
+                return GetTargetByRandom(target_list);
             case AITargetType.Self_Leader:
-                return GetTargetByLeader(type, list2, true);
+                return GetTargetByLeader(type, target_list, true);
             case AITargetType.None:
             case AITargetType.Enemy_Random:
-                return GetTargetByRandom(list2);
+                return GetTargetByRandom(target_list);
             case AITargetType.Enemy_Leader:
-                return GetTargetByLeader(type, list2, false);
+                return GetTargetByLeader(type, target_list, false);
             case AITargetType.Enemy_MinHP:
-                return GetTargetByHP(list2, true);
+                return GetTargetByHP(target_list, true);
             case AITargetType.Enemy_MaxHP:
-                return GetTargetByHP(list2, false);
+                return GetTargetByHP(target_list, false);
             default:
                 Debug.LogError("find not ai_target = " + target_type);
                 return null;

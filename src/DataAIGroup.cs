@@ -17,9 +17,9 @@ public class DataAIGroup
     {
         random = Int32.Parse(Utility.Attribute(node, "random"));
         XMLNodeList list = node.GetNodeList("ai");
-        foreach (XMLNode node1 in list)
+        foreach (XMLNode aiNode in list)
         {
-            DataAIOrder dataAIOrder = DataAIOrder.ReadyLoad(node1);
+            DataAIOrder dataAIOrder = DataAIOrder.ReadyLoad(aiNode);
             if (dataAIOrder == null)
             {
                 continue;

@@ -62,10 +62,10 @@ public class HideBlockObject : MonoBehaviour
 			return;
 		}
 
-		Renderer iBB = iGameObject.renderer;
-		if( iBB != null )
+		Renderer blockRenderer = iGameObject.renderer;
+		if( blockRenderer != null )
 		{
-			iBB.enabled = false;
+			blockRenderer.enabled = false;
 		}
 	}
 
@@ -75,10 +75,10 @@ public class HideBlockObject : MonoBehaviour
 		{
 			return;
 		}
-		Renderer iBB = iGameObject.renderer;
-		if( iBB != null )
+		Renderer blockRenderer = iGameObject.renderer;
+		if( blockRenderer != null )
 		{
-			iBB.enabled = true;
+			blockRenderer.enabled = true;
 		}
 	}
 
@@ -101,10 +101,10 @@ public class HideBlockObject : MonoBehaviour
 				GameObject obj =	r.gameObject;
 				// Keys come from the object's hash code, so one renderer object collected through
 				// several hits is counted once.
-				int hasCode = obj.GetHashCode();
-				if(!mBlockObjects.ContainsKey(hasCode))
+				int hashCode = obj.GetHashCode();
+				if(!mBlockObjects.ContainsKey(hashCode))
 				{
-					mBlockObjects.Add(hasCode, obj);
+					mBlockObjects.Add(hashCode, obj);
 				}
 			}
 		}

@@ -127,8 +127,8 @@ public class LocalAttackRangeChecker : MonoBehaviour
 		RoleTriggerController trigger = GetComponent<RoleTriggerController>();
 		// A player attack reports only the single target from GetTarget; an enemy attack reports
 		// every target.
-		MonoGameActor mActor = trigger.GetTarget().Value;
-		GameActor enemy = mActor == null ? null : mActor.gameActor;
+		MonoGameActor targetActor = trigger.GetTarget().Value;
+		GameActor enemy = targetActor == null ? null : targetActor.gameActor;
 		AttackSendData attackData = null;
 
 		if(useSkill == null)
@@ -141,7 +141,7 @@ public class LocalAttackRangeChecker : MonoBehaviour
 		// 設定實際上扣除怪物血條的部份
 		if (enemy != null)
 		{
-			List<RolePartRegister> parts = trigger.GetPartData(mActor);
+			List<RolePartRegister> parts = trigger.GetPartData(targetActor);
 			List<GameNpcPart> npcparts = new List<GameNpcPart>();
 			if(parts != null)
 			{

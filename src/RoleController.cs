@@ -756,22 +756,22 @@ public abstract class RoleController : MonoGameActor
         Dictionary<int, ActorSkill> _SkillList = gameActor.GetSkillList();
         foreach (KeyValuePair<int, ActorSkill> _Data in _SkillList)
         {
-            ActorSkill _Actor = _Data.Value;
+            ActorSkill _Skill = _Data.Value;
             bool _IsExclude = false;
             foreach (ActorSkill _Exclude in _ExcludeList)
             {
-                if (_Exclude == _Actor)
+                if (_Exclude == _Skill)
                 {
                     _IsExclude = true;
                     break;
                 }
             }
 
-            if (_IsExclude == false && _Actor != null)
+            if (_IsExclude == false && _Skill != null)
             {
                 // Every skill outside the five fixed slots, which AI roles use, ends through the
                 // rolling-end handler, and that handler simply returns the role to Standby.
-                AddAnimationCallback((eAnimationState)_Actor.GetEndAnimeState(), null, this.ReceiveRollingEnd);
+                AddAnimationCallback((eAnimationState)_Skill.GetEndAnimeState(), null, this.ReceiveRollingEnd);
             }
         }
     }
@@ -1273,8 +1273,8 @@ public abstract class RoleController : MonoGameActor
             return;
         }
 
-        GameActor _OwervocieGameActor = resultData.SingActor as GameActor;
-        if (_OwervocieGameActor == gameActor)
+        GameActor _SingActor = resultData.SingActor as GameActor;
+        if (_SingActor == gameActor)
         {
             OnAttackSingResult(resultData);
         }

@@ -32,9 +32,9 @@ public class ServerAngle
     /// Turns a speed in degrees per second into the share of this turn done per second, e.g. 90
     /// for a 45 degree turn gives 2 (half a second). 0 when there is nothing to turn or no speed.
     /// </summary>
-    public static float TransformRotateSpeed(Quaternion rotation, Quaternion rotation1, int rotateSpeed)
+    public static float TransformRotateSpeed(Quaternion rotation, Quaternion iTo, int rotateSpeed)
     {
-        float turn = Mathf.Abs(Mathf.DeltaAngle(rotation.eulerAngles.y, rotation1.eulerAngles.y));
+        float turn = Mathf.Abs(Mathf.DeltaAngle(rotation.eulerAngles.y, iTo.eulerAngles.y));
         if (turn < 0.01f || rotateSpeed <= 0)
         {
             return 0f;
