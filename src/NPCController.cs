@@ -49,9 +49,9 @@ public class NPCController : RoleController
         Debug.Log(name + " uses skill " + iSkill.SkillID + " (" + iSkill.GetName() + ")");
     }
 
-    protected override void OnAnimationEventAttack(AnimationEventData obj, int iComboIndex)
+    protected override void OnAnimationEventAttack(AnimationEventData iEvent, int iComboIndex)
     {
-        ComboEventAttack attack = obj.GetComboEvent() as ComboEventAttack;
+        ComboEventAttack attack = iEvent.GetComboEvent() as ComboEventAttack;
         // 联网时伤害由服务器计算
         if (!SettingManager.Local || attack == null || attack.modelCollider == null || mmSkillData == null)
         {

@@ -96,9 +96,9 @@ public class PlayerController : RoleController
         Debug.Log(name + " uses skill " + iSkill.SkillID + " (" + iSkill.GetName() + ") state " + roleState);
     }
 
-    protected override void OnAnimationEventAttack(AnimationEventData obj, int iComboIndex)
+    protected override void OnAnimationEventAttack(AnimationEventData iEvent, int iComboIndex)
     {
-        ComboEventAttack attack = obj.GetComboEvent() as ComboEventAttack;
+        ComboEventAttack attack = iEvent.GetComboEvent() as ComboEventAttack;
         if (attack == null || attack.modelCollider == null || mmSkillData == null)
         {
             return;

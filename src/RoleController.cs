@@ -1723,9 +1723,9 @@ public abstract class RoleController : MonoGameActor
         OnAnimationEventDisappearEnd(iComboIndex);
     }
 
-    private void ReceiveEventAttack(AnimationEventData obj, int iComboIndex)
+    private void ReceiveEventAttack(AnimationEventData iEvent, int iComboIndex)
     {
-        OnAnimationEventAttack(obj, iComboIndex);
+        OnAnimationEventAttack(iEvent, iComboIndex);
     }
 
     #region 可被實作內容
@@ -1938,7 +1938,7 @@ public abstract class RoleController : MonoGameActor
 
     }
 
-    protected virtual void OnAnimationEventAttack(AnimationEventData obj, int iComboIndex)
+    protected virtual void OnAnimationEventAttack(AnimationEventData iEvent, int iComboIndex)
     {
 
     }
