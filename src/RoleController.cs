@@ -473,16 +473,16 @@ public abstract class RoleController : MonoGameActor
     /// <summary>
     /// 遊戲執行境再也不需要ShadowObject啦
     /// </summary>
-    private bool mFkemShadowEnable = false;
-    public bool fakemShadowEnable
+    private bool mFakeShadowEnable = false;
+    public bool fakeShadowEnable
     {
-        get { return mFkemShadowEnable; }
+        get { return mFakeShadowEnable; }
         set
         {
-            mFkemShadowEnable = value;
+            mFakeShadowEnable = value;
             if (mShadowObject != null)
             {
-                mShadowObject.SetActive(mFkemShadowEnable);
+                mShadowObject.SetActive(mFakeShadowEnable);
             }
         }
     }
@@ -948,7 +948,7 @@ public abstract class RoleController : MonoGameActor
             if (_child.name == "Shadow")
             {
                 mShadowObject = _child.gameObject;
-                fakemShadowEnable = !PerformanceManager.shadowEnable;
+                fakeShadowEnable = !PerformanceManager.shadowEnable;
                 return;
             }
         }
@@ -1024,7 +1024,7 @@ public abstract class RoleController : MonoGameActor
         }
     }
 
-    bool mPreFrameIsGap = false;
+    bool mPreFrameIsGasp = false;
     /// <summary>
     /// 檢查角色是否能量不足
     /// </summary>
@@ -1037,7 +1037,7 @@ public abstract class RoleController : MonoGameActor
 
 		// Acts only when the gasp flag changes. Entering gasp is deferred while a skill or roll
 		// runs, so it is re-checked each frame until the action ends.
-		if(mPreFrameIsGap == gameActor.FightGameObj.IsGasp)
+		if(mPreFrameIsGasp == gameActor.FightGameObj.IsGasp)
 		{
 			return;
 		}
@@ -1047,13 +1047,13 @@ public abstract class RoleController : MonoGameActor
 			if(isUseingSkill == false)
             {
                 OnRoleStartGasp();
-                mPreFrameIsGap = gameActor.FightGameObj.IsGasp;
+                mPreFrameIsGasp = gameActor.FightGameObj.IsGasp;
             }
 		}
 		else
 		{
-			OnRoleEndGap();
-			mPreFrameIsGap = gameActor.FightGameObj.IsGasp;
+			OnRoleEndGasp();
+			mPreFrameIsGasp = gameActor.FightGameObj.IsGasp;
 		}
     }
 
@@ -1874,7 +1874,7 @@ public abstract class RoleController : MonoGameActor
         //能量不足
     }
 
-    protected virtual void OnRoleEndGap()
+    protected virtual void OnRoleEndGasp()
     {
         //能量足夠解不足
     }
@@ -2063,12 +2063,12 @@ public abstract class RoleController : MonoGameActor
     /// </summary>
     protected virtual void OnShadowDisable()
     {
-        fakemShadowEnable = true;
+        fakeShadowEnable = true;
     }
 
     protected virtual void OnShadowEnable()
     {
-        fakemShadowEnable = false;
+        fakeShadowEnable = false;
     }
 
     #region 操作方式
