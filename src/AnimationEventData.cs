@@ -144,7 +144,7 @@ public abstract class AnimationEventData : ICloneable
         eventData.disappearTime = combo.disappearTime;
         return eventData;
     }
-    private static AnimationEventData ConvertToAnimationEvent(ComboEventBase iCombo)
+    private static AnimationEventData ConvertToAnimationShiftEventData(ComboEventBase iCombo)
     {
         ComboEventAnimShift combo = iCombo as ComboEventAnimShift;
         AnimationShiftEventData eventData = new AnimationShiftEventData(iCombo);
@@ -170,7 +170,7 @@ public abstract class AnimationEventData : ICloneable
         switch (iCombo.eventType)
         {
             case ComboEventType.animShiftEvent:
-                return ConvertToAnimationEvent(iCombo);
+                return ConvertToAnimationShiftEventData(iCombo);
             case ComboEventType.attackEvent:
                 return ConvertToAttackEventData(iCombo);
             case ComboEventType.disappearEvent:
