@@ -216,7 +216,7 @@ public class GameNpc : GameActor
         Dictionary<int, Combo> dic = new Dictionary<int, Combo>();
         foreach (ActorSkill skill in skillList.Values)
         {
-            Combo combo = Combo.GetComboByID((int)skill.ComboID);
+            Combo combo = Combo.GetComboByID(skill.ComboID);
             if (combo == null)
             {
                 Debug.LogError("GameNpc::GetUseComboList combo is null, skillId = " + skill.SkillID + ",comboId = " + skill.ComboID);

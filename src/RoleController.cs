@@ -1131,7 +1131,7 @@ public abstract class RoleController : MonoGameActor
         if (isUseingSkill)
         {
             float _Distance = Vector3.Distance(Vector3.zero, iDirection);
-            shiftDirection = shiftDirection == Vector3.zero ? (Vector3)this.transform.TransformDirection(iDirection) : shiftDirection;
+            shiftDirection = shiftDirection == Vector3.zero ? this.transform.TransformDirection(iDirection) : shiftDirection;
 
             Vector3 _Direction = transform.position + shiftDirection.normalized * _Distance;
 
