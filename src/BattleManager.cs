@@ -1361,7 +1361,6 @@ public class BattleManager
 
     public GameActor GetFirstEnemy()
     {
-        List<GameActor> _Ret = new List<GameActor>();
         foreach (KeyValuePair<GameActor, MonoGameActor> _Pair in mAllRoles)
         {
             if (_Pair.Key.GetBattleTeam() == e_type_battle_team.enemy && _Pair.Key != mainActor)

@@ -36,7 +36,7 @@ public class FixedAudioListener : MonoBehaviour
 	private static AudioListener CreateNewAudioInstener()
 	{
 		var go = new GameObject("FixedAudioListener");
-		FixedAudioListener fl = go.AddComponent<FixedAudioListener>();
+		go.AddComponent<FixedAudioListener>();
 		return go.GetComponent<AudioListener>();
 	}
 	

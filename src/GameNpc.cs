@@ -36,21 +36,20 @@ public class GameNpc : GameActor
     /// </summary>
     public void AddBodyPart(int partId, int hp)
     {
-        int partID = partId;
-        if (partID == 0)
+        if (partId == 0)
         {
             Debug.LogError("partId(0)是主体，不应该加入到BodyPartList！！！");
             return;
         }
-        if (partList.ContainsKey(partID))
+        if (partList.ContainsKey(partId))
         {
-            Debug.LogError("error, npc 已经存在，partID = " + partID);
+            Debug.LogError("error, npc 已经存在，partID = " + partId);
             return;
         }
         Debug.LogWarning("============== 添加部位 partId=" + partId + " hp=" + hp);
         GameNpcPart part = new GameNpcPart();
         part.InitParam(this, partId, hp);
-        partList.Add(partID, part);
+        partList.Add(partId, part);
     }
 
     /// <summary>
@@ -81,7 +80,6 @@ public class GameNpc : GameActor
     /// </summary>
     public override int GetAttribute(GameActor.Attribute_Type attrType)
     {
-        int value = 0;
         CSVMonster row = tableMonster;
         if (row == null)
         {
@@ -90,14 +88,14 @@ public class GameNpc : GameActor
         }
         switch (attrType)
         {
-        case GameActor.Attribute_Type.Atk: value = row.atkvalue; return value;
-        case GameActor.Attribute_Type.Def: value = row.defvalue; return value;
-        case GameActor.Attribute_Type.Toughness: value = row.toughness; return value;
-        case GameActor.Attribute_Type.Frozen_Def: value = row.freeze; return value;
-        case GameActor.Attribute_Type.Burning_Def: value = row.burn; return value;
-        case GameActor.Attribute_Type.Posion_Def: value = row.poisoning; return value;
-        case GameActor.Attribute_Type.Paralysis_Def: value = row.palsy; return value;
-        case GameActor.Attribute_Type.Stiff_Def: value = row.ankylosing; return value;
+        case GameActor.Attribute_Type.Atk: return row.atkvalue;
+        case GameActor.Attribute_Type.Def: return row.defvalue;
+        case GameActor.Attribute_Type.Toughness: return row.toughness;
+        case GameActor.Attribute_Type.Frozen_Def: return row.freeze;
+        case GameActor.Attribute_Type.Burning_Def: return row.burn;
+        case GameActor.Attribute_Type.Posion_Def: return row.poisoning;
+        case GameActor.Attribute_Type.Paralysis_Def: return row.palsy;
+        case GameActor.Attribute_Type.Stiff_Def: return row.ankylosing;
         default:
             return base.GetAttribute(attrType);
         }

@@ -302,13 +302,11 @@ public abstract class RoleController : MonoGameActor
         // null check, so this needs GameWorld.GlobalBattleManager to exist.
         get
         {
-            bool _NullObj = true;
-
             return enabled && 
                    !isDeath && 
                    !isStopAction && 
                    !GameWorld.GlobalBattleManager.isBattleResult && 
-                   GameWorld.GlobalBattleManager.isBattleStart == _NullObj;
+                   GameWorld.GlobalBattleManager.isBattleStart == true;
         }
     }
 
@@ -2267,8 +2265,7 @@ public abstract class RoleController : MonoGameActor
     /// </summary>
     public virtual RolePartRegister GetPart(int iPartID)
     {
-        RolePartRegister _PartRegister = mRolePartsController.GetPartRegister(iPartID);
-        return _PartRegister;
+        return mRolePartsController.GetPartRegister(iPartID);
     }
 
     public override RolePartRegister GetFirstPart(int iPartGroupID)
