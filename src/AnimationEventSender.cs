@@ -108,7 +108,7 @@ public class AnimationEventSender : MonoBehaviour
         }
         else if (iParameter.eventData.eventType == eAnimationEventType.CameraShake)
         {
-            InvokeCmaeraShakeEvent(iParameter.eventData as CameraShakeEventData);
+            InvokeCameraShakeEvent(iParameter.eventData as CameraShakeEventData);
         }
         else
         {
@@ -255,7 +255,7 @@ public class AnimationEventSender : MonoBehaviour
         Singleton<AssetManager>.Instance.LoadObject(iEventData.assetID, callback, null);
     }
 
-    void InvokeCmaeraShakeEvent(CameraShakeEventData iEventData)
+    void InvokeCameraShakeEvent(CameraShakeEventData iEventData)
     {
         if (Camera.main == null)
         {

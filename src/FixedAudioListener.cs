@@ -14,7 +14,7 @@ public class FixedAudioListener : MonoBehaviour
 			if(mInstance == null)
 			{
 				// Made on first use; RequireComponent adds the AudioListener that is returned.
-				mInstance = CreateNewAudioInstener();
+				mInstance = CreateNewAudioListener();
 			}
 			return mInstance;
 		}
@@ -33,7 +33,7 @@ public class FixedAudioListener : MonoBehaviour
 		lis.localPosition = Vector3.zero;
 	}
 	
-	private static AudioListener CreateNewAudioInstener()
+	private static AudioListener CreateNewAudioListener()
 	{
 		var go = new GameObject("FixedAudioListener");
 		go.AddComponent<FixedAudioListener>();

@@ -1999,16 +1999,16 @@ public abstract class RoleController : MonoGameActor
         {
             case eRoleStatus.Frozen:
                 // Rows are indexed by status: 0 Burning, 1 Posion, 2 Paralysis, 3 Frozen.
-                mStatusEffectController.EnableStuts(STATUS_EFFECT_ASSET_ID[3][_Size]);
+                mStatusEffectController.EnableStatus(STATUS_EFFECT_ASSET_ID[3][_Size]);
                 break;
             case eRoleStatus.Burning:
-                mStatusEffectController.EnableStuts(STATUS_EFFECT_ASSET_ID[0][_Size]);
+                mStatusEffectController.EnableStatus(STATUS_EFFECT_ASSET_ID[0][_Size]);
                 break;
             case eRoleStatus.Posion:
-                mStatusEffectController.EnableStuts(STATUS_EFFECT_ASSET_ID[1][_Size]);
+                mStatusEffectController.EnableStatus(STATUS_EFFECT_ASSET_ID[1][_Size]);
                 break;
             case eRoleStatus.Paralysis:
-                mStatusEffectController.EnableStuts(STATUS_EFFECT_ASSET_ID[2][_Size]);
+                mStatusEffectController.EnableStatus(STATUS_EFFECT_ASSET_ID[2][_Size]);
                 break;
             default:
                 mStatusEffectController.StopStatus();

@@ -29,7 +29,7 @@ public class RoleTriggerController : MonoBehaviour {
     /// <summary>
     /// Returns the live list, so callers can change the filter without going through AddTargetTag.
     /// </summary>
-    public List<string> targetTagss
+    public List<string> targetTags
     {
         get { return mTargetTags; }
     }

@@ -133,8 +133,8 @@ public class SkillController : MonoBehaviour
         switch (iAnimationEventData.eventType)
         {
             case eAnimationEventType.Emitter:
-                EmitterEventData _EvnetData = iAnimationEventData as EmitterEventData;
-                receiveEmitterEvent?.Invoke(_EvnetData, iComboIndex);
+                EmitterEventData _EmitterEventData = iAnimationEventData as EmitterEventData;
+                receiveEmitterEvent?.Invoke(_EmitterEventData, iComboIndex);
                 break;
             case eAnimationEventType.RotateModel:
                 RotateModelEventData _RotateModelEventData = iAnimationEventData as RotateModelEventData;

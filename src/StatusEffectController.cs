@@ -55,7 +55,7 @@ public class StatusEffectController : MonoBehaviour
     /// <summary>
     /// Stops a running task first, so only one coroutine spawns effects.
     /// </summary>
-    public void EnableStuts(int iEffectID)
+    public void EnableStatus(int iEffectID)
     {
         StopStatus();
         effectID = iEffectID;
