@@ -161,17 +161,17 @@ public class Combo
         BoxModelCollider box = collider as BoxModelCollider;
         if (box != null)
         {
-            box.x = row.collider_x / 100.0f;
-            box.y = row.collider_y / 100.0f;
-            box.w = row.collider_w / 100.0f;
-            box.h = row.collider_h / 100.0f;
+            box.x = row.collider_x / ServerPoint.UNIT_SCALE;
+            box.y = row.collider_y / ServerPoint.UNIT_SCALE;
+            box.w = row.collider_w / ServerPoint.UNIT_SCALE;
+            box.h = row.collider_h / ServerPoint.UNIT_SCALE;
         }
         SectorModelCollider sector = collider as SectorModelCollider;
         if (sector != null)
         {
-            sector.x = row.collider_x / 100.0f;
-            sector.y = row.collider_y / 100.0f;
-            sector.radius = row.collider_radius / 100.0f;
+            sector.x = row.collider_x / ServerPoint.UNIT_SCALE;
+            sector.y = row.collider_y / ServerPoint.UNIT_SCALE;
+            sector.radius = row.collider_radius / ServerPoint.UNIT_SCALE;
             sector.angle = row.collider_angle;
         }
         return collider;

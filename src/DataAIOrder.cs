@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// One AI order of an AI group, read from an `ai` node of an AI file:
-/// &lt;ai type="Move" distance="1.5" time="3000"/&gt; (distances in scene units, times in ms).
+/// &lt;ai type="Move" distance="150" time="3000"/&gt; (distances in server units, times in ms).
 /// </summary>
 public class DataAIOrder
 {
@@ -44,7 +44,7 @@ public class DataAIOrder
             order = new DataAIOrder();
         }
         order.type = orderType;
-        order.distance = ReadInt(node, "distance") / 100f;
+        order.distance = ReadInt(node, "distance") / ServerPoint.UNIT_SCALE;
         order.time = ReadInt(node, "time");
         order.anime = ReadInt(node, "anime");
         return order;

@@ -48,7 +48,7 @@ public class DataAIState
         int.TryParse(Utility.Attribute(node, "priority"), out state.priority);
         int rangeValue;
         int.TryParse(Utility.Attribute(node, "range"), out rangeValue);
-        state.range = rangeValue / 100f;
+        state.range = rangeValue / ServerPoint.UNIT_SCALE;
         state.interrupt = Utility.Attribute(node, "interrupt") == "true";
         foreach (XMLNode groupNode in node.GetNodeList("group"))
         {

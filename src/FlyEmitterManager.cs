@@ -42,9 +42,9 @@ public class FlyEmitterManager : Singleton<FlyEmitterManager>
         foreach (XMLNode node in Utility.SelectSingleNode(root, "root").GetNodeList("emitter"))
         {
             EmitterData data = new EmitterData();
-            data.speed = float.Parse(Utility.Attribute(node, "speed")) / 100f;
-            data.range = float.Parse(Utility.Attribute(node, "range")) / 100f;
-            data.radius = float.Parse(Utility.Attribute(node, "radius")) / 100f;
+            data.speed = float.Parse(Utility.Attribute(node, "speed")) / ServerPoint.UNIT_SCALE;
+            data.range = float.Parse(Utility.Attribute(node, "range")) / ServerPoint.UNIT_SCALE;
+            data.radius = float.Parse(Utility.Attribute(node, "radius")) / ServerPoint.UNIT_SCALE;
             data.amount = int.Parse(Utility.Attribute(node, "amount"));
             data.angle = float.Parse(Utility.Attribute(node, "angle"));
             mTable[int.Parse(Utility.Attribute(node, "id"))] = data;

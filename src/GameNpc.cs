@@ -184,7 +184,7 @@ public class GameNpc : GameActor
         {
             return 0;
         }
-        return tableMonster.fly_speed / 100f;
+        return tableMonster.fly_speed / ServerPoint.UNIT_SCALE;
     }
 
     public override float GetFlyDistance()
@@ -193,7 +193,7 @@ public class GameNpc : GameActor
         {
             return 0;
         }
-        return tableMonster.fly_distance / 100f;
+        return tableMonster.fly_distance / ServerPoint.UNIT_SCALE;
     }
 
     /// <summary>
@@ -201,7 +201,7 @@ public class GameNpc : GameActor
     /// </summary>
     public override float GetRadius()
     {
-        return tableMonster.radius / 100f;
+        return tableMonster.radius / ServerPoint.UNIT_SCALE;
     }
 
     /// <summary>

@@ -1141,7 +1141,7 @@ public abstract class RoleController : MonoGameActor
             }
             else
             {
-                mMoveCtrl.MoveToTarget(_Direction, iSpeed / 100);
+                mMoveCtrl.MoveToTarget(_Direction, iSpeed / ServerPoint.UNIT_SCALE);
             }
             return true;
         }
