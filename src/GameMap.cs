@@ -64,13 +64,13 @@ public class GameMap
         // With no grid loaded, every cell reads 0, which is GridPass.Yes.
         if (gridData == null)
         {
-            return 0;
+            return (byte)GridPass.Yes;
         }
         // Cells outside the loaded grid read 1, which is GridPass.No, so nothing can walk off the
         // map.
         if (index < 0 || index >= gridData.Length)
         {
-            return 1;   //超过灰色地图格返回1，不能通行
+            return (byte)GridPass.No;   //超过灰色地图格返回1，不能通行
         }
         return gridData[index];
     }
