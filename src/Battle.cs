@@ -690,28 +690,28 @@ public class Battle
         for (int i = 0; i < target_list.Count; ++i)
         {
             GameActor actor = target_list[i];
-            RoleController obj = GameWorld.GlobalBattleManager.GetAcotrGameObject(actor);
-            if (obj == null)
+            RoleController role = GameWorld.GlobalBattleManager.GetAcotrGameObject(actor);
+            if (role == null)
             {
                 Debug.LogError("");
                 continue;
             }
-            Vector3 o_pos = obj.Position;
-            float obj_distance = Vector3.Distance(pos, o_pos);
+            Vector3 role_pos = role.Position;
+            float role_distance = Vector3.Distance(pos, role_pos);
             if (isMin)
             {
-                if (obj_distance < min_distance)
+                if (role_distance < min_distance)
                 {
-                    min_distance = obj_distance;
-                    res = obj;
+                    min_distance = role_distance;
+                    res = role;
                 }
             }
             else
             {
-                if (obj_distance > max_distance)
+                if (role_distance > max_distance)
                 {
-                    max_distance = obj_distance;
-                    res = obj;
+                    max_distance = role_distance;
+                    res = role;
                 }
             }
         }
@@ -768,19 +768,19 @@ public class Battle
         List<GameActor> list = new List<GameActor>();
         for (int i = 0; i < all_list.Count; ++i)
         {
-            GameActor obj = all_list[i];
-            if (obj.IsDie)
+            GameActor target = all_list[i];
+            if (target.IsDie)
             {
                 continue;
             }
-            float obj_distance = GameWorld.GlobalBattleManager.GetDistanceByTwoActor(actor, obj);
-            if (obj_distance < 0)
+            float target_distance = GameWorld.GlobalBattleManager.GetDistanceByTwoActor(actor, target);
+            if (target_distance < 0)
             {
                 continue;
             }
-            if (distance > obj_distance)
+            if (distance > target_distance)
             {
-                list.Add(obj);
+                list.Add(target);
             }
         }
         return list;
