@@ -302,13 +302,11 @@ public abstract class RoleController : MonoGameActor
         // null check, so this needs GameWorld.GlobalBattleManager to exist.
         get
         {
-            bool _NullObj = true;
-
             return enabled && 
                    !isDeath && 
                    !isStopAction && 
                    !GameWorld.GlobalBattleManager.isBattleResult && 
-                   GameWorld.GlobalBattleManager.isBattleStart == _NullObj;
+                   GameWorld.GlobalBattleManager.isBattleStart == true;
         }
     }
 
@@ -473,16 +471,16 @@ public abstract class RoleController : MonoGameActor
     /// <summary>
     /// 遊戲執行境再也不需要ShadowObject啦
     /// </summary>
-    private bool mFkemShadowEnable = false;
-    public bool fakemShadowEnable
+    private bool mFakeShadowEnable = false;
+    public bool fakeShadowEnable
     {
-        get { return mFkemShadowEnable; }
+        get { return mFakeShadowEnable; }
         set
         {
-            mFkemShadowEnable = value;
+            mFakeShadowEnable = value;
             if (mShadowObject != null)
             {
-                mShadowObject.SetActive(mFkemShadowEnable);
+                mShadowObject.SetActive(mFakeShadowEnable);
             }
         }
     }
@@ -756,22 +754,22 @@ public abstract class RoleController : MonoGameActor
         Dictionary<int, ActorSkill> _SkillList = gameActor.GetSkillList();
         foreach (KeyValuePair<int, ActorSkill> _Data in _SkillList)
         {
-            ActorSkill _Actor = _Data.Value;
+            ActorSkill _Skill = _Data.Value;
             bool _IsExclude = false;
             foreach (ActorSkill _Exclude in _ExcludeList)
             {
-                if (_Exclude == _Actor)
+                if (_Exclude == _Skill)
                 {
                     _IsExclude = true;
                     break;
                 }
             }
 
-            if (_IsExclude == false && _Actor != null)
+            if (_IsExclude == false && _Skill != null)
             {
                 // Every skill outside the five fixed slots, which AI roles use, ends through the
                 // rolling-end handler, and that handler simply returns the role to Standby.
-                AddAnimationCallback((eAnimationState)_Actor.GetEndAnimeState(), null, this.ReceiveRollingEnd);
+                AddAnimationCallback((eAnimationState)_Skill.GetEndAnimeState(), null, this.ReceiveRollingEnd);
             }
         }
     }
@@ -948,7 +946,7 @@ public abstract class RoleController : MonoGameActor
             if (_child.name == "Shadow")
             {
                 mShadowObject = _child.gameObject;
-                fakemShadowEnable = !PerformanceManager.shadowEnable;
+                fakeShadowEnable = !PerformanceManager.shadowEnable;
                 return;
             }
         }
@@ -1024,7 +1022,7 @@ public abstract class RoleController : MonoGameActor
         }
     }
 
-    bool mPreFrameIsGap = false;
+    bool mPreFrameIsGasp = false;
     /// <summary>
     /// 檢查角色是否能量不足
     /// </summary>
@@ -1037,7 +1035,7 @@ public abstract class RoleController : MonoGameActor
 
 		// Acts only when the gasp flag changes. Entering gasp is deferred while a skill or roll
 		// runs, so it is re-checked each frame until the action ends.
-		if(mPreFrameIsGap == gameActor.FightGameObj.IsGasp)
+		if(mPreFrameIsGasp == gameActor.FightGameObj.IsGasp)
 		{
 			return;
 		}
@@ -1047,13 +1045,13 @@ public abstract class RoleController : MonoGameActor
 			if(isUseingSkill == false)
             {
                 OnRoleStartGasp();
-                mPreFrameIsGap = gameActor.FightGameObj.IsGasp;
+                mPreFrameIsGasp = gameActor.FightGameObj.IsGasp;
             }
 		}
 		else
 		{
-			OnRoleEndGap();
-			mPreFrameIsGap = gameActor.FightGameObj.IsGasp;
+			OnRoleEndGasp();
+			mPreFrameIsGasp = gameActor.FightGameObj.IsGasp;
 		}
     }
 
@@ -1131,7 +1129,7 @@ public abstract class RoleController : MonoGameActor
         if (isUseingSkill)
         {
             float _Distance = Vector3.Distance(Vector3.zero, iDirection);
-            shiftDirection = shiftDirection == Vector3.zero ? (Vector3)this.transform.TransformDirection(iDirection) : shiftDirection;
+            shiftDirection = shiftDirection == Vector3.zero ? this.transform.TransformDirection(iDirection) : shiftDirection;
 
             Vector3 _Direction = transform.position + shiftDirection.normalized * _Distance;
 
@@ -1143,7 +1141,7 @@ public abstract class RoleController : MonoGameActor
             }
             else
             {
-                mMoveCtrl.MoveToTarget(_Direction, iSpeed / 100);
+                mMoveCtrl.MoveToTarget(_Direction, iSpeed / ServerPoint.UNIT_SCALE);
             }
             return true;
         }
@@ -1273,8 +1271,8 @@ public abstract class RoleController : MonoGameActor
             return;
         }
 
-        GameActor _OwervocieGameActor = resultData.SingActor as GameActor;
-        if (_OwervocieGameActor == gameActor)
+        GameActor _SingActor = resultData.SingActor as GameActor;
+        if (_SingActor == gameActor)
         {
             OnAttackSingResult(resultData);
         }
@@ -1723,9 +1721,9 @@ public abstract class RoleController : MonoGameActor
         OnAnimationEventDisappearEnd(iComboIndex);
     }
 
-    private void ReceiveEventAttack(AnimationEventData obj, int iComboIndex)
+    private void ReceiveEventAttack(AnimationEventData iEvent, int iComboIndex)
     {
-        OnAnimationEventAttack(obj, iComboIndex);
+        OnAnimationEventAttack(iEvent, iComboIndex);
     }
 
     #region 可被實作內容
@@ -1874,7 +1872,7 @@ public abstract class RoleController : MonoGameActor
         //能量不足
     }
 
-    protected virtual void OnRoleEndGap()
+    protected virtual void OnRoleEndGasp()
     {
         //能量足夠解不足
     }
@@ -1938,7 +1936,7 @@ public abstract class RoleController : MonoGameActor
 
     }
 
-    protected virtual void OnAnimationEventAttack(AnimationEventData obj, int iComboIndex)
+    protected virtual void OnAnimationEventAttack(AnimationEventData iEvent, int iComboIndex)
     {
 
     }
@@ -2001,16 +1999,16 @@ public abstract class RoleController : MonoGameActor
         {
             case eRoleStatus.Frozen:
                 // Rows are indexed by status: 0 Burning, 1 Posion, 2 Paralysis, 3 Frozen.
-                mStatusEffectController.EnableStuts(STATUS_EFFECT_ASSET_ID[3][_Size]);
+                mStatusEffectController.EnableStatus(STATUS_EFFECT_ASSET_ID[3][_Size]);
                 break;
             case eRoleStatus.Burning:
-                mStatusEffectController.EnableStuts(STATUS_EFFECT_ASSET_ID[0][_Size]);
+                mStatusEffectController.EnableStatus(STATUS_EFFECT_ASSET_ID[0][_Size]);
                 break;
             case eRoleStatus.Posion:
-                mStatusEffectController.EnableStuts(STATUS_EFFECT_ASSET_ID[1][_Size]);
+                mStatusEffectController.EnableStatus(STATUS_EFFECT_ASSET_ID[1][_Size]);
                 break;
             case eRoleStatus.Paralysis:
-                mStatusEffectController.EnableStuts(STATUS_EFFECT_ASSET_ID[2][_Size]);
+                mStatusEffectController.EnableStatus(STATUS_EFFECT_ASSET_ID[2][_Size]);
                 break;
             default:
                 mStatusEffectController.StopStatus();
@@ -2063,12 +2061,12 @@ public abstract class RoleController : MonoGameActor
     /// </summary>
     protected virtual void OnShadowDisable()
     {
-        fakemShadowEnable = true;
+        fakeShadowEnable = true;
     }
 
     protected virtual void OnShadowEnable()
     {
-        fakemShadowEnable = false;
+        fakeShadowEnable = false;
     }
 
     #region 操作方式
@@ -2267,8 +2265,7 @@ public abstract class RoleController : MonoGameActor
     /// </summary>
     public virtual RolePartRegister GetPart(int iPartID)
     {
-        RolePartRegister _PartRegister = mRolePartsController.GetPartRegister(iPartID);
-        return _PartRegister;
+        return mRolePartsController.GetPartRegister(iPartID);
     }
 
     public override RolePartRegister GetFirstPart(int iPartGroupID)
