@@ -298,15 +298,15 @@ public abstract class RoleController : MonoGameActor
     /// </summary>
     public virtual bool canControllRole
     {
-        // isBattleStart is compared with a true constant. The battle manager is read without a
-        // null check, so this needs GameWorld.GlobalBattleManager to exist.
+        // The battle manager is read without a null check, so this needs
+        // GameWorld.GlobalBattleManager to exist.
         get
         {
             return enabled && 
                    !isDeath && 
                    !isStopAction && 
                    !GameWorld.GlobalBattleManager.isBattleResult && 
-                   GameWorld.GlobalBattleManager.isBattleStart == true;
+                   GameWorld.GlobalBattleManager.isBattleStart;
         }
     }
 
